@@ -1,0 +1,51 @@
+using System.CodeDom.Compiler;
+using System.Windows;
+using System.Windows.Markup;
+using Microsoft.Win32;
+using NAudio;
+using Sollemex.SSUtils;
+using NAudio.Mixer;
+using NAudio.MediaFoundation;
+using NAudio.CoreAudioApi;
+using NAudio.CoreAudioApi.Interfaces;
+using System.Diagnostics.Eventing.Reader;
+using GlobalKeyboardHook;
+using System.Windows.Interop;
+using System.Runtime.InteropServices.ComTypes;
+using System.Runtime.CompilerServices;
+using BT.TagLib.Mpeg4;
+using Sollemex.WPFUIUtils;
+using Sollemex.CLib;
+using Sollemex.WinAPI;
+using Sollemex.FxEffectsNA;
+
+namespace Sollemex.DXSound
+{
+    class NotificationClientImplementation : IMMNotificationClient
+    {
+        public void OnDefaultDeviceChanged(DataFlow dataFlow, Role deviceRole, string defaultDeviceId)
+        {
+            NAudioManager.OutputDevicesChangedNotify();
+        }
+
+        public void OnDeviceAdded(string deviceId)
+        {
+            NAudioManager.OutputDevicesChangedNotify();
+        }
+
+        public void OnDeviceRemoved(string deviceId)
+        {
+            NAudioManager.OutputDevicesChangedNotify();
+        }
+
+        public void OnDeviceStateChanged(string deviceId, DeviceState newState)
+        {
+            NAudioManager.OutputDevicesChangedNotify();
+        }
+
+        public void OnPropertyValueChanged(string deviceId, PropertyKey propertyKey)
+        {
+            NAudioManager.OutputDevicesChangedNotify();
+        }
+    }
+}
