@@ -219,11 +219,11 @@ namespace Sollemex.FxEffectsNA
             {
                 for (int n = 0; n < this.numChannels; n++)
                 {
+                    this.currOffset = offset++;
+
                     inSample = buffer[this.currOffset];
                     outSample = Process(inSample);
                     buffer[this.currOffset] = outSample;
-
-                    this.currOffset = offset++;
                 }
             }
             #endregion
@@ -255,7 +255,7 @@ namespace Sollemex.FxEffectsNA
             this.numBuffers = (int)aFlt * aVal;
             this.numBuffers++;
 
-            int bufferSamples = this.numBuffers * readCount * this.numChannels;
+            int bufferSamples = this.numBuffers * readCount;
 
             this.Max_Buffers = this.numBuffers;
 

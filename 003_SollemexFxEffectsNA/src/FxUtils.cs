@@ -16,7 +16,6 @@ namespace Sollemex.FxEffectsNA
         {
         /// <summary>
         /// These are the FxType index values; each effect class's fxTypeIndex equals one of them.
-        /// FxNames has entries only for 0 to 5.
         /// </summary>
         public const int FX_REVERB = 0;
         public const int FX_VOLUMEWAVE = 1;         // Changed to basically a tremolo (was magnitude) 2016-01-09
@@ -26,6 +25,9 @@ namespace Sollemex.FxEffectsNA
         public const int FX_EQ = 5;
         public const int FX_DISTORTION = 6;
         public const int FX_ADSR = 7;
+        public const int FX_VOLUME_WAVE = FX_VOLUMEWAVE;
+        public const int FX_PITCH_SHIFT = FX_PITCHSHIFT;
+        public const int FX_OFF = -1;
 
         /// <summary>
         /// Indexed by the FX_ constants above.
@@ -37,7 +39,9 @@ namespace Sollemex.FxEffectsNA
             "Fuzz",
             "Echo",
             "Pitch Shifter",
-            "Equalize"
+            "Equalize",
+            "Distortion",
+            "ADSR"
             };
 
         public static string[] FxBasePropNames =

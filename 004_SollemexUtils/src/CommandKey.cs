@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Windows.Forms;
 
 using Sollemex.UtilsBase;
 
@@ -118,6 +119,79 @@ namespace Sollemex.Utils
 			set { id = value; }
 		}
 
+		// PowerKey: sends its shortcut (ParmString, SendKeys form) to the window ParmInt (SSUtils.AppWindowNames);
+		// a Select Item PowerKey selects the item ItemId there. ParmString3 is its description.
+		private string        parmString3  = "";
+		private int           itemId       = 0;
+		private bool          isSelectItemType = false;
+
+		private static Keys powerKeySelectItemKey = Keys.Control | Keys.Alt | Keys.S;
+
+		public string ParmString3
+		{
+			get { return parmString3; }
+			set { parmString3 = value; }
+		}
+
+		public int ItemId
+		{
+			get { return itemId; }
+			set { itemId = value; }
+		}
+
+		public bool IsSelectItemType
+		{
+			get { return isSelectItemType; }
+			set { isSelectItemType = value; }
+		}
+
+		public static string PowerKeySelectItemShortcutKeyString
+		{
+			get { return PowerKeySelectItemShortcutKeyGet().ToString(); }
+		}
+
+		public static ShortcutKey PowerKeySelectItemShortcutKeyGet()
+		{
+			return new ShortcutKey(powerKeySelectItemKey);
+		}
+
+		public static CommandKey PowerKeyCreate()
+		{
+			CommandKey aCmdKey = new CommandKey();
+			aCmdKey.ParmInt = 0;
+			aCmdKey.PowerKeySendStringCreate();
+			aCmdKey.PowerKeyNameCreate();
+			return aCmdKey;
+		}
+
+		public void PowerKeySendStringCreate()
+		{
+			Keys keyCode = shortcut.Key & Keys.KeyCode;
+			string sendString = "";
+			if ((shortcut.Key & Keys.Control) != 0) sendString += "^";
+			if ((shortcut.Key & Keys.Alt) != 0) sendString += "%";
+			if ((shortcut.Key & Keys.Shift) != 0) sendString += "+";
+			string keyName = keyCode.ToString();
+			if (keyName.Length == 1)
+			{
+				sendString += keyName.ToLower();
+			}
+			else
+			{
+				sendString += "{" + keyName.ToUpper() + "}";
+			}
+			parmString = sendString;
+		}
+
+		public void PowerKeyNameCreate()
+		{
+			name = parmString3;
+			if (isSelectItemType)
+			{
+				name = name + " #" + itemId.ToString();
+			}
+		}
+
 		public CommandKey()
 		{
 			id = SSUtils.GetRandomInt();
@@ -149,9 +223,10 @@ namespace Sollemex.Utils
 			{
 				cmdKeyAsStringRepresentation = shortcut.ToString();
 			}
+			string aName = (name == "") ? commandNames[commandId] : name;
 			if (cmdKeyToStringType == ToStringIsName)
 			{
-				cmdKeyAsStringRepresentation = Name;
+				cmdKeyAsStringRepresentation = aName;
 			} 
 			if (cmdKeyToStringType == ToStringIsCommandNamePlusShortcut)
 			{
@@ -159,7 +234,7 @@ namespace Sollemex.Utils
 			}
 			if (cmdKeyToStringType == ToStringIsNamePlusShortcut)
 			{
-				cmdKeyAsStringRepresentation = Name + ", " + shortcut.ToString();
+				cmdKeyAsStringRepresentation = aName + ", " + shortcut.ToString();
 			}
 			return cmdKeyAsStringRepresentation;
 		}

@@ -117,6 +117,18 @@ namespace Sollemex.Utils
 			id2 = SSUtils.Id2RandomGet();
 		}
 
+		/// <summary>
+		/// Attributes of an enumerated driver: its description names it and its GUID, in braces,
+		/// identifies it.
+		/// </summary>
+		public DeviceAttrs(SoundDeviceDescription soundDevDesc) : this()
+		{
+			systemName = soundDevDesc.Description;
+			name = soundDevDesc.Description;
+			driverGuid = soundDevDesc.DriverGuid.ToString("B");
+			enabled = true;
+		}
+
 
 		public override string ToString()
 		{

@@ -22,6 +22,19 @@ namespace Sollemex.Utils
          }
          Init();
       }
+      /// <summary>
+      /// The password keys the cipher: the same password decrypts what it encrypted.
+      /// </summary>
+      public EcdcUtil(string password)
+      {
+         byte[] pwBytes = Encoding.UTF8.GetBytes(password ?? "");
+         RijndaelManaged rdel = new RijndaelManaged();
+         byte[] pwKey = SHA256.Create().ComputeHash(pwBytes);
+         byte[] pwVector = MD5.Create().ComputeHash(pwBytes);
+         encryptor = rdel.CreateEncryptor(pwKey, pwVector);
+         decryptor = rdel.CreateDecryptor(pwKey, pwVector);
+         encoder = new UTF8Encoding();
+      }
       private void Init()
       {
          RijndaelManaged rdel = new RijndaelManaged();

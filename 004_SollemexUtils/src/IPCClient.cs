@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Sollemex.UtilsBase;
@@ -76,6 +77,31 @@ namespace Sollemex.Utils
 				isValid = true;
 			}
 			return isValid;
+		}
+
+		public static int FindIndexInListById(List<IPCClient> clientList, int clientId2)	// returns index OR -1 if none (not found)
+		{
+			int result = -1;
+			for (int index = 0; index < clientList.Count; index++)
+			{
+				if (clientList[index].Id2 == clientId2)
+				{
+					result = index;
+					break;
+				}
+			}
+			return result;
+		}
+
+		public static IPCClient FindInListById(List<IPCClient> clientList, int clientId2)	// returns null if not found
+		{
+			IPCClient result = null;
+			int index = FindIndexInListById(clientList, clientId2);
+			if (index != -1)
+			{
+				result = clientList[index];
+			}
+			return result;
 		}
 
 		public	object Clone()

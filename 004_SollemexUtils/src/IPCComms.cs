@@ -46,6 +46,16 @@ namespace Sollemex.Utils
 					set { receivedDataCallbackHandler = value; }
 				}
 
+				/// <summary>
+				/// Command strings offered by the command picker.
+				/// </summary>
+				public static string[] IPCCommandStrings = new string[] { "RunScript 0" };
+
+				public static System.Collections.ArrayList IPCCommandStringsGet()
+				{
+					return new System.Collections.ArrayList(IPCCommandStrings);
+				}
+
 		#endregion
 
 		#region Private storage

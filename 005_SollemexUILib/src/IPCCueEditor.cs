@@ -92,7 +92,7 @@ namespace Sollemex.UILib
 		private void UITargetFnameSet()
 		{
 			bool visibility = true;
-			if (aIPCCue.TargetType == IPCCue.Type_Script)
+			if (aIPCCue.TargetType == IPCCue.TYPE_SCRIPT)
 			{
 				visibility = false;
 			}

@@ -103,7 +103,7 @@ namespace Sollemex.UILib
 					aIPCCue.Keywords = aIPCCue.Name;
 					aIPCCue.Id2 = aIdentify.Id2;
 					aIPCCue.TargetId = aIdentify.Id2;
-					aIPCCue.TargetType = IPCCue.Type_Item;
+					aIPCCue.TargetType = IPCCue.TYPE_ITEM;
 					aIPCCue.DurationMls = DurationsItemsList[i];
 					aIPCCue.TargetFilename = ItemsListFilenames[i];
 					aIPCCueList.Cues.Add(aIPCCue);
@@ -134,7 +134,7 @@ namespace Sollemex.UILib
 					aIPCCue.Keywords = aIPCCue.Name;
 					aIPCCue.Id2 = aIdentify.Id2;
 					aIPCCue.TargetId = aIdentify.Id2;
-					aIPCCue.TargetType = IPCCue.Type_Script;
+					aIPCCue.TargetType = IPCCue.TYPE_SCRIPT;
 					aIPCCue.DurationMls = DurationsScriptsList[i];
 					aIPCCueList.Cues.Add(aIPCCue);
 				}

@@ -441,7 +441,7 @@ namespace Sollemex.UILib
                 txtScrnInfo.AppendLine("Color: " + SSUtils.ColorNearestNamed(dropShdwColor));
                 txtScrnInfo.AppendLine("Opacity: " + string.Format("{0:0.00}", dropShadowOpacity));
                 txtScrnInfo.AppendLine("Offset: " + dropShdwOffset.ToString());
-                txtScrnInfo.AppendLine("Shadow Type: " + TextScreen.DropShadowTypes[dropShadowType]);
+                txtScrnInfo.AppendLine("Shadow Type: " + TextScreen3.DropShadowTypes[dropShadowType]);
                 txtScrnInfo.AppendLine("Direction: " + SSUtils.AlignmentNames[dropShdwAlign]);
             }
             else
@@ -474,7 +474,7 @@ namespace Sollemex.UILib
             return generatedName;
         }
 
-        public static int IdGetUnique(List<TextScreen> txtScrnList)
+        public static int IdGetUnique(List<TextScreen3> txtScrnList)
         {
             return Identify.Id2GetUnique(txtScrnList);
         }

@@ -59,7 +59,7 @@ namespace Sollemex.SoundMill.SerialLib
         
         public bool showRepairInfoPrompt = true;
         public string folderSearchPath;
-        public string appUserDocsPath=null;
+        public string appUserDocsPath="";
         public Size textEditorSize = new Size(488, 365);
         public Font textEditorFont;
 

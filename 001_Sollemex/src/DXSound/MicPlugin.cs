@@ -105,7 +105,7 @@ namespace Sollemex.DXSound
             {
                 return;
             }
-            deviceAttrsList = SoundDXManager.DeviceAttrsListGet();
+            deviceAttrsList = SoundDXManager.SoundDeviceAttrs;
             captureDevsIdx.Clear();
 
             waveIn = new WaveIn();

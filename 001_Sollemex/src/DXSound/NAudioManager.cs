@@ -57,6 +57,11 @@ namespace Sollemex.DXSound {
 		public static List<DeviceAttrs> activeDeviceList = new List<DeviceAttrs>();
 		public static List<DeviceAttrs> deviceAttrsListWaveIn = new List<DeviceAttrs>();
 
+		// Core Audio calls the client on every change of the playback devices; the enumerator that
+		// registered it has to stay alive for the calls to come.
+		private static MMDeviceEnumerator notificationEnumerator = null;
+		private static NotificationClientImplementation notificationClient = null;
+
 
 		#region Constructor
 		public NAudioManager() {
@@ -241,6 +246,11 @@ namespace Sollemex.DXSound {
 			}
 
 			// get WASAPI device names from CoreAudioDevices
+			if (notificationClient == null) {
+				notificationEnumerator = new MMDeviceEnumerator();
+				notificationClient = new NotificationClientImplementation();
+				notificationEnumerator.RegisterEndpointNotificationCallback(notificationClient);
+			}
 			MMDeviceCollection CoreAudioWAOutputs = new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Render, NAudio.CoreAudioApi.DeviceState.Active);
 			mmDevCount = 0;
 			foreach (var device in CoreAudioWAOutputs) {
@@ -264,6 +274,13 @@ namespace Sollemex.DXSound {
 				tda.IsInitialized = true;
 				tda.Id2 = Identify.Id2GetUnique(NAudioManager.activeDeviceList);
 			}
+		}
+
+
+		// Called by NotificationClientImplementation when Windows adds, removes or changes a device:
+		// the playback device list is read again.
+		public static void OutputDevicesChangedNotify() {
+			DevicesAcquire();
 		}
 
 

@@ -1,23 +1,15 @@
 using System.CodeDom.Compiler;
 using System.Windows;
-using System.Windows.Markup;
 using Microsoft.Win32;
 using NAudio;
-using Sollemex.SSUtils;
 using NAudio.Mixer;
 using NAudio.MediaFoundation;
 using NAudio.CoreAudioApi;
 using NAudio.CoreAudioApi.Interfaces;
 using System.Diagnostics.Eventing.Reader;
-using GlobalKeyboardHook;
-using System.Windows.Interop;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
-using BT.TagLib.Mpeg4;
-using Sollemex.WPFUIUtils;
 using Sollemex.CLib;
-using Sollemex.WinAPI;
-using Sollemex.FxEffectsNA;
 
 namespace Sollemex.DXSound
 {

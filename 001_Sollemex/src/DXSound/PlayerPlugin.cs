@@ -286,8 +286,8 @@ namespace Sollemex.DXSound {
 				desiredDevIdx = SoundDXManager.OutputGroupVerifyValidIndex(desiredDevIdx);
 
 				// At this point, the sound may have an invalid output group. Substitute Default Group if allowed
-				if (desiredDevIdx == NOT_FOUND && SoundDXManager.OutputGroupTryDefaultAsAlternate && SoundDXManager.IsOutputGroupDefaultValid) {
-					desiredDevIdx = SoundDXManager.OutputGroupDefault;
+				if (desiredDevIdx == NOT_FOUND && SoundDXManager.TryDefaultOutputAsAlternate && SoundDXManager.IsOutputGroupDefaultValid) {
+					desiredDevIdx = SoundDXManager.DefaultOutput;
 					string errMsg = "Play: Output Group is not valid. Check Output Group for this SoundItem=" + si.Name + ",  Output Group=" + si.OutputGroupIndex.ToString() + SSUtils.crlf + "Substituting Default Output Group.";
 				}
 
@@ -320,7 +320,7 @@ namespace Sollemex.DXSound {
             } else {
                 if (si.Driver == SoundDriverType.NAudio) {
                     devIdx = NAudioManager.DeviceIdVerifyValid(originalDevIdx);
-                    if (devIdx == NOT_FOUND && SoundDXManager.DeviceTryDefaultAsAlternate) {
+                    if (devIdx == NOT_FOUND && SoundDXManager.TryDefaultDeviceAsAlternate) {
                         devIdx = SoundDXManager.DefaultDeviceIndex;
                         string errMsg = "Play: Device not found. Check Output Group for this SoundItem=" + si.Name + ", Device index=" + originalDevIdx.ToString() + SSUtils.crlf + "Substituting Windows Default Playback Device.";
                     }

@@ -189,7 +189,7 @@ namespace Sollemex.DXSound
 				devId = NOT_FOUND;	// Tells Waveout to use default device.
 									//	Also forces code to be triggered below that will try the default device in case
 									//	the requested device failed for some reason
-				if (!SoundDXManager.DeviceTryDefaultAsAlternate)
+				if (!SoundDXManager.TryDefaultDeviceAsAlternate)
 				{
 					return false;
 				}
@@ -483,6 +483,16 @@ namespace Sollemex.DXSound
 				waveOutDevice.Dispose();
 				waveOutDevice = null;			
 			}			
+		}
+
+		// The length of the opened media as the reader reports it; zero when the buffer did not open.
+		public TimeSpan GetOriginalNaturalDuration()
+		{
+			if (isBufferValid)
+			{
+				return mainOutputStream.TotalTime;
+			}
+			return new TimeSpan(0);
 		}
 
 		public bool WaitForOpenToComplete(int timeoutInMillisecIn)

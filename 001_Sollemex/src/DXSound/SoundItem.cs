@@ -349,6 +349,17 @@ namespace Sollemex.DXSound
             set { outputGroupIndex = value; }
         }
 
+        /// <summary>
+        /// When set, PlayerPlugin plays an NAudio item on every device of its output group;
+        /// otherwise on device 0.
+        /// </summary>
+        private bool useOutputGroup = true;
+        public bool UseOutputGroup
+        {
+            get { return useOutputGroup; }
+            set { useOutputGroup = value; }
+        }
+
         private BufferPlayFlags bufferFlags = BufferPlayFlags.Default;
         public BufferPlayFlags BufferFlags
         {
@@ -382,6 +393,17 @@ namespace Sollemex.DXSound
             set { volume = value; }
         }
 
+        /// <summary>
+        /// Top of the item's volume scale; a value of 0 read from an old file is reset to 1000 by
+        /// its owner.
+        /// </summary>
+        private int volumeMax = SoundDXManager.VolumeHighEnd;
+        public int VolumeMax
+        {
+            get { return volumeMax; }
+            set { volumeMax = value; }
+        }
+
         public int panAutoSpeed = 10;
         private int pan = 0;
         /// <summary>
@@ -400,6 +422,14 @@ namespace Sollemex.DXSound
             get { return naturalDuration; }
             set { naturalDuration = value; }
         }  
+
+        /// <summary>
+        /// True once a duration has been read for the file; a zero NaturalDuration is unknown.
+        /// </summary>
+        public bool IsDurationAcquired()
+        {
+            return naturalDuration.Ticks != 0;
+        }
 
         private int bufferSize = 0;
         public int BufferSize
@@ -467,6 +497,14 @@ namespace Sollemex.DXSound
         public const int FORMAT_MP = 1;
 #pragma warning restore
         private int format = 0;
+        /// <summary>
+        /// The driver that plays this item: FORMAT_DX plays through DirectSound, FORMAT_MP through
+        /// NAudio.
+        /// </summary>
+        public SoundDriverType Driver
+        {
+            get { return (format == FORMAT_DX) ? SoundDriverType.DirectX : SoundDriverType.NAudio; }
+        }
         public int Format
         {
             get { return format; }

@@ -777,6 +777,30 @@ namespace Sollemex.DXSound
             return index;
         }
 
+        /// <summary>
+        /// The first sound item with this ID, or null.
+        /// </summary>
+        public SoundItem SoundItemFindById(int soundItemId)
+        {
+            foreach (SoundItem item in soundItems)
+            {
+                if (item.Id == soundItemId)
+                    return item;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The first script with this ID, or null.
+        /// </summary>
+        public AutoScript ScriptFindById(int scriptId)
+        {
+            int idx = GetScriptIndex(scriptId);
+            if (idx == -1)
+                return null;
+            return autoScripts[idx];
+        }
+
         public string[] GetAutoScriptNames()
         {
             string[] names = new string[autoScripts.Count];

@@ -154,7 +154,7 @@ namespace Sollemex.DXSoundBase
         /// gives name suffixes and buffer Ids.
         /// </summary>
         private static int mpBuffCtr = 0;
-        private SecondaryBufferMP secondaryBufferMP = null;
+        private SecondaryBufferNA secondaryBufferMP = null;
 
         private SecondaryBufferDX secondaryBufferDX = null;
 
@@ -169,6 +169,22 @@ namespace Sollemex.DXSoundBase
         public TimeSpan NaturalDuration
         {
             get { return naturalDuration; }
+        }
+
+        /// <summary>
+        /// Set by SecondaryBufferNA once its media has opened and its duration is known.
+        /// </summary>
+        private bool mediaOpened = false;
+        public bool MediaOpened
+        {
+            get { return mediaOpened; }
+            set { mediaOpened = value; }
+        }
+        private bool naturalDurationChanged = false;
+        public bool NaturalDurationChanged
+        {
+            get { return naturalDurationChanged; }
+            set { naturalDurationChanged = value; }
         }
 
         private TimeSpan positionTimeSpan = new TimeSpan(0);
@@ -268,11 +284,12 @@ namespace Sollemex.DXSoundBase
 
             mpBuffCtr++;
             format = soundItem.Format;
-            // Format 1, or a forced request, uses the SecondaryBufferMP wrapper; any other format
-            // gets a SecondaryBufferDX tied to a new Control created on this thread.
+            // Format 1, or a forced request, uses the NAudio buffer SecondaryBufferNA; any other
+            // format gets a SecondaryBufferDX tied to a new Control created on this thread.
             if ((format == 1) || (forceMPBuffer))
             {
-                secondaryBufferMP = new SecondaryBufferMP(soundItem);
+                secondaryBufferMP = new SecondaryBufferNA(soundItem);
+                secondaryBufferMP.ParentSoundBufferThread = this;
                 secondaryBuffer = secondaryBufferMP;
             }
             else
@@ -306,7 +323,7 @@ namespace Sollemex.DXSoundBase
             TimeSpan returnTimeSpan = new TimeSpan(0);
             if (sndBuffThdCB.SoundItem.SoundFile != "")
             {
-                // Always builds a new SecondaryBufferMP, even when a buffer already exists, and
+                // Always builds a new SecondaryBufferNA, even when a buffer already exists, and
                 // reads the duration from it; an empty file path returns zero.
                 GetNewSoundBufferMP(true);
                 if (secondaryBufferMP != null)
@@ -421,6 +438,7 @@ namespace Sollemex.DXSoundBase
             TimeSpan timeDiff = timeNow - timeStart;
             TimeSpan delay = new TimeSpan((long)delayInMillisec* (long)TimeSpanMod.OneMilliSecInSystemTicks);
             bool exitDelayLoop = true;
+            sndBuffThdCB.IsInDelay = true;
             do
             {
                 Thread.Sleep(threadPulseInterval);
@@ -433,6 +451,7 @@ namespace Sollemex.DXSoundBase
                     exitDelayLoop = false;
             }
             while (exitDelayLoop);
+            sndBuffThdCB.IsInDelay = false;
         }
 
         /// <summary>
@@ -701,8 +720,14 @@ namespace Sollemex.DXSoundBase
                             Thread.Sleep(threadPulseInterval);
                             secondaryBuffer.CheckCompletion();
 
-                            if (!secondaryBuffer.IsCompleted)
+                            if (secondaryBuffer.IsCompleted)
                                 keepPlaying = false;
+                            // The NAudio buffer learns its duration only after it opens.
+                            if (naturalDurationChanged)
+                            {
+                                naturalDurationChanged = false;
+                                naturalDuration = secondaryBuffer.NaturalDuration;
+                            }
                             // EndAtReachedCheck compares the position read on the previous pulse,
                             // so the stop comes up to one pulse after the marker.
                             if (keepPlaying)
@@ -820,6 +845,27 @@ namespace Sollemex.DXSoundBase
                 prePauseVolume = volume;
                 sndBuffThdCB.IsPaused = true;
             }
+        }
+
+        /// <summary>
+        /// Takes the volume of the output device's attributes; the next pulse sends it to the
+        /// buffer.
+        /// </summary>
+        public void VolumeSetToDeviceValue()
+        {
+            DeviceAttrs devAttrs = SoundDXManager.GetDeviceAttr(sndBuffThdCB.OutputDevice);
+            if (devAttrs != null)
+                volume = devAttrs.Volume;
+        }
+
+        /// <summary>
+        /// Hands a change of SoundDXManager.IsMuted to the buffer, which silences or restores itself.
+        /// </summary>
+        public void MuteChanged()
+        {
+            ISecondaryBuffer buffer = secondaryBuffer;
+            if (buffer != null)
+                buffer.MuteChanged();
         }
 
         public void Play()

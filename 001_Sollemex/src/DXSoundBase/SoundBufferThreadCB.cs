@@ -71,6 +71,58 @@ namespace Sollemex.DXSoundBase
 			set { stateFlags = UtilsBase.SSUtils.BitFlagSetExclusive(stateFlags, UtilsBase.SSUtils.MASK_BIT[4], value); } 
 		}
 		/// <summary>
+		/// True while SoundBufferThread waits out a pre- or post-delay.
+		/// </summary>
+		private bool isInDelay = false;
+		public bool IsInDelay
+		{
+			get { return isInDelay; }
+			set { isInDelay = value; }
+		}
+		/// <summary>
+		/// Setting true aborts the worker thread at once, even in a pause, where IsCompleted alone
+		/// waits for Resume; SoundBufferThread disposes its buffer on the abort.
+		/// </summary>
+		private bool killIt = false;
+		public bool KillIt
+		{
+			get { return killIt; }
+			set
+			{
+				killIt = value;
+				if (killIt && (threadObject != null) && threadObject.IsAlive)
+					threadObject.Abort();
+			}
+		}
+
+		/// <summary>
+		/// The state as one PlayerPlugin.STATE_* value, the most advanced state first.
+		/// </summary>
+		public int StateGet()
+		{
+			if (IsCompleted)
+				return DXSound.PlayerPlugin.STATE_COMPLETED;
+			if (IsPaused)
+				return DXSound.PlayerPlugin.STATE_PAUSED;
+			if (IsInDelay)
+				return DXSound.PlayerPlugin.STATE_INDELAY;
+			if (IsPlaying)
+				return DXSound.PlayerPlugin.STATE_PLAYING;
+			if (IsPreLoaded)
+				return DXSound.PlayerPlugin.STATE_PRELOADED;
+			if (IsStarted)
+				return DXSound.PlayerPlugin.STATE_STARTED;
+			return DXSound.PlayerPlugin.STATE_UNKNOWN;
+		}
+
+		/// <summary>
+		/// Passes a change of SoundDXManager.IsMuted on to the playing buffer.
+		/// </summary>
+		public void MuteChanged()
+		{
+			sndBuffThread.MuteChanged();
+		}
+		/// <summary>
 		/// PositionTimeSpan, NaturalDuration, BufferSize, Volume and Pan dereference sndBuffThread,
 		/// so SndBuffThread must be set before any of them is used.
 		/// </summary>

@@ -13,6 +13,7 @@ using Sollemex.UILib;
 using Sollemex.UtilsBase;
 using Sollemex.Utils;
 using Sollemex.DXSound;
+using Sollemex.SolneTix;
 
 namespace Sollemex.DXSoundBase
 {
@@ -338,6 +339,38 @@ namespace Sollemex.DXSoundBase
         private static bool applyFxEffects = false;
         public static bool ApplyFxEffects { get { return applyFxEffects; } set { applyFxEffects = value; } }
 
+        /// <summary>
+        /// When set, PlayerPlugin and MicPlugin take the volume of each output device's attributes
+        /// instead of the master volume.
+        /// </summary>
+        private static bool applyVolumeFromDevice = false;
+        public static bool ApplyVolumeFromDevice { get { return applyVolumeFromDevice; } set { applyVolumeFromDevice = value; } }
+
+        /// <summary>
+        /// One mute for every buffer: SecondaryBufferNA and SecondaryBufferDX read it from
+        /// NAudioManager.
+        /// </summary>
+        public static bool IsMuted { get { return NAudioManager.IsMuted; } set { NAudioManager.IsMuted = value; } }
+
+        public static readonly TimeSpan ZeroTimeSpan = new TimeSpan(0);
+
+        /// <summary>
+        /// Seconds an NAudio buffer keeps asking its media for the duration before it gives up,
+        /// SecondaryBufferNA's load timeout of 30000 ms.
+        /// </summary>
+        public static int NatDurCheckTimeout = 30;
+
+        /// <summary>
+        /// Capture formats offered by WaveFormatEditor; the names and values are parallel, and the
+        /// channel index is the channel count minus one.
+        /// </summary>
+        public static string[] channelsNames = new string[] { "Mono", "Stereo" };
+        public static int[] channelsValues = new int[] { 1, 2 };
+        public static string[] bitDepthNames = new string[] { "8 bit", "16 bit", "24 bit", "32 bit" };
+        public static int[] bitDepthValues = new int[] { 8, 16, 24, 32 };
+        public static string[] sampleRateNames = new string[] { "11025 Hz", "22050 Hz", "44100 Hz", "48000 Hz", "96000 Hz" };
+        public static int[] sampleRateValues = new int[] { 11025, 22050, 44100, 48000, 96000 };
+
         // *************************
         // Construct
         // *************************
@@ -381,12 +414,51 @@ namespace Sollemex.DXSoundBase
 
             foreach (DeviceInformation diInfo in windowsSoundDevices)
             {
-                SoundDeviceDescription soundDevice = new SoundDeviceDescription(diInfo);
+                SoundDeviceDescription soundDevice = new SoundDeviceDescription(diInfo.DriverGuid, diInfo.Description);
                 soundDevicesDescs.Add(soundDevice);
             }
 
             soundDeviceAttrs = GetAttrsForAllWindowsDevices();
             InitializeDevices();
+
+            // NAudio's playback and capture device lists follow (winmm and Core Audio, Windows only).
+            try
+            {
+                NAudioManager.DevicesAcquire();
+                NAudioManager.DevicesAcquireWaveIn();
+            }
+            catch (Exception eNA)
+            {
+                string message = "Error: " + SSUtils.audioDriverNames[1] + " device acquisition failed. Message: " + eNA.Message;
+                SSUtils.WriteMessageToAppLog(message);
+            }
+        }
+
+        /// <summary>
+        /// A copy of the default device's attributes, heading NAudioManager's playback device list.
+        /// </summary>
+        public static DeviceAttrs DeviceAttrForDefaultPlaybackGet()
+        {
+            if (defaultDeviceIndex == NOT_FOUND)
+                return new DeviceAttrs();
+            return (DeviceAttrs)soundDeviceAttrs[defaultDeviceIndex].Clone();
+        }
+
+        /// <summary>
+        /// Reads the item's duration from its file with TagLib and stores it on the item; with
+        /// resetMarkers the start and end markers are then placed for that length, as
+        /// InitSoundFileNaturalDuration does.
+        /// </summary>
+        public static void InitNatDurationAndTagsByWinApi(SoundItem aSoundItem, bool resetMarkers)
+        {
+            TagLibMediaInfo mediaInfo = new TagLibMediaInfo();
+            TagUtils.MediaInfoGet(aSoundItem.SoundFile, mediaInfo);
+            if (mediaInfo.IsValid)
+            {
+                aSoundItem.NaturalDuration = mediaInfo.Duration;
+                if (resetMarkers)
+                    aSoundItem.ResetBufferSizesAndMarkers();
+            }
         }
 
         public static SoundBufferThreadCB SoundBufferThreadCreate(SoundItem aSoundItem)
@@ -500,6 +572,22 @@ namespace Sollemex.DXSoundBase
         }
 
         /// <summary>
+        /// The index when it names an output group, otherwise NOT_FOUND; the caller decides
+        /// whether to substitute the default group.
+        /// </summary>
+        public static int OutputGroupVerifyValidIndex(int outputGroupIdx)
+        {
+            if ((outputGroupIdx > NOT_FOUND) && (outputGroupIdx < outputGroups.Count))
+                return outputGroupIdx;
+            return NOT_FOUND;
+        }
+
+        public static bool IsOutputGroupDefaultValid
+        {
+            get { return OutputGroupVerifyValidIndex(defaultOutput) != NOT_FOUND; }
+        }
+
+        /// <summary>
         /// Only the upper bound is checked here. There is no initialization state for output
         /// groups.
         /// </summary>
@@ -564,7 +652,7 @@ namespace Sollemex.DXSoundBase
             bool bInit = false;
             foreach (DeviceAttrs deviceAttrs in soundDeviceAttrs)
             {
-                bInit = InitializeADevice(i, deviceAttrs.DriverGuid);
+                bInit = InitializeADevice(i, new Guid(deviceAttrs.DriverGuid));
                 deviceAttrs.IsInitialized = bInit;
                 if ((deviceAttrs.IsInitialized == true) && (defaultDevice == null))
                 {
