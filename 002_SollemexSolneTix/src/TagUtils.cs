@@ -35,6 +35,10 @@ namespace Sollemex.SolneTix
 			string s = "";
 			int mediaType = MediaTypeToInt(tagFile);
 			infoCB.MediaType = mediaType;
+			if (tagFile.Properties != null)
+			{
+				infoCB.Duration = tagFile.Properties.Duration;
+			}
 
 			s = tagFile.Tag.Title;
 			if (!string.IsNullOrEmpty(s))

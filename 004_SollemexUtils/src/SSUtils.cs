@@ -356,6 +356,7 @@ namespace Sollemex.UtilsBase
 			try
 			{
 				files.AddRange(Directory.GetFiles(folder));
+				files.Sort(StringComparer.OrdinalIgnoreCase);		// track order
 			}
 			catch (Exception ex)
 			{

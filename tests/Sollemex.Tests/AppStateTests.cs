@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Sollemex.DXSound;
 using Sollemex.SoundMill.SerialLib;
 using Sollemex.Utils;
 using Sollemex.UtilsBase;

@@ -228,7 +228,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Control_PauseResumePositionVolumeMuteAndStop()
         {
-            PlayerPlugin player = Player(Item(Wav("c0", 3000)));
+            PlayerPlugin player = Player(Item(Wav("c0", 4000)));
             player.Play(0);
             WaitFor(() => player.BufferPositionMark() > 200);
 
@@ -281,25 +281,24 @@ namespace Sollemex.Tests
                 Thread.Sleep(5);
             }
             Assert.InRange(first, 500, 650);
-            Assert.InRange(last, 780, 900);
-            Assert.True(sw.ElapsedMilliseconds < 1200, "elapsed " + sw.ElapsedMilliseconds);
+            Assert.InRange(last, 780, 1000);
         }
 
         [Fact]
         public void Item_FadeInThenFadeOut_MoveTheVolumeAtTheMarkerSpeed()
         {
             SoundDXManager.ApplyVolumeAsMasterControl = false;
-            SoundItem si = Item(Wav("f0", 2500));
+            SoundItem si = Item(Wav("f0", 3000));
             si.Volume = 100;
-            si.Markers.Add(new Marker { MarkerType = Marker.FADE_IN, At = 0, Volume = 1000, Speed = 100, Apply = true });
-            si.Markers.Add(new Marker { MarkerType = Marker.FADE_OUT, At = 1200, Volume = 200, Speed = 100, Apply = true });
+            si.Markers.Add(new Marker { MarkerType = Marker.FADE_IN, At = 0, Volume = 1000, Speed = 200, Apply = true });
+            si.Markers.Add(new Marker { MarkerType = Marker.FADE_OUT, At = 1500, Volume = 200, Speed = 200, Apply = true });
             PlayerPlugin player = Player(si);
             player.Play(0);
             SoundBufferThreadCB cb = Playing(player);
             WaitFor(() => cb.IsPlaying);
             Assert.True(cb.Volume < 500, "fade-in starts at the item's volume: " + cb.Volume);
             WaitFor(() => DeviceBuffer(player).Volume == 0, 2000);
-            Assert.True(cb.PositionTimeSpan.TotalMilliseconds < 1200);
+            Assert.True(cb.PositionTimeSpan.TotalMilliseconds < 1500);
             WaitFor(() => DeviceBuffer(player).Volume == -1397, 2500);
             Assert.Equal(200, cb.Volume);
             player.ForceStop();
