@@ -116,7 +116,7 @@ namespace Sollemex.Tests
                 Assert.Contains("delete all effects", boxes.Single());
                 buf = Get<SecondaryBuffer>(ed, "appSecondaryBuffer");
                 Assert.Empty(list.Items);
-                Assert.Throws<DirectXException>(() => buf.GetEffects(0));
+                Assert.Throws<Microsoft.DirectX.DirectXException>(() => buf.GetEffects(0));
                 Assert.Equal(8, item.siEffects.Count);
 
                 int open = ed.DocMod.DocOpenCount;
@@ -162,6 +162,32 @@ namespace Sollemex.Tests
                 Assert.False(Get<ToolStripButton>(ed, "toolStripBtPlay").Enabled);
                 ed.Dispose();
             });
+        }
+    }
+
+        [Fact]
+        public void WaveFormatEditor_OffersManagersTables_FallsBackAndReturnsTheEditedCopy()
+        {
+            WaveFormatDef def = new WaveFormatDef { Channels = 1, BitDepth = 24, SampleRate = 44100 };
+            WaveFormatEditor ed = new WaveFormatEditor(def);
+            ed.Show();
+            ComboBox chan = Get<ComboBox>(ed, "cmBoxChannels"), bits = Get<ComboBox>(ed, "cmBoxBitDepth"), rate = Get<ComboBox>(ed, "cmBoxSampleRate");
+            Assert.Equal(SoundDXManager.sampleRateNames, rate.Items.Cast<string>());
+            Assert.Equal(new[] { "Mono", "24 bit", "44100 Hz" }, new[] { chan.Text, bits.Text, rate.Text });
+            chan.SelectedIndex = 1;
+            bits.SelectedIndex = 0;
+            rate.SelectedIndex = 0;
+            Assert.Equal("11025Hz 8 bit Stereo", ed.ResultWaveFormatDef.ToString());
+            Assert.Equal("44100Hz 24 bit Mono", def.ToString());
+            ed.Close();
+
+            // Unknown depth and rate fall back to 16 bit and 48000 Hz; no definition means the defaults.
+            ed = new WaveFormatEditor(new WaveFormatDef { BitDepth = 12, SampleRate = 1234 });
+            Assert.Equal("48000Hz 16 bit Stereo", ed.ResultWaveFormatDef.ToString());
+            ed.Dispose();
+            ed = new WaveFormatEditor(null);
+            Assert.Equal("48000Hz 16 bit Stereo", ed.ResultWaveFormatDef.ToString());
+            ed.Dispose();
         }
     }
 }
