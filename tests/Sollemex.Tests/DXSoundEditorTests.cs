@@ -163,7 +163,6 @@ namespace Sollemex.Tests
                 ed.Dispose();
             });
         }
-    }
 
         [Fact]
         public void WaveFormatEditor_OffersManagersTables_FallsBackAndReturnsTheEditedCopy()

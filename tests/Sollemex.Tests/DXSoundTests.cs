@@ -32,13 +32,11 @@ namespace Sollemex.Tests
         {
             lock (startLock)
             {
+                Directory.CreateDirectory(dir);
                 if (SoundDXManager.applicationDevices == null)
-                {
-                    Directory.CreateDirectory(dir);
-                    NAudioManager.MessageUICallbackHandler = (msg, sev, log) => { lock (messages) messages.Add(sev + " " + msg); };
                     new SoundDXManager(new Control());
-                }
             }
+            NAudioManager.MessageUICallbackHandler = (msg, sev, log) => { lock (messages) messages.Add(sev + " " + msg); };
             SoundDXManager.ApplyVolumeAsMasterControl = true;
             SoundDXManager.TryDefaultDeviceAsAlternate = true;
             SoundDXManager.IsMuted = false;
