@@ -37,47 +37,46 @@ namespace Sollemex.UILib
 			btCancel = new Button();
 			SuspendLayout();
 
+			panelHeader.Dock = DockStyle.Top;
+			panelHeader.Size = new Size(292, 40);
+			panelHeader.Name = "panelHeader";
 			lbTitle.AutoSize = true;
 			lbTitle.Font = new Font(Control.DefaultFont, FontStyle.Bold);
-			lbTitle.Location = new Point(6, 5);
+			lbTitle.Location = new Point(6, 4);
 			lbTitle.Name = "lbTitle";
 			lbDescription.AutoSize = true;
-			lbDescription.Location = new Point(6, 22);
+			lbDescription.Location = new Point(6, 21);
 			lbDescription.Name = "lbDescription";
 			panelHeader.Controls.Add(lbTitle);
 			panelHeader.Controls.Add(lbDescription);
-			panelHeader.Dock = DockStyle.Top;
-			panelHeader.Height = 40;
-			panelHeader.Name = "panelHeader";
 
 			panelWorkArea.Dock = DockStyle.Fill;
 			panelWorkArea.Name = "panelWorkArea";
 
+			panelBottom.Dock = DockStyle.Bottom;
+			panelBottom.Size = new Size(292, 32);
+			panelBottom.Name = "panelBottom";
 			lbStatusMessage.AutoEllipsis = true;
 			lbStatusMessage.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
-			lbStatusMessage.Location = new Point(6, 2);
-			lbStatusMessage.Size = new Size(280, 15);
+			lbStatusMessage.Location = new Point(6, 9);
+			lbStatusMessage.Size = new Size(118, 15);
 			lbStatusMessage.Name = "lbStatusMessage";
 			btOK.Text = "OK";
 			btOK.Name = "btOK";
 			btOK.Size = new Size(75, 23);
-			btOK.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
-			btOK.Location = new Point(130, 18);
+			btOK.Anchor = AnchorStyles.Right | AnchorStyles.Top;
+			btOK.Location = new Point(130, 5);
 			btOK.Click += new EventHandler(btOK_Click);
 			btCancel.Text = "Cancel";
 			btCancel.Name = "btCancel";
 			btCancel.Size = new Size(75, 23);
-			btCancel.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
-			btCancel.Location = new Point(211, 18);
+			btCancel.Anchor = AnchorStyles.Right | AnchorStyles.Top;
+			btCancel.Location = new Point(211, 5);
 			btCancel.DialogResult = DialogResult.Cancel;
 			btCancel.Click += new EventHandler(btCancel_Click);
 			panelBottom.Controls.Add(lbStatusMessage);
 			panelBottom.Controls.Add(btOK);
 			panelBottom.Controls.Add(btCancel);
-			panelBottom.Dock = DockStyle.Bottom;
-			panelBottom.Height = 46;
-			panelBottom.Name = "panelBottom";
-			panelBottom.Size = new Size(292, 46);
 
 			Controls.Add(panelWorkArea);
 			Controls.Add(panelBottom);
@@ -113,7 +112,7 @@ namespace Sollemex.UILib
 			{
 				descriptionVisible = value;
 				lbDescription.Visible = value;
-				panelHeader.Height = value ? 40 : 24;
+				panelHeader.Height = value ? 40 : 22;
 			}
 		}
 
@@ -241,6 +240,13 @@ namespace Sollemex.UILib
 				right = btCancel.Left - 6;
 			}
 			btOK.Left = right - btOK.Width;
+			lbStatusMessage.Width = Math.Max(0, btOK.Left - 12);
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			RePerformLayout();
+			base.OnLoad(e);
 		}
 	}
 }

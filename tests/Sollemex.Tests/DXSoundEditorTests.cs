@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -48,7 +49,7 @@ namespace Sollemex.Tests
         {
             WithGroups(new[] { 0 }, () =>
             {
-                SoundItem item = Item(Wav("fx", 1000));
+                SoundItem item = Item(Wav("fx", 3000));
                 SiEcho saved = new SiEcho { Feedback = 30, LeftDelay = 200, RightDelay = 300, WetDryMix = 40, PanDelay = 1 };
                 item.siEffects.Add(saved);
                 item.Looping = false;
@@ -82,6 +83,17 @@ namespace Sollemex.Tests
                 Assert.Equal(new[] { 70f, 0, 4 }, new[] { ch.WetDryMix, ch.Waveform, ch.Phase });
                 Assert.Equal("70", Get<Label>(ed, "labelParamValue1").Text);
                 Get<TextBox>(ed, "tbEffectName").Text = "MyChorus";
+                // Gargle takes its shape from the square button; the reverb time slider counts thousandths.
+                list.SelectedIndex = 6;
+                Get<TrackBar>(ed, "trackbarSlider1").Value = 100;
+                Get<RadioButton>(ed, "radiobuttonSquare").Checked = true;
+                EffectsGargle ga = ((GargleEffect)buf.GetEffects(6)).AllParameters;
+                Assert.Equal(new[] { 100, 1 }, new[] { ga.RateHz, ga.WaveShape });
+                list.SelectedIndex = 7;
+                TrackBar time = Get<TrackBar>(ed, "trackbarSlider3");
+                time.Value = 2500;
+                typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(time, new object[] { EventArgs.Empty });
+                Assert.Equal(2.5f, ((WavesReverbEffect)buf.GetEffects(7)).AllParameters.ReverbTime);
 
                 // Play / Pause / Play / Stop, looping or once.
                 ToolStripButton play = Get<ToolStripButton>(ed, "toolStripBtPlay");
@@ -119,9 +131,11 @@ namespace Sollemex.Tests
                 Assert.Throws<Microsoft.DirectX.DirectXException>(() => buf.GetEffects(0));
                 Assert.Equal(8, item.siEffects.Count);
 
+                // Close stops and releases the buffer and tells the document.
                 int open = ed.DocMod.DocOpenCount;
+                play.PerformClick();
                 ed.Close();
-                Assert.True(ed.IsClosed && ed.DocMod.DocEditorWasClosed);
+                Assert.True(!buf.Status.Playing && ed.IsClosed && ed.DocMod.DocEditorWasClosed);
                 Assert.Equal(open - 1, ed.DocMod.DocOpenCount);
                 ed.Stop();
             });

@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.DirectX.DirectSound;
 using NAudio.Wave;
 using Sollemex.DXSound;
 using Sollemex.DXSoundBase;
 using Sollemex.Utils;
+using Sollemex.UtilsBase;
 using Xunit;
 using static Sollemex.Tests.DXSoundModelKit;
 
@@ -28,6 +31,8 @@ namespace Sollemex.Tests
                 Directory.CreateDirectory(Dir);
                 if (SoundDXManager.applicationDevices == null)
                     new SoundDXManager(new Control());
+                if (NAudioManager.MessageUICallbackHandler == null)
+                    NAudioManager.MessageUICallbackHandler = (msg, sev, log) => { };
             }
         }
 
@@ -53,10 +58,10 @@ namespace Sollemex.Tests
         public static List<string> Boxes(DialogResult answer, Action act)
         {
             List<string> texts = new List<string>();
-            Timer t = new Timer { Interval = 20 };
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 20 };
             t.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !f.InvokeRequired).ToList())
                 {
                     texts.Add(Get<string>(f, "msgbox_text"));
                     f.DialogResult = answer;
@@ -265,6 +270,190 @@ namespace Sollemex.Tests
                 Assert.Equal("1.0", list.versionRel);
             }
             finally { NAudioManager.MessageUICallbackHandler = saved; }
+        }
+
+        [Fact]
+        public void SoundItem_NameFromFile_FormatByCapability_Summary_ResetAndClone()
+        {
+            SoundItem si = Item("", "  /cues/thunder.wav ");
+            Assert.Equal(new[] { "/cues/thunder.wav", "thunder" }, new[] { si.SoundFile, si.Name });
+            si.SoundFile = "/cues/other.mp3";
+            Assert.Equal("thunder", si.Name);
+
+            si.SetDirectXCapable();
+            si.Format = SoundItem.FORMAT_DX;
+            Assert.Equal(new object[] { false, SoundItem.FORMAT_MP, SoundDriverType.NAudio }, new object[] { si.IsDirectXCapable, si.Format, si.Driver });
+            si.SoundFile = "/cues/x.WAV";
+            si.SetDirectXCapable();
+            si.Format = SoundItem.FORMAT_DX;
+            Assert.Equal(new object[] { true, SoundItem.FORMAT_DX, SoundDriverType.DirectX }, new object[] { si.IsDirectXCapable, si.Format, si.Driver });
+
+            Assert.Equal(" Output 0", si.GetModifierSummary());
+            si.OutputGroupIndex = 2;
+            si.Looping = si.IsMultiPlay = si.UsePostDelay = si.UsePreDelay = si.IsPreemptive = true;
+            si.PlayMultipler = 3;
+            si.PostDelay = 1500;
+            si.PreDelay = 250;
+            Assert.Equal(" Output 2, Loop, Multi-Play 3, Post-Delay :01.500, Pre-Delay :00.250, Preemptive", si.GetModifierSummary());
+
+            si.Volume = 400;
+            int id = si.Id;
+            si.ResetToDefaults();
+            Assert.Equal(" Output 2, Pre-Delay :00.250, Preemptive", si.GetModifierSummary());
+            Assert.Equal(new[] { 0, 2, 400 }, new[] { si.PostDelay, si.PlayMultipler, si.Volume });
+            Assert.NotEqual(id, si.Id);
+
+            SoundItem c = (SoundItem)si.Clone();
+            Assert.Equal(si.Name, c.Name);
+            Assert.NotEqual(si.Id, c.Id);
+
+            // Markers: the end marker follows the duration on reset.
+            si.NaturalDuration = TimeSpan.FromMilliseconds(2500);
+            si.ResetBufferSizesAndMarkers();
+            Assert.Equal(new[] { 2500, Marker.END_AT, 0, Marker.START_AT }, new[] { si.MarkerEnd.At, si.MarkerEnd.MarkerType, si.MarkerStart.At, si.MarkerStart.MarkerType });
+        }
+
+        [Fact]
+        public void Markers_CloneTrimAndOrderByPosition()
+        {
+            List<Marker> list = new List<Marker>
+            {
+                new Marker { At = 900, MarkerType = Marker.FADE_OUT, Volume = 500, Apply = true },
+                new Marker { At = -5, MarkerType = Marker.START_AT },
+                new Marker { At = 300, MarkerType = Marker.FADE_IN },
+            };
+            List<Marker> copy = Marker.CloneMarkerList(list);
+            Marker.TrimPositionValuesToBounds(copy, 500);
+            Assert.Equal(new[] { 500, -5, 300 }, copy.Select(m => m.At));
+            Assert.Equal(900, list[0].At);
+            copy.Sort();
+            Assert.Equal(new[] { -5, 300, 500 }, copy.Select(m => m.At));
+            Assert.Equal("Fade Out At 900 Vol=50% Spd=10 +Enabled", list[0].ToString());
+            Assert.Equal("Start At -5 -Disabled", list[1].ToString());
+            Marker one = (Marker)list[0].Clone();
+            one.At = 1;
+            Assert.Equal(900, list[0].At);
+        }
+
+        [Fact]
+        public void PlayList_ButtonsSummaryDurationCloneModifiedImagesAndExport()
+        {
+            SoundList sounds = new SoundList();
+            SoundItem thunder = Item("Thunder");
+            thunder.NaturalDuration = TimeSpan.FromSeconds(2);
+            sounds.soundItems.Add(thunder);
+            AutoScript intro = new AutoScript { Name = "Intro", Duration = TimeSpan.FromSeconds(3) };
+            sounds.autoScripts.Add(intro);
+            SoundList savedList = SoundDXManager.CurrSoundList;
+            SoundDXManager.CurrSoundList = sounds;
+            try
+            {
+                PlayList pl = new PlayList();
+                Assert.False(pl.IsModified);
+                pl.Name = "Show";
+                Assert.True(PlayList.IsListModified(new List<PlayList> { new PlayList(), pl }));
+                PlayList.ListModifiedReset(new List<PlayList> { pl });
+                Assert.False(pl.IsModified);
+                Assert.Contains("No Cue Buttons.", pl.GetSummary().ToString());
+
+                pl.playerCtrls.Add(new PlayerCtrl { ItemType = 0, Id = thunder.Id, Name = "Boom" });
+                pl.playerCtrls.Add(new PlayerCtrl { ItemType = 1, Id = intro.Id, Name = "Go" });
+                pl.playerCtrls.Add(new PlayerCtrl { ItemType = 0, Id = -7, Name = "Lost" });
+                PlayList.DurationCalc(sounds, pl);
+                Assert.Equal(TimeSpan.FromSeconds(5), pl.Duration);
+                Assert.True(pl.IsModified);
+                string summary = pl.GetSummary().ToString();
+                Assert.Contains("Playlist Name: Show", summary);
+                Assert.Contains("Duration: :05" + Environment.NewLine, summary);
+                Assert.Contains("1. Boom,  Play (Thunder)", summary);
+                Assert.Contains("2. Go,  Run Script (Intro)", summary);
+                Assert.Contains("3. Lost,  Play (Target SoundItem not found. Id=-7)", summary);
+                Assert.StartsWith("Playlist: Show", PlayList.GetDescription(pl, 1));
+                Assert.Contains("\tRowsOfButtons: 3", PlayList.GetDescription(pl, 1));
+                Assert.Contains("Name: Go", PlayerCtrl.GetDescription(pl.playerCtrls[1], 0));
+
+                PlayList c = (PlayList)pl.Clone();
+                Assert.NotEqual(pl.Id2, c.Id2);
+                c.playerCtrls[0].Name = "Changed";
+                c.buttonAttrs.Name = "Changed";
+                Assert.Equal("Boom", pl.playerCtrls[0].Name);
+                Assert.Equal("Cue Button Attributes", pl.buttonAttrs.Name);
+
+                // Export data (a play list and its files) survives the binary round trip.
+                PlayListExportData export = new PlayListExportData { PlayListObj = pl, FileNames = new[] { "/cues/a.wav" } };
+                BinaryFormatter bf = new BinaryFormatter();
+                MemoryStream ms = new MemoryStream();
+                bf.Serialize(ms, export);
+                ms.Position = 0;
+                PlayListExportData back = (PlayListExportData)bf.Deserialize(ms);
+                Assert.Equal(new object[] { "Show", 3, "/cues/a.wav", pl.Id2 }, new object[] { back.PlayListObj.Name, back.PlayListObj.playerCtrls.Count, back.FileNames[0], back.PlayListObj.Id2 });
+            }
+            finally { SoundDXManager.CurrSoundList = savedList; }
+
+            Assert.Equal(Application.StartupPath + @"\Image\DefaultMarqueeImage.png", PlayList.DefaultMarqueeImage);
+            PlayList.DefaultButtonBackImage = "/img/b.png";
+            Assert.Equal("/img/b.png", PlayList.DefaultButtonBackImage);
+            PlayList.DefaultButtonBackImage = "";
+        }
+
+        [Fact]
+        public void SoundFileDialog_ParmsForWav_OpenAndCancel_AndAllowedFormats()
+        {
+            SoundDXManager.LastSoundFileOpenFolder = Dir;
+            FileDialogParms p = SoundDXManager.GetNewFileDialogParmsForWAV("");
+            Assert.Equal(new[] { "", Dir, "Sound files", "Wav" }, new[] { p.FileName, p.InitialDirectory, p.Title, p.DefaultExt });
+            Assert.Contains("Wav (*.wav)|*.wav|MP3 (*.mp3)|*.mp3|WMA (*.wma)|*.wma|AIFF (*.aiff)|*.aiff|AU (*.au)|*.au", p.Filter);
+            Assert.Equal("", SoundDXManager.GetNewFileDialogParmsForWAV("/x/a.wav").InitialDirectory);
+
+            // The open dialog (Mono's file dialog form): cancel keeps the name, Open takes the typed file.
+            string wav = Wav("picked", 200);
+            string title = null;
+            string Run(string start, bool open)
+            {
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 20 };
+                t.Tick += (s, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text.StartsWith("Open ") && !x.InvokeRequired);
+                    if (f == null) return;
+                    t.Stop();
+                    title = f.Text;
+                    if (!open) { f.DialogResult = DialogResult.Cancel; return; }
+                    f.Controls.OfType<ComboBox>().First(cb => cb.Text == "" || cb.Text == start).Text = wav;
+                    f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                };
+                t.Start();
+                try { return SoundDXManager.GetFileOpenNameForWAV(start); }
+                finally { t.Dispose(); }
+            }
+            SoundDXManager.LastSoundFileOpenFolder = "";
+            Assert.Equal("/x/none.wav", Run("/x/none.wav", false));
+            Assert.Equal(new[] { "Open Sound files", "" }, new[] { title, SoundDXManager.LastSoundFileOpenFolder });
+            Assert.Equal(wav, Run("", true));
+            Assert.Equal(Dir, SoundDXManager.LastSoundFileOpenFolder);
+
+            Assert.True(SoundDXManager.IsAllowedSoundFormat("/x/song.wav"));
+            Assert.False(SoundDXManager.IsAllowedSoundFormat("/x/song.ogg") || SoundDXManager.IsAllowedSoundFormat("/x/song"));
+            string[] saved = SoundDXManager.validFiletypes;
+            SoundDXManager.AllowedSoundFormatAdd(new[] { ".OGG", "flac" });
+            Assert.True(SoundDXManager.IsAllowedSoundFormat("/x/song.ogg"));
+            Assert.False(SoundDXManager.IsAllowedSoundFormat("/x/song.flac"));
+            SoundDXManager.validFiletypes = saved;
+        }
+
+        [Fact]
+        public void InitNaturalDurationsThread_FillsMissingDurationsFromTheFiles_ThenCallsBack()
+        {
+            SoundList list = new SoundList();
+            SoundItem a = Item("a", Wav("dur1500", 1500)), b = Item("b", Wav("dur300", 300, 22050)), known = Item("known", a.SoundFile), none = Item("none");
+            known.NaturalDuration = TimeSpan.FromSeconds(7);
+            list.soundItems.AddRange(new[] { a, b, known, none });
+            bool called = false;
+            InitNaturalDurationsThread worker = new InitNaturalDurationsThread { SoundListObj = list, ThreadCompletedCallbackHandler = () => called = true };
+            Thread thread = new Thread(worker.Start);
+            thread.Start();
+            Assert.True(thread.Join(10000) && called);
+            Assert.Equal(new[] { 1500, 300, 7000, 0 }, list.soundItems.Select(i => (int)Math.Round(i.NaturalDuration.TotalMilliseconds)));
+            Assert.Equal(new[] { 1500, 300 }, new[] { a.MarkerEnd.At, b.MarkerEnd.At });
         }
     }
 }
