@@ -61,7 +61,7 @@ namespace Sollemex.Tests
         public static void Modal(Action trigger, Action<Form> drive)
         {
             Exception error = null;
-            bool driven = false;
+            Form driven = null;
             int ticks = 0;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -69,19 +69,25 @@ namespace Sollemex.Tests
             {
                 Form modal = null;
                 foreach (Form f in Application.OpenForms) if (f.Visible && f.Modal) modal = f;
-                if (modal == null) return;
-                if (++ticks < 2) return;
-                timer.Stop();
-                driven = true;
-                try { drive(modal); }
-                catch (Exception ex) { error = ex; modal.DialogResult = DialogResult.Cancel; }
+                if (modal == null || ++ticks < 2) return;
+                if (driven == null)
+                {
+                    driven = modal;
+                    try { drive(modal); }
+                    catch (Exception ex) { error = ex; modal.DialogResult = DialogResult.Cancel; }
+                }
+                else if (modal == driven && ticks > 40)
+                {
+                    error = error ?? new Exception("modal dialog " + modal.Text + " did not close");
+                    modal.DialogResult = DialogResult.Cancel;
+                }
             };
             timer.Start();
             trigger();
             timer.Stop();
             timer.Dispose();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-            Assert.True(driven, "no modal dialog opened");
+            Assert.True(driven != null, "no modal dialog opened");
         }
 
         public static void Ok(Form f) { Click(f, "btOK"); }
