@@ -358,19 +358,26 @@ namespace Sollemex.Tests
             Assert.Equal(3723, sw.TimerResetValueInSeconds);   // raised to fit the new time
 
             // Counting down to zero on the WinForms timer calls CountDownExpiredCallback.
+            // Mono's X11 driver only runs a timer started on a thread that already has a message
+            // queue (else it parks it until some window is activated): DoEvents gives this thread one.
             UILibDrive.Sta(() =>
             {
+                Application.DoEvents();
                 var down = new StopWatchTimer(0) { TimerResetValueInMilliSecs = 300, Interval = 50 };
                 down.Reset();
                 bool expired = false;
                 down.CountDownExpiredCallback = s => expired = true;
                 down.Start();
-                var until = DateTime.Now.AddSeconds(5);
-                while (!expired && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); }
-                Assert.True(expired);
-                Assert.True(down.TimerExpired);
-                Assert.False(down.TimerIsRunning);
-                Assert.True(down.TotalTicksInMilliSeconds >= 300);
+                try
+                {
+                    var until = DateTime.Now.AddSeconds(5);
+                    while (!expired && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); }
+                    Assert.True(expired);
+                    Assert.True(down.TimerExpired);
+                    Assert.False(down.TimerIsRunning);
+                    Assert.True(down.TotalTicksInMilliSeconds >= 300);
+                }
+                finally { down.Stop(); }
             });
         }
 
