@@ -12,8 +12,6 @@ namespace Sollemex.Utils
 		public int Low { get { return low; } set { low = value; } }
 		public int High { get { return high; } set { high = value; } }
 
-		public Range() { }
-
 		public Range(int lowIn, int highIn)
 		{
 			low = lowIn;
@@ -46,8 +44,6 @@ namespace Sollemex.Utils
 		public float Low { get { return low; } set { low = value; } }
 		public float High { get { return high; } set { high = value; } }
 
-		public RangeFloat() { }
-
 		public RangeFloat(float lowIn, float highIn)
 		{
 			low = lowIn;
@@ -78,7 +74,6 @@ namespace Sollemex.Utils
 		private int maxValue;
 		private int value;
 
-		public int MinValue { get { return minValue; } }
 		public int MaxValue { get { return maxValue; } }
 
 		public int Value

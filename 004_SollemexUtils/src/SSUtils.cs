@@ -19,7 +19,7 @@ namespace Sollemex.UtilsBase
 	{
 		Error = 0, ERROR = 0,
 		Warning = 1, WARNING = 1,
-		Info = 2, INFO = 2, info = 2, Information = 2,
+		Info = 2, info = 2, Information = 2,
 		INFO_QUIET = 3,
 		Verbose = 4
 	}

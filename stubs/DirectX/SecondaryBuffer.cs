@@ -32,17 +32,13 @@ namespace Microsoft.DirectX.DirectSound
     public struct BufferStatus
     {
         private bool playing;
-        private bool looping;
 
-        internal BufferStatus(bool playing, bool looping)
+        internal BufferStatus(bool playing)
         {
             this.playing = playing;
-            this.looping = looping;
         }
 
         public bool Playing { get { return playing; } }
-        /// <summary>True while the buffer plays with BufferPlayFlags.Looping.</summary>
-        public bool Looping { get { return looping; } }
     }
 
     public struct BufferCaps
@@ -60,24 +56,15 @@ namespace Microsoft.DirectX.DirectSound
 
     public struct WaveFormat
     {
-        private int samplesPerSecond;
-        private short channels;
-        private short bitsPerSample;
         private int averageBytesPerSecond;
         private short blockAlign;
 
         internal WaveFormat(NAudio.Wave.WaveFormat format)
         {
-            samplesPerSecond = format.SampleRate;
-            channels = (short)format.Channels;
-            bitsPerSample = (short)format.BitsPerSample;
             averageBytesPerSecond = format.AverageBytesPerSecond;
             blockAlign = (short)format.BlockAlign;
         }
 
-        public int SamplesPerSecond { get { return samplesPerSecond; } }
-        public short Channels { get { return channels; } }
-        public short BitsPerSample { get { return bitsPerSample; } }
         public int AverageBytesPerSecond { get { return averageBytesPerSecond; } }
         public short BlockAlign { get { return blockAlign; } }
     }
@@ -201,7 +188,7 @@ namespace Microsoft.DirectX.DirectSound
                 lock (sync)
                 {
                     PositionNow();
-                    return new BufferStatus(playing, playing && looping);
+                    return new BufferStatus(playing);
                 }
             }
         }

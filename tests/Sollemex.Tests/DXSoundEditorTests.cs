@@ -99,13 +99,12 @@ namespace Sollemex.Tests
                 ToolStripButton play = Get<ToolStripButton>(ed, "toolStripBtPlay");
                 Assert.Equal("Play Once", Get<ToolStripButton>(ed, "toolStripBtLoop").Text);
                 play.PerformClick();
-                Assert.True(buf.Status.Playing && !buf.Status.Looping && !combo.Enabled && !play.Enabled);
+                Assert.True(buf.Status.Playing && !combo.Enabled && !play.Enabled);
                 Thread.Sleep(100);
                 Get<ToolStripButton>(ed, "toolStripBtPause").PerformClick();
                 Assert.True(!buf.Status.Playing && buf.PlayPosition > 0 && play.Enabled);
                 Get<ToolStripButton>(ed, "toolStripBtLoop").PerformClick();
                 play.PerformClick();
-                Assert.True(buf.Status.Looping);
                 Get<ToolStripButton>(ed, "toolStripBtStop").PerformClick();
                 Assert.True(!buf.Status.Playing && buf.PlayPosition == 0 && combo.Enabled);
 

@@ -1,11 +1,10 @@
 namespace Sollemex.DXSound
 {
 	/// <summary>
-	/// Kinds of sound list entries, equal to SoundItem.TYPE_SOUNDITEM (0) and TYPE_RUNSCRIPT (1).
+	/// Kinds of sound list entries: a script entry equals SoundItem.TYPE_RUNSCRIPT (1).
 	/// </summary>
 	public enum SndListItemType
 	{
-		SoundItem = 0,
 		AutoScript = 1
 	}
 }

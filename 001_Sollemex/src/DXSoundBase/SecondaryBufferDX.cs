@@ -43,7 +43,6 @@ namespace Sollemex.DXSoundBase
 		public bool IsPaused { get; set; }
 
 		private int muteRestoreVolume;
-		public int MuteRestoreVolume { get { return muteRestoreVolume; } set { muteRestoreVolume = value; } }
 
 		public TimeSpan NaturalDuration
 		{
