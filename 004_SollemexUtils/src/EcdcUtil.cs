@@ -28,18 +28,17 @@ namespace Sollemex.Utils
       public EcdcUtil(string password)
       {
          byte[] pwBytes = Encoding.UTF8.GetBytes(password ?? "");
-         RijndaelManaged rdel = new RijndaelManaged();
-         byte[] pwKey = SHA256.Create().ComputeHash(pwBytes);
-         byte[] pwVector = MD5.Create().ComputeHash(pwBytes);
-         encryptor = rdel.CreateEncryptor(pwKey, pwVector);
-         decryptor = rdel.CreateDecryptor(pwKey, pwVector);
-         encoder = new UTF8Encoding();
+         Init(SHA256.Create().ComputeHash(pwBytes), MD5.Create().ComputeHash(pwBytes));
       }
       private void Init()
       {
+         Init(key, vector);
+      }
+      private void Init(byte[] aKey, byte[] aVector)
+      {
          RijndaelManaged rdel = new RijndaelManaged();
-         encryptor = rdel.CreateEncryptor(key, vector);
-         decryptor = rdel.CreateDecryptor(key, vector);
+         encryptor = rdel.CreateEncryptor(aKey, aVector);
+         decryptor = rdel.CreateDecryptor(aKey, aVector);
          encoder = new UTF8Encoding();
       }
       private void Reseed()

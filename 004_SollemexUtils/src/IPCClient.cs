@@ -81,16 +81,7 @@ namespace Sollemex.Utils
 
 		public static int FindIndexInListById(List<IPCClient> clientList, int clientId2)	// returns index OR -1 if none (not found)
 		{
-			int result = -1;
-			for (int index = 0; index < clientList.Count; index++)
-			{
-				if (clientList[index].Id2 == clientId2)
-				{
-					result = index;
-					break;
-				}
-			}
-			return result;
+			return Identify.FindInListReturnIndex(clientId2, clientList);
 		}
 
 		public static IPCClient FindInListById(List<IPCClient> clientList, int clientId2)	// returns null if not found
