@@ -24,35 +24,16 @@ namespace Sollemex.Tests
     [Collection("DXSound")]
     public class DXSoundTests
     {
-        static readonly object startLock = new object();
         static readonly List<string> messages = new List<string>();
-        static readonly string dir = Path.Combine(Path.GetTempPath(), "DXSoundTests");
 
         public DXSoundTests()
         {
-            lock (startLock)
-            {
-                Directory.CreateDirectory(dir);
-                if (SoundDXManager.applicationDevices == null)
-                    new SoundDXManager(new Control());
-            }
+            DXSoundModelKit.Start();
             NAudioManager.MessageUICallbackHandler = (msg, sev, log) => { lock (messages) messages.Add(sev + " " + msg); };
             SoundDXManager.ApplyVolumeAsMasterControl = true;
             SoundDXManager.TryDefaultDeviceAsAlternate = true;
             SoundDXManager.IsMuted = false;
             SoundItemProperties.volume = 1000;
-        }
-
-        static string Wav(string name, int ms)
-        {
-            string path = Path.Combine(dir, name + ".wav");
-            NAudio.Wave.WaveFormat fmt = new NAudio.Wave.WaveFormat(8000, 16, 1);
-            using (WaveFileWriter w = new WaveFileWriter(path, fmt))
-            {
-                byte[] data = new byte[fmt.AverageBytesPerSecond * ms / 1000];
-                w.Write(data, 0, data.Length);
-            }
-            return path;
         }
 
         static SoundItem Item(string file)
@@ -108,20 +89,15 @@ namespace Sollemex.Tests
             return order;
         }
 
-        static object Field(object obj, string name)
-        {
-            return obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
         static SoundBufferThreadCB Playing(PlayerPlugin player)
         {
-            return ((List<SoundBufferThreadCB>)Field(player, "playingSndBuffs"))[0];
+            return (DXSoundModelKit.Get<List<SoundBufferThreadCB>>(player, "playingSndBuffs"))[0];
         }
 
         // The stand-in's buffer under the playing item: SoundBufferThread -> SecondaryBufferDX -> SecondaryBuffer.
         static SecondaryBuffer DeviceBuffer(PlayerPlugin player)
         {
-            return (SecondaryBuffer)Field(Field(Playing(player).SndBuffThread, "secondaryBuffer"), "secondaryBuffer");
+            return DXSoundModelKit.Get<SecondaryBuffer>(DXSoundModelKit.Get<object>(Playing(player).SndBuffThread, "secondaryBuffer"), "secondaryBuffer");
         }
 
         static void WaitFor(Func<bool> cond, int timeoutMs = 3000)
@@ -167,7 +143,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Player_PlaysFromItemNInOrderWrappingRound_EachToItsEnd()
         {
-            PlayerPlugin player = Player(Item(Wav("w0", 300)), Item(Wav("w1", 300)), Item(Wav("w2", 300)));
+            PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("w0", 300)), Item(DXSoundModelKit.Wav("w1", 300)), Item(DXSoundModelKit.Wav("w2", 300)));
             Stopwatch sw = Stopwatch.StartNew();
             List<int> order = Run(player, 1, 8000);
             Assert.Equal(new List<int> { 1, 2, 0 }, order);
@@ -181,7 +157,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Player_RepeatNumber_SingleItemMode_AndLoop()
         {
-            PlayerPlugin player = Player(Item(Wav("r0", 200)), Item(Wav("r1", 200)));
+            PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("r0", 200)), Item(DXSoundModelKit.Wav("r1", 200)));
             player.PlaylistRepeatNumber = 2;
             Assert.Equal(new List<int> { 0, 1, 0, 1 }, Run(player, 0, 8000));
 
@@ -202,7 +178,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Player_ApplyDelay_WaitsInDelayBeforeTheRunEnds()
         {
-            PlayerPlugin player = Player(Item(Wav("d0", 200)));
+            PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("d0", 200)));
             player.PlaylistApplyDelay = true;
             player.PlaylistDelayMillisec = 600;
             List<int> seen = new List<int>();
@@ -216,7 +192,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Player_MissingFile_EndsTheRunAtThatItem()
         {
-            PlayerPlugin player = Player(Item(Wav("m0", 200)), Item(Path.Combine(dir, "absent.wav")), Item(Wav("m2", 200)));
+            PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("m0", 200)), Item(Path.Combine(DXSoundModelKit.Dir, "absent.wav")), Item(DXSoundModelKit.Wav("m2", 200)));
             Assert.Equal(new List<int> { 0, 1 }, Run(player, 0, 4000));
             Assert.Equal(1, player.CurrentPlayingIndex);
             Assert.Equal(PlayerPlugin.STATE_COMPLETED, player.PlayerState);
@@ -226,7 +202,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Control_PauseResumePositionVolumeMuteAndStop()
         {
-            PlayerPlugin player = Player(Item(Wav("c0", 4000)));
+            PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("c0", 4000)));
             player.Play(0);
             WaitFor(() => player.BufferPositionMark() > 200);
 
@@ -262,7 +238,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Item_StartAndEndMarkers_BoundWhatPlays()
         {
-            SoundItem si = Item(Wav("k0", 1500));
+            SoundItem si = Item(DXSoundModelKit.Wav("k0", 1500));
             si.MarkerStart.Apply = true;
             si.MarkerStart.At = 500;
             si.MarkerEnd.Apply = true;
@@ -286,7 +262,7 @@ namespace Sollemex.Tests
         public void Item_FadeInThenFadeOut_MoveTheVolumeAtTheMarkerSpeed()
         {
             SoundDXManager.ApplyVolumeAsMasterControl = false;
-            SoundItem si = Item(Wav("f0", 3000));
+            SoundItem si = Item(DXSoundModelKit.Wav("f0", 3000));
             si.Volume = 100;
             si.Markers.Add(new Marker { MarkerType = Marker.FADE_IN, At = 0, Volume = 1000, Speed = 200, Apply = true });
             si.Markers.Add(new Marker { MarkerType = Marker.FADE_OUT, At = 1500, Volume = 200, Speed = 200, Apply = true });
@@ -305,7 +281,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Item_PreAndPostDelay_MultiPlayAndLooping()
         {
-            SoundItem si = Item(Wav("p0", 300));
+            SoundItem si = Item(DXSoundModelKit.Wav("p0", 300));
             si.UsePreDelay = true;
             si.PreDelay = 400;
             si.UsePostDelay = true;
@@ -319,14 +295,14 @@ namespace Sollemex.Tests
             Watch(player, 4000);
             Assert.True(sw.ElapsedMilliseconds >= 1000, "delays elapsed " + sw.ElapsedMilliseconds);
 
-            SoundItem multi = Item(Wav("p1", 300));
+            SoundItem multi = Item(DXSoundModelKit.Wav("p1", 300));
             multi.IsMultiPlay = true;
             multi.PlayMultipler = 3;
             sw.Restart();
             Run(Player(multi), 0, 5000);
             Assert.True(sw.ElapsedMilliseconds >= 850, "multi-play elapsed " + sw.ElapsedMilliseconds);
 
-            SoundItem loop = Item(Wav("p2", 200));
+            SoundItem loop = Item(DXSoundModelKit.Wav("p2", 200));
             loop.Looping = true;
             PlayerPlugin looper = Player(loop);
             looper.Play(0);
@@ -339,7 +315,7 @@ namespace Sollemex.Tests
         [Fact]
         public void Item_WithEffects_PlaysWithThemOnItsBuffer()
         {
-            SoundItem si = Item(Wav("e0", 1000));
+            SoundItem si = Item(DXSoundModelKit.Wav("e0", 1000));
             SiEcho echo = new SiEcho { WetDryMix = 40, Feedback = 30, LeftDelay = 200, RightDelay = 300, PanDelay = 1 };
             si.siEffects.Add(echo);
             SoundDXManager.ApplyFxEffects = true;
@@ -366,7 +342,7 @@ namespace Sollemex.Tests
             Assert.Single(NAudioManager.activeDeviceList);
             Assert.Equal(SoundDXManager.NOT_FOUND, NAudioManager.DeviceIdVerifyValid(0));
 
-            SoundItem si = Item(Wav("n0", 300));
+            SoundItem si = Item(DXSoundModelKit.Wav("n0", 300));
             si.Format = SoundItem.FORMAT_MP;
             Assert.Equal(SoundDriverType.NAudio, si.Driver);
             lock (messages) messages.Clear();

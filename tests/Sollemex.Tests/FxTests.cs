@@ -63,15 +63,6 @@ namespace Sollemex.Tests
             timer.Start();
         }
 
-        static void Sta(Action a)
-        {
-            Exception ex = null;
-            var t = new Thread(() => { try { a(); } catch (Exception e) { ex = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (ex != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex).Throw();
-        }
         #endregion
 
         #region Job 4: effects on a sample stream
@@ -334,7 +325,7 @@ namespace Sollemex.Tests
         [Fact]
         public void FxEffectEditor_OpensOnEachType_ChangesTypeEditsResetsAndAutoNames()
         {
-            Sta(() =>
+            UILibDrive.Sta(() =>
             {
                 for (int type = 0; type < FxUtils.FxNames.Length; type++)
                 {
@@ -390,7 +381,7 @@ namespace Sollemex.Tests
         {
             var list = new List<FxEffect> { FxEffect.NewEffectGet(FxUtils.FX_REVERB), FxEffect.NewEffectGet(FxUtils.FX_ECHO), FxEffect.NewEffectGet(FxUtils.FX_FUZZ) };
             for (int i = 0; i < list.Count; i++) list[i].Id2 = 11 * (i + 1);
-            Sta(() =>
+            UILibDrive.Sta(() =>
             {
                 using (var ed = new DspChainEditor(null, list))
                 {
@@ -435,7 +426,7 @@ namespace Sollemex.Tests
             FxUtils.EQEffDflt.Band2 = 6f;
             var scrolled = new List<int>();
             int loads = 0, closed = 0;
-            Sta(() =>
+            UILibDrive.Sta(() =>
             {
                 using (var dlg = new EqualizerDialog())
                 {
