@@ -164,6 +164,16 @@ namespace Sollemex.Utils
 			return aCmdKey;
 		}
 
+		// SendKeys' codes for the keys whose Keys name is not one
+		private static readonly Dictionary<Keys, string> sendKeysCodes = new Dictionary<Keys, string>
+		{
+			{ Keys.Escape, "{ESC}" }, { Keys.Back, "{BACKSPACE}" }, { Keys.Next, "{PGDN}" }, { Keys.Prior, "{PGUP}" },
+			{ Keys.Space, " " }, { Keys.OemSemicolon, ";" }, { Keys.Oemplus, "=" }, { Keys.Oemcomma, "," },
+			{ Keys.OemMinus, "-" }, { Keys.OemPeriod, "." }, { Keys.OemQuestion, "/" }, { Keys.Oemtilde, "`" },
+			{ Keys.OemOpenBrackets, "[" }, { Keys.OemPipe, "\\" }, { Keys.OemCloseBrackets, "]" },
+			{ Keys.OemQuotes, "'" }, { Keys.OemBackslash, "\\" }
+		};
+
 		public void PowerKeySendStringCreate()
 		{
 			Keys keyCode = shortcut.Key & Keys.KeyCode;
@@ -172,9 +182,14 @@ namespace Sollemex.Utils
 			if ((shortcut.Key & Keys.Alt) != 0) sendString += "%";
 			if ((shortcut.Key & Keys.Shift) != 0) sendString += "+";
 			string keyName = keyCode.ToString();
-			if (keyName.Length == 1)
+			string sendCode;
+			if (keyName.Length == 1 || (keyCode >= Keys.D0 && keyCode <= Keys.D9))
 			{
-				sendString += keyName.ToLower();
+				sendString += ((char)keyCode).ToString().ToLower();
+			}
+			else if (sendKeysCodes.TryGetValue(keyCode, out sendCode))
+			{
+				sendString += sendCode;
 			}
 			else
 			{

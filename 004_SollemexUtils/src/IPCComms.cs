@@ -77,7 +77,7 @@ namespace Sollemex.Utils
 				private byte[] dataReceived = new byte[0];
 				private byte[] dataSent = new byte[0];
 				public string[] receivedMsgs = new string[20];
-				public RangeCounter receivedMsgCtr = new RangeCounter (0, 20);
+				public RangeCounter receivedMsgCtr = new RangeCounter (0, 19);
 
 				private bool errorOccurred = false;
 				private string errorMessage = "";

@@ -46,9 +46,10 @@ namespace Sollemex.Utils
                 StreamReader reader = new StreamReader(resStream);
 
                 //For each chance the web has corrupted, it should return empty string with no exceptions.
-                while (reader.Peek() >= 0)
+                string line;
+                while ((line = reader.ReadLine()) != null)
                 {
-                    stb.AppendLine(reader.ReadLine());
+                    stb.AppendLine(line);
                 }
 
                 reader.Close();

@@ -66,6 +66,7 @@ namespace Sollemex.UILib
 			btOK.Size = new Size(75, 23);
 			btOK.Anchor = AnchorStyles.Right | AnchorStyles.Top;
 			btOK.Location = new Point(130, 5);
+			btOK.DialogResult = DialogResult.OK;
 			btOK.Click += new EventHandler(btOK_Click);
 			btCancel.Text = "Cancel";
 			btCancel.Name = "btCancel";

@@ -20,7 +20,7 @@ namespace Sollemex.UILib
 
 		public static Size LabelDefaultSize = new Size(100, Control.DefaultFont.Height);
 
-		private static ColorGroup colorGroupAppDefault = new ColorGroup() { Name = "Application Default", Color1 = SystemColors.Control, Color2 = SystemColors.ControlText };
+		private static ColorGroup colorGroupAppDefault = new ColorGroup() { Name = "Application Default", Color1 = SystemColors.ControlText, Color2 = SystemColors.Control };
 
 		public static ColorGroup ColorGroupAppDefault
 		{

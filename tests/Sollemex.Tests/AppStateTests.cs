@@ -42,7 +42,7 @@ namespace Sollemex.Tests
             Assert.NotNull(s.DefaultAutoStepRunScript);
             Assert.Equal(CurrentVersion(), s.versionRel);
             Assert.NotEmpty(s.timePeriods);
-            Assert.Single(s.favoriteColors);
+            Assert.Equal(SystemColors.ControlText, Assert.Single(s.favoriteColors).Color1);   // Color1 is the fore colour
             Assert.Equal(SSUtils.appUserDocsPath, s.lastFolderBrowsed);
             // the docs path is filled like the other paths (it started null and was never filled)
             Assert.Equal(SSUtils.appUserDocsPath, s.appUserDocsPath);

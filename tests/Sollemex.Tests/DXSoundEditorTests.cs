@@ -63,6 +63,7 @@ namespace Sollemex.Tests
                 Assert.Equal(new float[] { 30, 200, 300, 40 }, new[] { echo.Feedback, echo.LeftDelay, echo.RightDelay, echo.WetDryMix });
                 Assert.Equal(200, Get<TrackBar>(ed, "trackbarSlider3").Value);
                 Assert.Equal("fx.wav : Fx Editor - Sound Mill", ed.Text);
+                Assert.Equal(255, ((System.Drawing.Bitmap)Get<ToolStripButton>(ed, "toolStripBtPlay").Image).GetPixel(8, 8).A);   // image-only buttons can be seen
 
                 // Each of the eight combo entries adds its effect at the end of the chain.
                 ComboBox combo = Get<ComboBox>(ed, "comboEffects");

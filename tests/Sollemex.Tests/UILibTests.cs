@@ -476,6 +476,9 @@ namespace Sollemex.Tests
                 Assert.Equal("Close", UILibDrive.Ctl<Button>(m, "btOK").Text);
                 UILibDrive.Ok(m);
                 Assert.True(m.IsDisposed || !m.Visible);
+                DialogResult result = DialogResult.None;
+                UILibDrive.Modal(() => result = new MessageBoxExt("Notice", null).ShowDialog(), UILibDrive.Ok);
+                Assert.Equal(DialogResult.OK, result);   // shown modally, OK ends it with OK
             });
         }
 

@@ -56,6 +56,7 @@ namespace Sollemex.Tests
             Assert.Equal(1, IPCClient.FindIndexInListById(clients, clients[1].Id2));
             Assert.Same(clients[0], IPCClient.FindInListById(clients, clients[0].Id2));
             Assert.Null(IPCClient.FindInListById(clients, -5));
+            Assert.Equal(new IPCComms().receivedMsgs.Length - 1, new IPCComms().receivedMsgCtr.MaxValue);   // the counter's top is the last slot
 
             var a = new IPCComms { IPCClientConfig = clients[0], IPCRemoteClientConfig = clients[1] };
             var b = new IPCComms { IPCClientConfig = clients[1], IPCRemoteClientConfig = clients[0] };
@@ -444,12 +445,24 @@ namespace Sollemex.Tests
                 byte[] body = Encoding.UTF8.GetBytes("line one\nline two\n");
                 ctx.Response.OutputStream.Write(body, 0, body.Length);
                 ctx.Response.Close();
+                ctx = listener.GetContext();   // a long answer that arrives in pieces
+                ctx.Response.SendChunked = true;
+                for (int piece = 0; piece < 40; piece++)
+                {
+                    body = Encoding.UTF8.GetBytes(new StringBuilder().Insert(0, "a line of the long answer\n", 50).ToString());
+                    ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    ctx.Response.OutputStream.Flush();
+                    Thread.Sleep(5);
+                }
+                ctx.Response.Close();
             }) { IsBackground = true };
             server.Start();
             try
             {
                 string text = WebUtils.WebRequestToStringBuilder(url + "page").ToString();
                 Assert.Equal("line one" + Environment.NewLine + "line two" + Environment.NewLine, text);
+                text = WebUtils.WebRequestToStringBuilder(url + "long").ToString();
+                Assert.Equal(2000, text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
             }
             finally { listener.Stop(); }
             Assert.Equal("", WebUtils.WebRequestToStringBuilder(url).ToString());   // nothing listens: empty, logged
@@ -514,6 +527,21 @@ namespace Sollemex.Tests
                 Assert.Equal(new[] { sc, new ShortcutKey(Keys.F2).ToString() }, CommandKey.GetStringArrayOfAllShortcutKeys(keys));
                 Assert.Equal(0, CommandKey.FindCmdKeyIdInList(1, keys));
                 Assert.Equal(2, CommandKey.GetListOfAllCommands().Count);
+
+                // PowerKey send strings are SendKeys codes: SendKeys' own parser takes each
+                var parse = typeof(SendKeys).GetMethod("Parse", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                var pk = CommandKey.PowerKeyCreate();
+                foreach (Keys key in new[] { Keys.D1, Keys.Escape, Keys.Space, Keys.Next, Keys.Prior, Keys.Back, Keys.OemPeriod, Keys.OemOpenBrackets, Keys.F5, Keys.Enter, Keys.Q })
+                {
+                    pk.Shortcut = new ShortcutKey(Keys.Control | key);
+                    pk.PowerKeySendStringCreate();
+                    parse.Invoke(null, new object[] { pk.ParmString });
+                }
+                ((Queue)typeof(SendKeys).GetField("keys", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
+                Assert.Equal("^q", pk.ParmString);
+                pk.Shortcut = new ShortcutKey(Keys.Control | Keys.Shift | Keys.D1);
+                pk.PowerKeySendStringCreate();
+                Assert.Equal("^+1", pk.ParmString);
             }
             finally
             {
