@@ -123,7 +123,7 @@ namespace Sollemex.FxEffectsNA
 
             //The pseudo code for this part comes from CodeProject
             float outVal = 1f;
-            while(j < count)
+            while(j < samplesRead)
             {
                 outVal = adsr.Process();
                 outVal = FxUtils.NormalizeTo1toNeg1(outVal);

@@ -61,7 +61,8 @@ namespace Sollemex.FxEffectsNA
             float inSample = 0.0f;
             int currOffset = 0;
 
-            while (offset < count)
+            int readEnd = offset + samplesRead;
+            while (offset < readEnd)
             {
                 for (int n = 0; n < this.numChannels; n++)
                 {

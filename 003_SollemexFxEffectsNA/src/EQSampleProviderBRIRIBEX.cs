@@ -55,7 +55,11 @@ namespace Sollemex.FxEffectsNA
 
                 for (int band = 0; band < this.bands.Length; band++)
                 {
-                    buffer[offset + n] = this.filters[ch, band].Transform(buffer[offset + n]);
+                    // a band at or above half the sample rate makes an unstable filter: left out
+                    if (FxUtils.EQFreqBands[band] < this.WaveFormat.SampleRate / 2)
+                    {
+                        buffer[offset + n] = this.filters[ch, band].Transform(buffer[offset + n]);
+                    }
                 }
             }
 

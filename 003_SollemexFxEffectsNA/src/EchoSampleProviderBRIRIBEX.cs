@@ -215,7 +215,8 @@ namespace Sollemex.FxEffectsNA
 
             float outSample = 0.0f;
             float inSample = 0.0f;
-            while (offset < count)
+            int readEnd = offset + samplesRead;
+            while (offset < readEnd)
             {
                 for (int n = 0; n < this.numChannels; n++)
                 {

@@ -14,8 +14,8 @@ namespace Sollemex.FxEffectsNA
 {
     public partial class FxEffectEditor : OKCancelDialog
     {
-        FxEffect aFxEffect = new FxEffect(0);
-        FxEffect aFxEffectReset = new FxEffect(0);
+        FxEffect aFxEffect = FxEffect.NewEffectGet(0);
+        FxEffect aFxEffectReset = FxEffect.NewEffectGet(0);
         static int newObjCtr = 1;
         bool formInitInProgress = true;
         int initialWindowHgt = 715;
@@ -266,6 +266,7 @@ namespace Sollemex.FxEffectsNA
             if (!this.formInitInProgress)
             {
                 string currName = this.aFxEffect.Name;
+                int currId2 = this.aFxEffect.Id2;
                 int index = this.comboBoxEffectType.SelectedIndex;
 
                 if (index != -1)
@@ -273,6 +274,7 @@ namespace Sollemex.FxEffectsNA
                     effType = index;
                     this.aFxEffect = FxEffect.NewEffectGet(index);
                     this.aFxEffect.Name = currName;
+                    this.aFxEffect.Id2 = currId2;
                     this.ResetUI();
                 }
             }

@@ -88,7 +88,8 @@ namespace Sollemex.FxEffectsNA
             float outValue = 0;
             float inValue = 0;
 
-            while (offset < count)
+            int readEnd = offset + samplesRead;
+            while (offset < readEnd)
             {
                 for (int n = 0; n < this.numChannels; n++)
                 {
@@ -116,7 +117,7 @@ namespace Sollemex.FxEffectsNA
                 return inValue;
             }
 
-            float outValue = 0;
+            float outValue = this.directSignalLevel * inValue;
 
             float signal1 = 0;
             float signal2 = 0;

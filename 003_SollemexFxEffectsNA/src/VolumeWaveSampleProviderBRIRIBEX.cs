@@ -58,7 +58,8 @@ namespace Sollemex.FxEffectsNA
             float inValue = 0;
             int idx = 0;
 
-            while (offset < count)
+            int readEnd = offset + samplesRead;
+            while (offset < readEnd)
             {
                 for (int n = 0; n < numChannels; n++)
                 {

@@ -109,7 +109,7 @@ namespace Sollemex.FxEffectsNA
                     result = (float)Math.Sin(result);  // -1 to +1
 
                     result = this.sineWaveAmplitude * result;
-                    result += 0.5F;  // Convert from -0.5-thru-+0.5 to 0.0-thru-1.0
+                    result += this.waveLow + this.sineWaveAmplitude;  // Convert from -amplitude-thru-+amplitude to WaveLow-thru-WaveHigh
                     break;
 
                 case 1:  // square

@@ -91,10 +91,10 @@ namespace Sollemex.Tests
             var rev = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { ReverbDepth = 2, ReverbLevel = 0.5f, Gain = 2f };
             float[] y = ReadAll(rev, x.Length);
 
-            Assert.All(y.Take(100), v => Assert.Equal(0f, v));
-            // block k = gain * level * (0.7 * block k-1 + 0.3 * block k-2)
-            Assert.Equal(0.7f * x[5], y[105], 5);
-            Assert.Equal(0.7f * x[205] + 0.3f * x[105], y[305], 5);
+            // the direct sound at gain * 0.5, then block k adds gain * level * (0.7 * block k-1 + 0.3 * block k-2)
+            Assert.Equal(x[5], y[5], 5);
+            Assert.Equal(x[105] + 0.7f * x[5], y[105], 5);
+            Assert.Equal(x[305] + 0.7f * x[205] + 0.3f * x[105], y[305], 5);
 
             var off = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { Enabled = false };
             Assert.Equal(x, ReadAll(off, x.Length));
@@ -114,6 +114,20 @@ namespace Sollemex.Tests
             Assert.Equal(-1f, f[1], 5);
 
             Assert.Equal(x, ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Threshold = 0.25f, Enabled = false }, 200));
+
+            // At the end of a file each effect processes only what the source read.
+            var atEnd = new Func<ISampleProvider, ISampleProvider>[] { p => new DistortionSampleProviderBRIRIBEX(p),
+                p => new EchoSampleProviderBRIRIBEX(p), p => new ReverbSampleProviderBRIRIBEX(p),
+                p => { var vw = new VolumeWaveSampleProviderBRIRIBEX(p); vw.Initialize(); return vw; }, p => new AdsrSampleProviderBRIRIBEX(p) };
+            foreach (var make in atEnd)
+            {
+                ISampleProvider fx = make(Src(x.Take(150).ToArray(), 1000, 2));
+                var b = new float[100];
+                fx.Read(b, 0, 100);
+                float[] stale = (float[])b.Clone();
+                Assert.Equal(50, fx.Read(b, 0, 100));
+                Assert.Equal(stale.Skip(50), b.Skip(50));
+            }
             Assert.Equal(x, ReadAll(new FuzzSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Gain = 2f, Level = 0.25f, Enabled = false }, 200));
         }
 
@@ -131,6 +145,13 @@ namespace Sollemex.Tests
             Assert.Equal(0.2f, y[10], 5);
             Assert.Equal(0.2f, y[19], 5);
             Assert.Equal(0.8f, y[20], 5);
+
+            // sine: the envelope runs from WaveLow to WaveHigh
+            var sine = new VolumeWaveSampleProviderBRIRIBEX(Src(Fill(200, i => 1f), 1000, 2)) { WaveType = FxUtils.WAVE_SINE, WaveLength = 0.05f, WaveHigh = 1f, WaveLow = 0.5f };
+            sine.Initialize();
+            float[] env = ReadAll(sine, 200);
+            Assert.Equal(0.5f, env.Min(), 2);
+            Assert.Equal(1f, env.Max(), 2);
 
             var off = new VolumeWaveSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Enabled = false };
             off.Initialize();
@@ -200,6 +221,10 @@ namespace Sollemex.Tests
             Assert.InRange(Db(100, x100), -1.0, 1.0);
 
             Assert.Equal(x1k, ReadAll(new EQSampleProviderBRIRIBEX(Sine(1000)) { Band4 = 12f, Enabled = false }, 44100, 4410));
+
+            // Band8 (16 kHz) is above half of 22.05 kHz: left out, the output stays finite
+            var eq8 = new EQSampleProviderBRIRIBEX(new SignalGenerator(22050, 2) { Frequency = 1000, Gain = 0.25 }) { Band8 = 10f };
+            Assert.All(ReadAll(eq8, 22050, 2205), v => Assert.InRange(v, -1f, 1f));
         }
         #endregion
 
@@ -341,14 +366,22 @@ namespace Sollemex.Tests
                     }
                 }
 
+                using (var ed = new FxEffectEditor(null))   // no effect: a new one of type 0
+                {
+                    ed.Show();
+                    Assert.Equal(0, Ctl<ComboBox>(ed, "comboBoxEffectType").SelectedIndex);
+                }
+
                 FxEffect reverb = FxEffect.NewEffectGet(FxUtils.FX_REVERB);
                 reverb.Name = "Hall";
+                reverb.Id2 = 4321;
                 using (var ed = new FxEffectEditor(reverb))
                 {
                     ed.Show();
                     Ctl<ComboBox>(ed, "comboBoxEffectType").SelectedIndex = FxUtils.FX_ECHO;
                     var echo = Assert.IsType<FxEffectEcho>(ed.ResultFxEffect);
                     Assert.Equal("Hall", echo.Name);
+                    Assert.Equal(4321, echo.Id2);   // the type changes, the effect keeps its name and id
                     Assert.Equal(FxUtils.EchoPropNames[2], Ctl<Label>(ed, "lbParmName3").Text);
 
                     Ctl<NumericUpDown>(ed, "numericUpDnParm1").Value = 0.8m;
