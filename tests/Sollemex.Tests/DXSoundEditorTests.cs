@@ -65,6 +65,16 @@ namespace Sollemex.Tests
                 Assert.Equal("fx.wav : Fx Editor - Sound Mill", ed.Text);
                 Assert.Equal(255, ((System.Drawing.Bitmap)Get<ToolStripButton>(ed, "toolStripBtPlay").Image).GetPixel(8, 8).A);   // image-only buttons can be seen
 
+                // Two saved effects: rebuilding the chain for the second keeps the first's saved settings.
+                SoundItem two = Item(Wav("fx2", 1000));
+                two.siEffects.Add(new SiEcho { Feedback = 30, WetDryMix = 20, LeftDelay = 250, RightDelay = 400, PanDelay = 1 });
+                two.siEffects.Add(new SiGargle { RateHz = 100 });
+                EffectsEditor ed2 = new EffectsEditor(two);
+                ed2.Show();
+                EffectsEcho echo2 = ((EchoEffect)Get<SecondaryBuffer>(ed2, "appSecondaryBuffer").GetEffects(0)).AllParameters;
+                Assert.Equal(new float[] { 30, 20, 250, 400, 1 }, new[] { echo2.Feedback, echo2.WetDryMix, echo2.LeftDelay, echo2.RightDelay, echo2.PanDelay });
+                ed2.Close();
+
                 // Each of the eight combo entries adds its effect at the end of the chain.
                 ComboBox combo = Get<ComboBox>(ed, "comboEffects");
                 for (int i = 0; i < 8; i++)

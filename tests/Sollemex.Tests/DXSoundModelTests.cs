@@ -229,9 +229,9 @@ namespace Sollemex.Tests
         [Fact]
         public void SoundList_MigrationCheck_ConvertsVersion1_MigratesOther_AndFormat1DurationFailsHere()
         {
-            // A version-1 item without a file: volumes, multiplier and markers converted, ids renewed.
+            // A version-1 WAV item whose file is gone: volumes, multiplier and markers converted, ids renewed.
             SoundList list = new SoundList();
-            SoundItem item = Item("old");
+            SoundItem item = Item("old", Path.Combine(Dir, "gone.wav"));
             item.volume = 20000;
             item.PlayMultipler = 0;
             item.IsMultiPlay = true;
@@ -247,6 +247,7 @@ namespace Sollemex.Tests
             Assert.StartsWith("Sound list was converted to version 2 format.", boxes.Single());
             Assert.Equal(new[] { 3000, 2, 0, 0, 1000 }, new[] { item.volume, item.PlayMultipler, item.MarkerStart.At, item.Markers[0].At, item.Markers[0].Volume });
             Assert.False(item.IsMultiPlay);
+            Assert.Equal(SoundItem.FORMAT_DX, item.Format);   // the version-1 format is DirectX
             Assert.NotEqual(oldId, item.Id);
             Assert.Equal(new VersionRelease(null).ToString(), list.versionRel);
 

@@ -190,13 +190,20 @@ namespace Sollemex.Tests
         }
 
         [Fact]
-        public void Player_MissingFile_EndsTheRunAtThatItem()
+        public void Player_MissingFile_EndsTheRunAtThatItem_AFileThatIsNoWavCompletes()
         {
             PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("m0", 200)), Item(Path.Combine(DXSoundModelKit.Dir, "absent.wav")), Item(DXSoundModelKit.Wav("m2", 200)));
             Assert.Equal(new List<int> { 0, 1 }, Run(player, 0, 4000));
             Assert.Equal(1, player.CurrentPlayingIndex);
             Assert.Equal(PlayerPlugin.STATE_COMPLETED, player.PlayerState);
             Assert.False(player.PlaylistRunEnded);
+
+            // A .wav that is not a WAV gets no buffer: its run completes and the list goes on.
+            string broken = Path.Combine(DXSoundModelKit.Dir, "broken.wav");
+            File.WriteAllText(broken, "not a wave file");
+            player = Player(Item(DXSoundModelKit.Wav("m0", 200)), Item(broken), Item(DXSoundModelKit.Wav("m2", 200)));
+            Assert.Equal(new List<int> { 0, 1, 2 }, Run(player, 0, 6000));
+            Assert.True(player.PlaylistRunEnded);
         }
 
         [Fact]

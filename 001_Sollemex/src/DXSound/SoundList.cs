@@ -455,7 +455,9 @@ namespace Sollemex.DXSound
             foreach (SoundItem soundItem in sndItemList)
             {
                 // Every item gets Format 0 regardless of its stored value, and this runs only
-                // during the version 1 migration.
+                // during the version 1 migration. The version 1 format is DirectX, so the item is
+                // marked DirectX-capable first: Format refuses FORMAT_DX otherwise.
+                soundItem.SetDirectXCapable();
                 soundItem.Format = 0;
             }
         }

@@ -848,6 +848,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         // Reads the live effect for the selected slot; its runtime type picks the branch below.
         Type effectType = ((EffectInfo)effectDescAL[currentIndex]).Effect.GetType();
         object effect = ((EffectInfo)effectDescAL[currentIndex]).Effect;
+        object settings = null;
 
         if (typeof(ChorusEffect) == effectType)
         {
@@ -869,6 +870,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             // Parameters are fetched after that read or write, so the controls show what the
             // buffer now holds.
             EffectsChorus par = ((ChorusEffect)effect).AllParameters;
+            settings = par;
 
             // Minimum and Maximum are set before Value, because a TrackBar throws if Value lies
             // outside its range. The float limits and values are truncated toward zero by the int
@@ -942,6 +944,8 @@ public class EffectsEditor : System.Windows.Forms.Form
 
             EffectsCompressor par = ((CompressorEffect)effect).AllParameters;
 
+            settings = par;
+
             if (MoveControls)
             {
                 trackbarSlider1.Minimum = (int)CompressorEffect.GainMin;
@@ -1006,6 +1010,8 @@ public class EffectsEditor : System.Windows.Forms.Form
 
             EffectsDistortion par = ((DistortionEffect)effect).AllParameters;
 
+            settings = par;
+
             if (MoveControls)
             {
                 trackbarSlider1.Minimum = (int)DistortionEffect.GainMin;
@@ -1060,6 +1066,8 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsEcho par = ((EchoEffect)effect).AllParameters;
+
+            settings = par;
 
             if (MoveControls)
             {
@@ -1117,6 +1125,8 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsFlanger par = ((FlangerEffect)effect).AllParameters;
+
+            settings = par;
 
             if (MoveControls)
             {
@@ -1182,6 +1192,8 @@ public class EffectsEditor : System.Windows.Forms.Form
 
             EffectsGargle par = ((GargleEffect)effect).AllParameters;
 
+            settings = par;
+
             if (MoveControls)
             {
                 // A fixed range of 1 to 1000 is used for the rate in Hz.
@@ -1213,6 +1225,8 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsParamEq par = ((ParamEqEffect)effect).AllParameters;
+
+            settings = par;
 
             if (MoveControls)
             {
@@ -1254,6 +1268,8 @@ public class EffectsEditor : System.Windows.Forms.Form
 
             EffectsWavesReverb par = ((WavesReverbEffect)effect).AllParameters;
 
+            settings = par;
+
             if (MoveControls)
             {
                 trackbarSlider1.Minimum = (int)WavesReverbEffect.InGainMin;
@@ -1290,6 +1306,10 @@ public class EffectsEditor : System.Windows.Forms.Form
             labelParamValue4.Text = (par.HighFrequencyRtRatio).ToString();
         }
         // Accessible names are updated to follow the labels just set.
+        // The slot keeps what the buffer now holds, so a later rebuild of the chain restores it.
+        EffectInfo effInfoCurr = (EffectInfo)effectDescAL[currentIndex];
+        effInfoCurr.EffectSettings = settings;
+        effectDescAL[currentIndex] = effInfoCurr;
         UpdateUIAccessible();
 
         return;

@@ -759,9 +759,10 @@ namespace Sollemex.DXSoundBase
                         Delay(delayTime);
                     }                
                 }
-                // Marks the run complete, so the worker loop exits and disposes the buffer.
-                sndBuffThdCB.IsCompleted = true;
             }
+            // Marks the run complete, also when no buffer could be built, so the worker loop
+            // exits and disposes the buffer.
+            sndBuffThdCB.IsCompleted = true;
             return couldPlay;
         }
 
