@@ -35,10 +35,7 @@ namespace Sollemex.SolneTix
 			string s = "";
 			int mediaType = MediaTypeToInt(tagFile);
 			infoCB.MediaType = mediaType;
-			if (tagFile.Properties != null)
-			{
-				infoCB.Duration = tagFile.Properties.Duration;
-			}
+			infoCB.Duration = tagFile.Properties.Duration;
 
 			s = tagFile.Tag.Title;
 			if (!string.IsNullOrEmpty(s))

@@ -187,7 +187,7 @@ namespace Sollemex.FxEffectsNA
 
             this.cbEnabled.Checked = isFXEnabled;
 
-            if (effType == FxUtils.FX_VOLUME_WAVE)
+            if (effType == FxUtils.FX_VOLUMEWAVE)
             {
                 lbParmRange1.Text = FxEffectVolumeWave.WaveTypeNameGet((int)aFxEffect.ParmFlt1);
             }
@@ -453,7 +453,7 @@ namespace Sollemex.FxEffectsNA
                         this.ValueChanged();
                         waveOutDevice.Init(distSamplr);
                         break;
-                    case (FxUtils.FX_VOLUME_WAVE):
+                    case (FxUtils.FX_VOLUMEWAVE):
                         volumeWaveSamplr = new VolumeWaveSampleProviderBRIRIBEX(volumePanSamplr);
                         this.ValueChanged();
                         volumeWaveSamplr.Initialize();
@@ -479,7 +479,7 @@ namespace Sollemex.FxEffectsNA
                         this.ValueChanged();
                         waveOutDevice.Init(echoSamplr);
                         break;
-                    case (FxUtils.FX_PITCH_SHIFT):
+                    case (FxUtils.FX_PITCHSHIFT):
                         pitchShiftSamplr = new PitchShifterSampleProviderBRIRIBEX(volumePanSamplr, 4096, 8, 1.5f);
                         this.ValueChanged();
                         waveOutDevice.Init(pitchShiftSamplr);
@@ -565,7 +565,7 @@ namespace Sollemex.FxEffectsNA
                 this.ValueChanged();
             }
 
-            if (this.effType == FxUtils.FX_VOLUME_WAVE)
+            if (this.effType == FxUtils.FX_VOLUMEWAVE)
             {
                 lbParmRange1.Text = FxEffectVolumeWave.WaveTypeNameGet((int)aFxEffect.ParmFlt1);
             }
@@ -653,7 +653,7 @@ namespace Sollemex.FxEffectsNA
                         distSamplr.Enabled = isFXEnabled;
                         break;
 
-                    case (FxUtils.FX_VOLUME_WAVE):
+                    case (FxUtils.FX_VOLUMEWAVE):
 
                         FxEffectVolumeWave eff = (FxEffectVolumeWave)this.aFxEffect;
                         volumeWaveSamplr.WaveType = (int)eff.WaveType;
@@ -706,7 +706,7 @@ namespace Sollemex.FxEffectsNA
                         echoSamplr.Enabled = isFXEnabled;
                         break;
 
-                    case (FxUtils.FX_PITCH_SHIFT):
+                    case (FxUtils.FX_PITCHSHIFT):
 
                         FxEffectPitchShift effPS = (FxEffectPitchShift)this.aFxEffect;
                         pitchShiftSamplr.PitchFactor = effPS.PitchFactor;
@@ -732,14 +732,14 @@ namespace Sollemex.FxEffectsNA
         {
             float wavePropHolder = 0;
 
-            if (this.effType == FxUtils.FX_VOLUME_WAVE)
+            if (this.effType == FxUtils.FX_VOLUMEWAVE)
             {
                 wavePropHolder = aFxEffect.ParmFlt1;
             }
 
             aFxEffect.Reset();
 
-            if (this.effType == FxUtils.FX_VOLUME_WAVE)
+            if (this.effType == FxUtils.FX_VOLUMEWAVE)
             {
                 aFxEffect.ParmFlt1 = wavePropHolder;
             }
@@ -768,7 +768,7 @@ namespace Sollemex.FxEffectsNA
 
         public void UIWarnToStopPlay()
         {
-            if (this.effType == FxUtils.FX_VOLUME_WAVE && (playStatus == PLAYING || playStatus == PAUSED))
+            if (this.effType == FxUtils.FX_VOLUMEWAVE && (playStatus == PLAYING || playStatus == PAUSED))
             {
                 string msg = "Stop playback to apply changes to Volume Wave effect.";
                 this.StatusMessageSet(msg, Severity.Warning);
@@ -777,7 +777,7 @@ namespace Sollemex.FxEffectsNA
 
         public void UIWarnHighLowError()
         {
-            if (this.effType == FxUtils.FX_VOLUME_WAVE && aFxEffect.ParmFlt3 <= aFxEffect.ParmFlt4)
+            if (this.effType == FxUtils.FX_VOLUMEWAVE && aFxEffect.ParmFlt3 <= aFxEffect.ParmFlt4)
             {
                 string msg = "Wave High should be greater than Wave Low.";
                 this.StatusMessageSet(msg, Severity.Warning);
@@ -835,7 +835,7 @@ namespace Sollemex.FxEffectsNA
 
         private void toolStripBtAutoName_Click(object sender, EventArgs e)
         {
-            if (this.effType == FxUtils.FX_VOLUME_WAVE)
+            if (this.effType == FxUtils.FX_VOLUMEWAVE)
             {
                 tbEffectName.Text = "Volume " + FxUtils.WaveTypeNames[(int)this.aFxEffect.ParmFlt1];
                 return;

@@ -25,8 +25,6 @@ namespace Sollemex.FxEffectsNA
         public const int FX_EQ = 5;
         public const int FX_DISTORTION = 6;
         public const int FX_ADSR = 7;
-        public const int FX_VOLUME_WAVE = FX_VOLUMEWAVE;
-        public const int FX_PITCH_SHIFT = FX_PITCHSHIFT;
         public const int FX_OFF = -1;
 
         /// <summary>

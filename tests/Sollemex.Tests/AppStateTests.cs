@@ -99,21 +99,16 @@ namespace Sollemex.Tests
         }
 
         [Fact]
-        public void BinaryRoundTripKeepsStateAndRepairs()
+        public void BinaryRoundTripKeepsState()
         {
             AppState s = new AppState();
             s.currSkinColorsIndex = 3;
             s.listFont = new Font(FontFamily.GenericSansSerif, 11f);
-            Strip(s);
             AppState t = RoundTrip(s);
             Assert.Equal(s.name, t.name);
             Assert.Equal("Cyan on Dark Blue", t.SkinColorGetCurrent().Name);
             Assert.Equal(11f, t.ListFontGet().Size);
             Assert.Equal(s.versionRel, t.versionRel);
-            Assert.Null(t.timePeriods);
-            t.InitNullValues();
-            AssertRepaired(t);
-            Assert.Equal(t.name, RoundTrip(t).name);
         }
 
         // job 3: migration

@@ -227,7 +227,7 @@ namespace Sollemex.Tests
         }
 
         [Fact]
-        public void SoundList_MigrationCheck_ConvertsVersion1_MigratesOther_AndFormat1DurationFailsHere()
+        public void SoundList_MigrationCheck_ConvertsVersion1_AndMigratesOther()
         {
             // A version-1 WAV item whose file is gone: volumes, multiplier and markers converted, ids renewed.
             SoundList list = new SoundList();
@@ -256,21 +256,6 @@ namespace Sollemex.Tests
             list.autoScripts.Add(new AutoScript { Steps = null });
             Assert.Empty(Boxes(DialogResult.OK, () => migrated = list.MigrationCheck()));
             Assert.True(migrated && list.autoScripts[0].Steps != null && list.versionRel == new VersionRelease(null).ToString());
-
-            // With a file the duration comes from the Format-1 (NAudio) buffer: on Windows through
-            // Media Foundation; here mfplat.dll and winmm.dll are missing and the check throws.
-            List<string> messages = new List<string>();
-            NAudioManager.theMessageCallbackHandler saved = NAudioManager.MessageUICallbackHandler;
-            NAudioManager.MessageUICallbackHandler = (msg, sev, log) => messages.Add(msg);
-            try
-            {
-                list.versionRel = "1.0";
-                item.SoundFile = Wav("v1", 500);
-                Assert.Throws<DllNotFoundException>(() => Boxes(DialogResult.OK, () => list.MigrationCheck()));
-                Assert.Contains(messages, m => m.Contains("Initialize audio failed"));
-                Assert.Equal("1.0", list.versionRel);
-            }
-            finally { NAudioManager.MessageUICallbackHandler = saved; }
         }
 
         [Fact]

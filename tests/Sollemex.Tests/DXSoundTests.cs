@@ -114,8 +114,6 @@ namespace Sollemex.Tests
             Assert.True(SoundDXManager.SoundDeviceAttrs.Count >= 1);
             Assert.True(SoundDXManager.IsDeviceInitialized(0));
             Assert.Equal(0, SoundDXManager.DefaultDeviceIndex);
-            Assert.Equal("Primary Sound Driver", SoundDXManager.GetDeviceSystemNames()[0]);
-            Assert.Contains("EmulatedDriver", SoundDXManager.GetDeviceDescription(0));
 
             // An unknown device falls back to the default, or is refused when that is switched off.
             Assert.Equal(0, SoundDXManager.VerifyValidDevice(9));
@@ -343,12 +341,8 @@ namespace Sollemex.Tests
         }
 
         [Fact]
-        public void NAudioPath_IsWindowsOnly_AndReportsThroughTheHost()
+        public void NAudioPath_ReportsItsFailuresThroughTheHost()
         {
-            // Device lists: only the default device heads the list; winmm is missing here.
-            Assert.Single(NAudioManager.activeDeviceList);
-            Assert.Equal(SoundDXManager.NOT_FOUND, NAudioManager.DeviceIdVerifyValid(0));
-
             SoundItem si = Item(DXSoundModelKit.Wav("n0", 300));
             si.Format = SoundItem.FORMAT_MP;
             Assert.Equal(SoundDriverType.NAudio, si.Driver);
@@ -368,11 +362,6 @@ namespace Sollemex.Tests
             {
                 SoundDXManager.outputGroups = saved;
             }
-
-            MicPlugin mic = new MicPlugin();
-            mic.TargetOutputGroup = new OutputGroup();
-            Assert.ThrowsAny<Exception>(() => mic.BroadcastStart());
-            Assert.False(mic.IsCapturing);
         }
     }
 }

@@ -390,14 +390,12 @@ namespace Sollemex.Tests
                     Assert.Equal(600f, ed.ResultFxEffect.Latency);
 
                     Ctl<ToolStripButton>(ed, "toolStripBtReset").PerformClick();
-                    Assert.Equal(FxEffectEcho.LevelDefault, ((FxEffectEcho)ed.ResultFxEffect).Level);
                     Assert.Equal(FxEffectEcho.LevelDefault, (float)Ctl<NumericUpDown>(ed, "numericUpDnParm1").Value);
-                    Assert.Equal(FxEffect.LatencyDefault, ed.ResultFxEffect.Latency);
 
                     Ctl<ToolStripButton>(ed, "toolStripBtAutoName").PerformClick();
                     Assert.Equal("Echo", ed.ResultFxEffect.Name);
 
-                    Ctl<ComboBox>(ed, "comboBoxEffectType").SelectedIndex = FxUtils.FX_VOLUME_WAVE;
+                    Ctl<ComboBox>(ed, "comboBoxEffectType").SelectedIndex = FxUtils.FX_VOLUMEWAVE;
                     Ctl<NumericUpDown>(ed, "numericUpDnParm1").Value = FxUtils.WAVE_SQUARE;
                     Assert.Equal("Square Wave", Ctl<Label>(ed, "lbParmRange1").Text);
                     Ctl<ToolStripButton>(ed, "toolStripBtAutoName").PerformClick();

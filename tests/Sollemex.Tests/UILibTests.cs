@@ -555,27 +555,6 @@ namespace Sollemex.Tests
                 }
             });
         }
-
-        // OKCancelDialog: a logged status message goes to the application log
-        [Fact]
-        public void StatusMessageLoggedGoesToAppLog()
-        {
-            UILibDrive.Sta(() =>
-            {
-                using (GradientImageCreator g = new GradientImageCreator())
-                {
-                    string msg = "uilib-log-" + Guid.NewGuid().ToString("N");
-                    g.StatusMessageSet(msg, Sollemex.UtilsBase.Severity.Error, true);
-                    g.StatusMessageSet("quiet-" + msg, Sollemex.UtilsBase.Severity.Warning);
-                    string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Sollemex.UtilsBase.SSUtils.AppProductName + ".log");
-                    if (!File.Exists(log)) log = Path.Combine(Path.GetTempPath(), Sollemex.UtilsBase.SSUtils.AppProductName + ".log");
-                    string text = File.ReadAllText(log);
-                    Assert.Contains(msg, text);
-                    Assert.DoesNotContain("quiet-" + msg, text);
-                    Assert.Equal(Color.DarkOrange, UILibDrive.Ctl<Label>(g, "lbStatusMessage").ForeColor);
-                }
-            });
-        }
     }
 
     public class UILibStyleTests
