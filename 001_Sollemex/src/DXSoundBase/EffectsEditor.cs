@@ -943,7 +943,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsCompressor par = ((CompressorEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1009,7 +1008,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsDistortion par = ((DistortionEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1066,7 +1064,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsEcho par = ((EchoEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1125,7 +1122,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsFlanger par = ((FlangerEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1191,7 +1187,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsGargle par = ((GargleEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1225,7 +1220,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsParamEq par = ((ParamEqEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1267,7 +1261,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             }
 
             EffectsWavesReverb par = ((WavesReverbEffect)effect).AllParameters;
-
             settings = par;
 
             if (MoveControls)
@@ -1305,11 +1298,11 @@ public class EffectsEditor : System.Windows.Forms.Form
             labelParamName4.Text = "HighFreq RT Ratio (x:1)";
             labelParamValue4.Text = (par.HighFrequencyRtRatio).ToString();
         }
-        // Accessible names are updated to follow the labels just set.
         // The slot keeps what the buffer now holds, so a later rebuild of the chain restores it.
         EffectInfo effInfoCurr = (EffectInfo)effectDescAL[currentIndex];
         effInfoCurr.EffectSettings = settings;
         effectDescAL[currentIndex] = effInfoCurr;
+        // Accessible names are updated to follow the labels just set.
         UpdateUIAccessible();
 
         return;
