@@ -104,5 +104,9 @@ namespace Microsoft.DirectX.DirectSound
             if (owner == null)
                 throw new ArgumentNullException("owner");
         }
+
+        public void Dispose()
+        {
+        }
     }
 }

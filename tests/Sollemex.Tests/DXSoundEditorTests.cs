@@ -119,9 +119,17 @@ namespace Sollemex.Tests
                 Get<ToolStripButton>(ed, "toolStripBtStop").PerformClick();
                 Assert.True(!buf.Status.Playing && buf.PlayPosition == 0 && combo.Enabled);
 
-                // Delete the echo: the chain is rebuilt keeping the others' settings.
+                // Delete the echo: the chain is rebuilt keeping the others' settings, and the selection
+                // that follows loads the rebuilt effect objects, not the ones they replaced.
                 list.SelectedIndex = 0;
+                bool selectedRebuilt = false;
+                list.SelectedIndexChanged += delegate
+                {
+                    object slot0 = Get<System.Collections.ArrayList>(ed, "effectDescAL")[0];
+                    selectedRebuilt = slot0.GetType().GetField("Effect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(slot0) == buf.GetEffects(0);
+                };
                 Get<Button>(ed, "buttonDelete").PerformClick();
+                Assert.True(selectedRebuilt);
                 Assert.Equal(8, list.Items.Count);
                 Assert.Equal(70f, ((ChorusEffect)buf.GetEffects(0)).AllParameters.WetDryMix);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -122,6 +123,13 @@ namespace Sollemex.Tests
             Assert.False(SoundDXManager.SetDefaultDevice(9));
             Assert.Equal(0, SoundDXManager.DefaultDeviceIndex);
 
+            // Two devices whose short names match one endpoint: each endpoint names one device only.
+            List<DeviceAttrs> devs = new List<DeviceAttrs> { new DeviceAttrs(), new DeviceAttrs() };
+            List<string> shortNames = new List<string> { "Speakers (USB Audio", "Speakers (USB Audio" };
+            NAudioManager.ReplaceWithFriendlyName("Speakers (USB Audio Device)", "guid1", devs, shortNames);
+            NAudioManager.ReplaceWithFriendlyName("Speakers (USB Audio Device)", "guid2", devs, shortNames);
+            Assert.Equal(new[] { "guid1", "guid2" }, devs.Select(d => d.DriverGuid).ToArray());
+
             List<OutputGroup> saved = SoundDXManager.outputGroups;
             try
             {
@@ -188,13 +196,17 @@ namespace Sollemex.Tests
         }
 
         [Fact]
-        public void Player_MissingFile_EndsTheRunAtThatItem_AFileThatIsNoWavCompletes()
+        public void Player_MissingFile_IsPassedOver_AFileThatIsNoWavCompletes()
         {
             PlayerPlugin player = Player(Item(DXSoundModelKit.Wav("m0", 200)), Item(Path.Combine(DXSoundModelKit.Dir, "absent.wav")), Item(DXSoundModelKit.Wav("m2", 200)));
-            Assert.Equal(new List<int> { 0, 1 }, Run(player, 0, 4000));
-            Assert.Equal(1, player.CurrentPlayingIndex);
-            Assert.Equal(PlayerPlugin.STATE_COMPLETED, player.PlayerState);
-            Assert.False(player.PlaylistRunEnded);
+            Assert.Equal(new List<int> { 0, 1, 2 }, Run(player, 0, 4000));
+            Assert.True(player.PlaylistRunEnded);
+            // The same when the missing item is the last before the delay that ends the run.
+            player = Player(Item(DXSoundModelKit.Wav("m0", 200)), Item(Path.Combine(DXSoundModelKit.Dir, "absent.wav")));
+            player.PlaylistApplyDelay = true;
+            player.PlaylistDelayMillisec = 100;
+            Run(player, 0, 4000);
+            Assert.True(player.PlaylistRunEnded);
 
             // A .wav that is not a WAV gets no buffer: its run completes and the list goes on.
             string broken = Path.Combine(DXSoundModelKit.Dir, "broken.wav");

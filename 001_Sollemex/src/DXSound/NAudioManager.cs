@@ -298,6 +298,7 @@ namespace Sollemex.DXSound {
 					if (partiallyMatchedID == friendlyName) {
 						device.DriverGuid = guidId;
 						device.IsProcessed = true;
+						break;
 					} else {
 						// since this list already has default device inserted, begin at zero and avoid testing the default device against itself.
 						lgth = Math.Min(partiallyMatchedID.Length, friendlyName.Length);
@@ -307,6 +308,7 @@ namespace Sollemex.DXSound {
 							device.LogicalName = friendlyName;
 							device.DriverGuid = guidId;
 							device.IsProcessed = true;
+							break;
 						}
 					}
 				}

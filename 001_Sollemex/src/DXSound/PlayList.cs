@@ -464,6 +464,8 @@ namespace Sollemex.DXSound
             workObj.playListAttrs = attrs;
             List<PlayerCtrl> listObj = SSUtils.CloneGenericList<PlayerCtrl>(playerCtrls);
             workObj.playerCtrls = listObj;
+            if (specialCmdKeysList != null)
+                workObj.specialCmdKeysList = Sollemex.Utils.CommandKey.CloneListOfCommands(specialCmdKeysList);
             return workObj;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 using Sollemex.Utils;
 using Sollemex.UtilsBase;
@@ -85,7 +86,10 @@ namespace Sollemex.DXSound {
 		private int playerPulseInterval = 50;
 		public int PlayerPulseInterval {
 			get { return playerPulseInterval; }
-			set { playerPulseInterval = value; }
+			set {
+				playerPulseInterval = value;
+				timerPlayerPoller.Interval = playerPulseInterval;
+			}
 		}
 
 
@@ -241,6 +245,7 @@ namespace Sollemex.DXSound {
 
 		#region Public Functions ************************
 		// plays single item from its passed index
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Play(int soundItemIndex) {
 			if (isSoundListEmpty)
 				return;
@@ -289,6 +294,7 @@ namespace Sollemex.DXSound {
 				if (desiredDevIdx == NOT_FOUND && SoundDXManager.TryDefaultOutputAsAlternate && SoundDXManager.IsOutputGroupDefaultValid) {
 					desiredDevIdx = SoundDXManager.DefaultOutput;
 					string errMsg = "Play: Output Group is not valid. Check Output Group for this SoundItem=" + si.Name + ",  Output Group=" + si.OutputGroupIndex.ToString() + SSUtils.crlf + "Substituting Default Output Group.";
+					NAudioManager.MessageUICallbackHandler.Invoke(errMsg, Severity.Warning, true);
 				}
 
 				if (desiredDevIdx != NOT_FOUND) {
@@ -297,6 +303,7 @@ namespace Sollemex.DXSound {
 					}
 				} else {
 					string errMsg = "Play: Unable to create sound buffer. Output group is invalid. SoundItem=" + si.Name;
+					NAudioManager.MessageUICallbackHandler.Invoke(errMsg, Severity.Error, true);
 				}
 			} else {
 				sndBuffThrdCB = SoundBufferThreadCreate(si, 0);
@@ -323,6 +330,7 @@ namespace Sollemex.DXSound {
                     if (devIdx == NOT_FOUND && SoundDXManager.TryDefaultDeviceAsAlternate) {
                         devIdx = SoundDXManager.DefaultDeviceIndex;
                         string errMsg = "Play: Device not found. Check Output Group for this SoundItem=" + si.Name + ", Device index=" + originalDevIdx.ToString() + SSUtils.crlf + "Substituting Windows Default Playback Device.";
+                        NAudioManager.MessageUICallbackHandler.Invoke(errMsg, Severity.Warning, true);
                     }
                 }
             }
@@ -337,10 +345,12 @@ namespace Sollemex.DXSound {
 				} else {
 					sndBuffThrdCB = null;
 					string errMsg = "Play: Sound Buffer did not initialize. SoundItem=" + si.Name;
+					NAudioManager.MessageUICallbackHandler.Invoke(errMsg, Severity.Error, true);
 				}
 
 			} else {
 				string errMsg = "Play: Device not initialized and or cannot be found. Check Output Group for this SoundItem=" + si.Name + ", Device index=" + originalDevIdx.ToString();
+				NAudioManager.MessageUICallbackHandler.Invoke(errMsg, Severity.Error, true);
 			}
 			return sndBuffThrdCB;
 		}
@@ -375,6 +385,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Pause() {
 			if (playerState == STATE_PLAYING) {
 				playerState = STATE_PAUSED;
@@ -387,6 +398,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Resume() {
 			if (playerState == STATE_PAUSED) {
 				playerState = STATE_PLAYING;
@@ -399,6 +411,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public int BufferPositionMark() {
 			bool isOK = false;
 
@@ -430,6 +443,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void PositionSet(int newPosInMillsec) {
 			// set the play position, purposefully using foreach to make it easier for future enhancements to center ase between sounds
 			foreach (SoundBufferThreadCB sndBuffThrdCB in playingSndBuffs) {
@@ -440,6 +454,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Mute(bool mute) {
 			SoundDXManager.IsMuted = mute;
 
@@ -452,6 +467,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void VolumeSet(int newMasterVolume) {
 			bool useDevice = SoundDXManager.ApplyVolumeFromDevice;
 			// set the volume, purposefully using foreach to make it easier for future enhancements to center asset between sounds
@@ -473,6 +489,7 @@ namespace Sollemex.DXSound {
 		}
 
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void ForceStop() {
 			playerState = STATE_COMPLETED;
 			CancelAllSounds();
@@ -523,6 +540,7 @@ namespace Sollemex.DXSound {
 		#endregion
 		#region Private Functions ********************
 		// Resposnsible for ending playback 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void timerPlayerPoller_Tick(Object sender, EventArgs e) {
 			if (isStopped) {
 				playerState = STATE_COMPLETED;
@@ -544,7 +562,8 @@ namespace Sollemex.DXSound {
 				}
 			}
 
-			if (playerState == STATE_PLAYING && PlayStateCheck() == STATE_COMPLETED) {
+			// An item that could not be started (no file, no buffer) leaves the state completed and no buffer: the list goes on past it.
+			if ((playerState == STATE_PLAYING || playerState == STATE_COMPLETED) && (playingSndBuffs.Count == 0 || PlayStateCheck() == STATE_COMPLETED)) {
 
 				// if not all items on list are played
 				if (currPlayIdxRangeCtr.Value != lastSoundItemIdx) {

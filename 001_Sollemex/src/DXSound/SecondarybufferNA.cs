@@ -222,6 +222,7 @@ namespace Sollemex.DXSound
 			{
 				msg = SSUtils.audioDriverNames[1] + ": Initialize audio failed. Message: " + excp.Message + " SoundItem=" + this.soundItem.Name;
 				NAudioManager.MessageUICallbackHandler.Invoke(msg, Severity.Error, true);
+				Dispose();
 				result = false;
 			}
 

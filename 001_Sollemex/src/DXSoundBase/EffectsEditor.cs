@@ -1581,6 +1581,9 @@ public class EffectsEditor : System.Windows.Forms.Form
 			effInfoArr = new EffectInfo[effectDescAL.Count];
 			effectDescAL.CopyTo(effInfoArr, 0);
             AddEffect(effInfoArr);
+            // The stored chain takes the rebuilt effect objects before the selection reloads them.
+            effectDescAL.Clear();
+            effectDescAL.AddRange(effInfoArr);
 
 			// The list entry is removed only after the rebuild. The selection then moves to the
 			// first entry, which reloads the controls for it.
@@ -1596,11 +1599,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             listboxEffects.Items.Clear();
             ClearUItoInitialDefaults(true);
         }
-        // The stored chain is replaced by the array that now holds the rebuilt effect objects, or
-        // left empty if no effects remain.
-        effectDescAL.Clear();
-        if (effInfoArr != null)
-            effectDescAL.AddRange(effInfoArr);
     }
 
     /// <summary>

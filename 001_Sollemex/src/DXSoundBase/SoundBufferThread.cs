@@ -304,7 +304,8 @@ namespace Sollemex.DXSoundBase
             itWorked = secondaryBuffer.CreateAndInitializeSoundBuffer();
 
             // Only a successful initialisation marks the item preloaded and clears the preload
-            // flag. On failure the flag stays set, so the worker retries on every pulse.
+            // flag. On failure the buffer is dropped and the flag stays set, so the worker retries
+            // with a new buffer on every pulse.
             if (itWorked)
             {
                 sndBuffThdCB.IsPreLoaded = true;
@@ -313,6 +314,10 @@ namespace Sollemex.DXSoundBase
                 // from the SoundItem in the constructor.
                 naturalDuration = secondaryBuffer.NaturalDuration;
                 bufferSize = secondaryBuffer.BufferSize;
+            }
+            else
+            {
+                secondaryBuffer = null;
             }
 
             return itWorked;
@@ -323,8 +328,10 @@ namespace Sollemex.DXSoundBase
             TimeSpan returnTimeSpan = new TimeSpan(0);
             if (sndBuffThdCB.SoundItem.SoundFile != "")
             {
-                // Always builds a new SecondaryBufferNA, even when a buffer already exists, and
+                // Always builds a new SecondaryBufferNA, disposing a buffer that already exists, and
                 // reads the duration from it; an empty file path returns zero.
+                if (secondaryBuffer != null)
+                    secondaryBuffer.Dispose();
                 GetNewSoundBufferMP(true);
                 if (secondaryBufferMP != null)
                     returnTimeSpan = secondaryBufferMP.GetOriginalNaturalDuration();
@@ -351,6 +358,11 @@ namespace Sollemex.DXSoundBase
             if (secondaryBuffer != null)
             {
                 secondaryBuffer.Dispose();
+            }
+            if (controlAnchor != null)
+            {
+                controlAnchor.Dispose();
+                controlAnchor = null;
             }
             sndBuffThdCB.IsCompleted = false;
             // Nulling the field makes the next EnsureValidSoundBuffer build a fresh buffer.
@@ -492,7 +504,8 @@ namespace Sollemex.DXSoundBase
                     Marker nextCandidate = soundItem.Markers[nextFadeIdx];
                     if (positionReadFromBuffer >= nextCandidate.At)
                     {
-                        FadeSetForNewCurrent(nextFadeIdx);
+                        currFadeIdx = nextFadeIdx;
+                        FadeSetForNewCurrent(currFadeIdx);
                     }
                 }
             }

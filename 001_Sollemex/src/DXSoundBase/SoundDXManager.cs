@@ -404,13 +404,14 @@ namespace Sollemex.DXSoundBase
 
         /// <summary>
         /// The steps must run in this order: descriptions, then attributes built from those
-        /// descriptions, then devices built from the attributes. Descriptions are appended to
-        /// soundDevicesDescs, not replacing what is already there.
+        /// descriptions, then devices built from the attributes. Descriptions replace what
+        /// soundDevicesDescs held, so a second call refreshes the devices.
         /// </summary>
         public static void AcquireDevices()
         {
             // ** Build list of devices for Windows. ***
             windowsSoundDevices = new DevicesCollection();
+            soundDevicesDescs.Clear();
 
             foreach (DeviceInformation diInfo in windowsSoundDevices)
             {
@@ -557,7 +558,7 @@ namespace Sollemex.DXSoundBase
         public static int VerifyValidDevice(int deviceIdx)
         {
             int iret = deviceIdx;
-            if (iret < applicationDevices.Length)
+            if ((iret > NOT_FOUND) && (iret < applicationDevices.Length))
             {
                 if (soundDeviceAttrs[iret].IsInitialized == true)
                 {
@@ -614,7 +615,7 @@ namespace Sollemex.DXSoundBase
         {
             string message = "";
             bool bret = true;
-            if (deviceIdx >= applicationDevices.Length)
+            if ((deviceIdx <= NOT_FOUND) || (deviceIdx >= applicationDevices.Length))
             {
                 message = "Error: Set Default Device failed. Out of range. Reset by Tools--Output/Devices. Device=" + deviceIdx.ToString();
                 SSUtils.WriteMessageToAppLog(message);
@@ -674,13 +675,18 @@ namespace Sollemex.DXSoundBase
             {
                 applicationDevices[deviceIndex] = new Device(driverGuid);
                 // Priority level requires a window handle, which comes from the owner control. If
-                // this fails, the exception is logged, the method returns false, and the device is
-                // marked not initialized.
+                // this fails, the device is released, the exception is logged, the method returns
+                // false, and the device is marked not initialized.
                 applicationDevices[deviceIndex].SetCooperativeLevel(owner, CooperativeLevel.Priority);
             }
             catch (Exception eLoop)
             {
                 bRet = false;
+                if (applicationDevices[deviceIndex] != null)
+                {
+                    applicationDevices[deviceIndex].Dispose();
+                    applicationDevices[deviceIndex] = null;
+                }
                 string message = "Error: Device initialization failed. Message: " + eLoop.Message +
                                  ", Device index=" + deviceIndex.ToString() + ", GUID=" + driverGuid.ToString();
                 SSUtils.WriteMessageToAppLog(message);
