@@ -122,6 +122,7 @@ namespace Sollemex.UILib
             set
             {
                 imageformatOut = value;
+                ImageFormatIndex = Array.IndexOf(SSUtils.ImageFormatTypes, value);
             }
         }
 
@@ -217,6 +218,7 @@ namespace Sollemex.UILib
             Bitmap refimage = SSUtils.GradientRectCreate(color1, color2, outImageSize, linearGradientModeIndex);
             
 			string fileresult = SSUtils.SaveAsImageFileWithDialog(fileNameOut, refimage, imageFormatIndex);
+            refimage.Dispose();
             if (string.IsNullOrEmpty(fileresult))
             {
                 tbFileSaveName.Text = "";
@@ -279,7 +281,10 @@ namespace Sollemex.UILib
 			}
 
 			Image refimage = SSUtils.GradientRectCreate(color1, color2, outImageSize, linearGradientModeIndex);
+            Image oldimage = panelSample.BackgroundImage;
             panelSample.BackgroundImage = refimage;
+            if (oldimage != null)
+                oldimage.Dispose();
         }
 
         protected override void Dispose(bool disposing)

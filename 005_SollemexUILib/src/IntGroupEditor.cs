@@ -132,6 +132,7 @@ namespace Sollemex.UILib
                     }
                     StatusMessageSet(lbSelected.SelectedIndices.Count.ToString() + " Item(s) added.", Severity.Verbose);
                 }
+            lbDlg.Dispose();
         }
 
         private ArrayList NamesListFromIntListGet()
@@ -179,6 +180,7 @@ namespace Sollemex.UILib
                     }
                     StatusMessageSet(lbSelected.SelectedIndices.Count.ToString() + " Item(s) removed.", Severity.Verbose);
                 }
+            lbDlg.Dispose();
         }
         private void btItemsRemove_Click(object sender, EventArgs e)
         {
@@ -248,14 +250,20 @@ namespace Sollemex.UILib
         private List<int> IntListFromNamesListGet(ArrayList namesAL)
         {
             List<int> resultList = new List<int>();
+            // Names are matched against the group's own entries, each taken once, so ids that are
+            // not in the source list and ids that share a name keep their values.
+            ArrayList _groupNamesAL = NamesListFromIntListGet();
             for (int i = 0; i < namesAL.Count; i++)
             {
                 string _idNameSC = (string)namesAL[i];
-                int _idx = this.ArrayListOfStringsFindString(this.srcListNames, _idNameSC);
+                int _idx = this.ArrayListOfStringsFindString(_groupNamesAL, _idNameSC);
                 if (_idx == -1)
                     resultList.Add(0);
                 else
-                    resultList.Add(this.srcListIds[_idx]);
+                {
+                    resultList.Add(this.resultGrp.groupId2List[_idx]);
+                    _groupNamesAL[_idx] = null;
+                }
             }
             return resultList;
         }

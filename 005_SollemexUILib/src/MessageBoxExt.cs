@@ -107,6 +107,7 @@ namespace Sollemex.UILib
             SizeF WSize = g.MeasureString("W", lineFont);
             float xPad = WSize.Width;
             Size WSz = WSize.ToSize();
+            g.Dispose();
 
             // Line multiplier is 1 plus the pad, plus 1 when the lineText2 field (not the label)
             // is non-empty. Example: size 9 with two lines gives 1.5 + 1 = 2.5; with GetHeight of

@@ -71,11 +71,11 @@ public class PowerKeyEditor : OKCancelDialog
         {
             cmdKey = CommandKey.PowerKeyCreate();
         }
+        cmdKey = (CommandKey)cmdKey.Clone();
         if (cmdKey.ParmInt == -1)
         {
             cmdKey.ParmInt = 0;
         }
-        cmdKey = (CommandKey)cmdKey.Clone();
         comboBoxTargetWindow.MaxDropDownItems = SSUtils.AppWindowNames.Length;
         comboBoxTargetWindow.Items.Clear();
         comboBoxTargetWindow.Items.AddRange(SSUtils.AppWindowNames);
@@ -175,7 +175,7 @@ public class PowerKeyEditor : OKCancelDialog
             cmdKey.Shortcut = sk;
             cmdKey.PowerKeySendStringCreate();
             SetShortcutText();
-            if (string.IsNullOrEmpty(cmdKey.ParmString3))
+            if (string.IsNullOrEmpty(cmdKey.ParmString3) || cmdKey.ParmString3 == "Unnamed")
             {
                 tbDescription.Text = "Select (Unknown)";
             }

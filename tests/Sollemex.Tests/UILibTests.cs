@@ -397,6 +397,8 @@ namespace Sollemex.Tests
                     Assert.Equal(new List<int> { 10, 30 }, ed.ResultGroup.groupId2List);
                     Assert.Contains("30\tGamma", UILibDrive.Ctl<TextBox>(ed, "tbItemDesc").Text);
 
+                    // An id that the source list lacks keeps its value through a reorder.
+                    ed.ResultGroup.groupId2List.Add(99);
                     UILibDrive.Modal(() => UILibDrive.Click(ed, "btReorder"), f =>
                     {
                         List(f).SelectedIndex = 1;
@@ -404,14 +406,14 @@ namespace Sollemex.Tests
                             if (c is ToolStrip) ((ToolStrip)c).Items["btUp"].PerformClick();
                         UILibDrive.Ok(f);
                     });
-                    Assert.Equal(new List<int> { 30, 10 }, ed.ResultGroup.groupId2List);
+                    Assert.Equal(new List<int> { 30, 10, 99 }, ed.ResultGroup.groupId2List);
 
                     UILibDrive.Modal(() => UILibDrive.Click(ed, "btItemsRemove"), f =>
                     {
                         List(f).SetSelected(0, true);
                         UILibDrive.Ok(f);
                     });
-                    Assert.Equal(new List<int> { 10 }, ed.ResultGroup.groupId2List);
+                    Assert.Equal(new List<int> { 10, 99 }, ed.ResultGroup.groupId2List);
                     Assert.Equal("1 Item(s) removed.", UILibDrive.Status(ed));
 
                     UILibDrive.Click(ed, "btRemoveAll");
