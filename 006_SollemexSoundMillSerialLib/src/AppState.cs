@@ -59,7 +59,7 @@ namespace Sollemex.SoundMill.SerialLib
         
         public bool showRepairInfoPrompt = true;
         public string folderSearchPath;
-        public string appUserDocsPath="";
+        public string appUserDocsPath=null;
         public Size textEditorSize = new Size(488, 365);
         public Font textEditorFont;
 
@@ -614,7 +614,7 @@ namespace Sollemex.SoundMill.SerialLib
                 playListLogFolder = SSUtils.appUserDocsPath;
             }
 
-            if (appUserDocsPath == "")
+            if (string.IsNullOrEmpty(appUserDocsPath))
             {
                 appUserDocsPath = SSUtils.appUserDocsPath;
             }
@@ -756,7 +756,7 @@ namespace Sollemex.SoundMill.SerialLib
 
             if (autoFadeDuration == 0)
             {
-                autoFadeDuration = 3000;
+                autoFadeDuration = 2000;
             }
         }
 
