@@ -10,7 +10,7 @@ namespace Sollemex.Utils
 		private DateTime startTime;
 		private double maximum = 1.0;
 		private double minimum = 0;
-		private double rangeLength;
+		private double rangeLength = 1.0;
 		private double maximumCurr = 1.0;
 		private double minimumCurr = 0;
 		private double rangeLengthCurr = 1.0;
@@ -127,6 +127,7 @@ namespace Sollemex.Utils
 		{
 			if(durationCurrDbl == 0)
 			{
+				expired = true;
 				return direction == DIRECTION_UP ? maximum : minimum;
 			}
 			double currentValue = 0;

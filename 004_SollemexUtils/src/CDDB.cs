@@ -435,7 +435,7 @@ namespace Sollemex.Utils
             timeNoLead0 = SSUtils.TimeNoLeadZerosToString(discTotalLenMs);
             report.AppendLine(NumberOfTracks + " Tracks,  Total length: " + timeNoLead0);
             report.AppendLine();
-            for (int i = 0; i < TrackFileNames.Count; i++)
+            for (int i = 0; i < TrackTitle.Count; i++)
             {
                 summaryStr = (i + 1).ToString() + " " + TrackTitle[i] + ", " + SSUtils.TimeNoLeadZerosToString(TrackLengthInMs[i]);
                 report.AppendLine(summaryStr);
@@ -463,8 +463,9 @@ namespace Sollemex.Utils
             TrackFileNames.Clear();
             TrackLengthInMs.Clear();
             TrackLengthFrames.Clear();
+            discTotalLenMs = 0;
 
-            dtitle = SystemInfo.DriveGetVolumeLabel(SystemInfo.CdromDriveLetter);
+            dtitle = SystemInfo.DriveGetVolumeLabel(driveLetter);
             TrackFileNames = SSUtils.DirectoryFilesGet(driveLetter);
             int TrackCount = TrackFileNames.Count;
             if (TrackFileNames.Count == 0)

@@ -345,12 +345,16 @@ namespace Sollemex.Utils
                                             }
                                         }
                                     }
+                                    deviceParameters.Close();
                                 }
 
+                                instance.Close();
                             }
                         }
+                        displayName.Close();
                     }
                 }
+                displayKey.Close();
             }
         }
     }

@@ -223,6 +223,8 @@ namespace Sollemex.Utils
 					ErrorOccurred = true;
 					errorMessage = "Remote Receiver End Point creation failed for: " + iPCRemoteClientConfig.ClientHostIPAddress;
 					success = false;
+					client.Close();
+					client = null;
 				}
 			}
 			isInitialized = success;

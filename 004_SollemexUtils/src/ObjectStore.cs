@@ -114,6 +114,8 @@ namespace Sollemex.Utils
             }
             else // replace at current add index
             {
+                if (BitmapObjects[currAddIndex] != null)
+                { BitmapObjects[currAddIndex].Dispose(); }
                 BitmapObjects[currAddIndex] = aBitmap;
                 keys[currAddIndex] = aKey;
                 currAddIndex++;

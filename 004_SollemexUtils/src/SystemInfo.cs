@@ -85,7 +85,7 @@ namespace Sollemex.Utils
         {
             string result = "";
             DriveInfo driveInfo = new DriveInfo(driveLetter);
-            if (driveInfo != null)
+            if ((driveInfo != null) && (driveInfo.IsReady))
             {
                 result = driveInfo.DriveFormat;
             }
@@ -101,6 +101,7 @@ namespace Sollemex.Utils
             if (driveInfo != null)
             {
                 CdromDrivePrimarySet(driveInfo);
+                result = true;
             }
 
             return result;
@@ -168,8 +169,12 @@ namespace Sollemex.Utils
             {
                 if (driveInfo.DriveType == DriveType.CDRom)
                 {
-                    CdromDrivePrimarySet(driveInfo);
-                    CdromDrives.Add(CdromDriveLetter);
+                    if (result == "")
+                    {
+                        CdromDrivePrimarySet(driveInfo);
+                        result = CdromDriveLetter;
+                    }
+                    CdromDrives.Add(driveInfo.Name);
                 }
             }
 
@@ -250,9 +255,9 @@ namespace Sollemex.Utils
         {
             DiscReadCDAFiles();
             string result = "";
-            for (int track = 0; track < trackLengthInMs.Count; track++)
+            for (int track = 0; track < TrackLengthInMs.Count; track++)
             {
-                result = result + trackLengthInMs[track].ToString() + ",";
+                result = result + TrackLengthInMs[track].ToString() + ",";
             }
 
             return result;

@@ -98,6 +98,7 @@ namespace Sollemex.Utils
 
       public void Dispose()
       {
+         SystemEvents.TimeChanged -= OnSystemTimeChanged;
          timer.Stop();
          timer.Dispose();
       }

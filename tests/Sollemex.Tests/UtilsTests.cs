@@ -264,6 +264,13 @@ namespace Sollemex.Tests
                 Assert.Contains("1 Track01, 1:30", report);
                 Assert.Contains("2 Track02, :45", report);
                 Assert.Equal(1, cd.TrackIndexFromFilename(Path.Combine(dir, "Track02.cda")));
+                Assert.Equal("90000,45000,", SystemInfo.DiskIdHashSourceStringGet(new List<int>()));   // the disc in the drive
+
+                string dataDir = TempDir();   // a data disc next: its files are no tracks
+                File.WriteAllText(Path.Combine(dataDir, "readme.txt"), "data");
+                cd.DiscReadCDAFiles(dataDir);
+                Assert.Contains("1 Tracks,  Total length: :00", cd.ReportTracks().ToString());
+                Assert.True(SystemInfo.CdromDrivePrimarySetTo(dir));
             }
             finally { SystemInfo.CdromDriveLetter = ""; }
         }
@@ -428,6 +435,10 @@ namespace Sollemex.Tests
             Assert.InRange(a.ValueCurrent, 0.1, 0.5);
             Thread.Sleep(200);
             Assert.Equal(0.0, a.ValueCurrent);
+            Assert.True(a.IsExpired);
+
+            a.Reverse(1.0);   // already at the new end: nothing left to run
+            Assert.Equal(1.0, a.ValueCurrent);
             Assert.True(a.IsExpired);
         }
 
