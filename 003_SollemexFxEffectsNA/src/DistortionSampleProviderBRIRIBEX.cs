@@ -9,7 +9,7 @@ namespace Sollemex.FxEffectsNA
         #region Fields
         private readonly ISampleProvider source;
 
-        private float threshold;
+        private float threshold = defaultThreshold;
         private static float defaultThreshold = 0.5f;
 
         private int sampleIndex;
@@ -87,10 +87,10 @@ namespace Sollemex.FxEffectsNA
             float sign = Math.Sign(inValue);
             double v = inValue;
             double z2 = Math.Pow(v, 2.0);
-            double z3 = Math.Exp((this.gainDbl * z2) / div);
-            double sig = (1.0 - z3) * sign;
+            double z3 = Math.Exp(-(this.gainDbl * z2) / div);
+            double sig = (1.0 - z3) * sign;   // shaped: the sign of the input, below 1 in size
 
-            double res = this.threshold * sig * v / Math.Abs(sig) + (1.0 - this.threshold) * v;
+            double res = this.threshold * sig + (1.0 - this.threshold) * v;
 
             return (float)res;
         }

@@ -186,8 +186,9 @@ namespace Sollemex.FxEffectsNA
             int samplesRead = this.source.Read(buffer, offset, count);   // read some of the source track
 
             #region Setup/do initialization of signal buffer and other stuff
-            if (this.signalBuffer == null)
+            if (this.signalBuffer == null || this.signalBuffer.Length != this.numBuffers * count)
             {
+                this.copyBufferIndex = 0;   // a new ring for this read size
                 SignalBufferCalc(count);
 
                 // Precalc.  CombXTime too big for AddSetValFromOffsetArrays().
@@ -197,12 +198,13 @@ namespace Sollemex.FxEffectsNA
             #endregion Init
 
             #region  Copy samples from the buffer to outBuffer
-            this.copyBufferOffset = copyBufferIndex * count;
+            // Less the offset, as the combs add the position in the caller's buffer.
+            this.copyBufferOffset = copyBufferIndex * count - offset;
 
             // Copy the samples from inBuffer to copyBuffer
             for (int i = 0; i < count; i++)
             {
-                this.signalBuffer[this.copyBufferOffset + i] = buffer[i];
+                this.signalBuffer[this.copyBufferOffset + offset + i] = buffer[offset + i];
             }
             #endregion Copy
 
@@ -361,12 +363,12 @@ namespace Sollemex.FxEffectsNA
         private float ClipTo01(float inValue)
         {
             float rtnVal = inValue;
-            if (rtnVal >= -1.0f & rtnVal <= 1.0f)
+            if (rtnVal >= 0.0f & rtnVal <= 1.0f)
             {
                 return rtnVal;
             }
 
-            return 1.0f;
+            return rtnVal < 0.0f ? 0.0f : 1.0f;
         }
 
         private void EchoLevelsCalc(float inValue)

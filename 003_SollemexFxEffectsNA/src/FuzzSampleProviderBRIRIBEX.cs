@@ -57,10 +57,9 @@ namespace Sollemex.FxEffectsNA
             double absIn = Math.Abs(inValueDbl);
             double signIn = Math.Sign(inValueDbl);
             double term1 = gainDbl * Math.Pow(inValueDbl, 2.0) / absIn;
-            double term2 = inValueDbl * (1 - Math.Exp(term1));
-            double absOut = Math.Abs(term2);
+            double term2 = signIn * (1 - Math.Exp(-term1));   // shaped: the sign of the input, below 1 in size
 
-            double outValue = (levelDbl * term2 * inValueDbl / absOut + (1 - levelDbl) * inValueDbl) * gainDbl;
+            double outValue = levelDbl * term2 + (1 - levelDbl) * inValueDbl;
             return (float)outValue;
 
         }

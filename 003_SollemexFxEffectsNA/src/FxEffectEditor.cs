@@ -485,6 +485,7 @@ namespace Sollemex.FxEffectsNA
                         waveOutDevice.Init(pitchShiftSamplr);
                         break;
                     case (FxUtils.FX_OFF):
+                        waveOutDevice.Init(volumePanSamplr);
                         break;
                     default:
                         waveOutDevice.Init(mainOutputStream);
@@ -518,6 +519,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (waveOutDevice != null)
             {
+                waveOutDevice.PlaybackStopped -= OnPlaybackStopped;   // its late stopped event must not stop the next device
                 waveOutDevice.Stop();
                 waveOutDevice.Dispose();
                 waveOutDevice = null;
@@ -855,7 +857,7 @@ namespace Sollemex.FxEffectsNA
             float normVol = ((float)volPct) / ((float)100);
             lbVolume.Text = volPct.ToString() + "%";
 
-            if (waveOutDevice != null)
+            if (this.volumePanSamplr != null)
             {
                 this.volumePanSamplr.Volume = normVol;
             }

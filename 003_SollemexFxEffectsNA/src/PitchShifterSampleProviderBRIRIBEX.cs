@@ -1,7 +1,7 @@
 /*
  * An NAudio ISampleProvider that reads from a source provider and pitch-shifts the samples in
  * place in the caller's buffer, using one PitchShifterBRIRIBEX per channel. Mono and interleaved stereo
- * are handled; any other channel count throws. Read and the PitchFactor setter share PitchLock, so
+ * are handled; any other channel count throws. Read and the PitchFactor and Gain setters share PitchLock, so
  * a block is processed with one matching pair of Pitch and volScale. When Pitch is exactly 1 or
  * the provider is disabled, samples pass through untouched and the shifters are not fed, so their
  * FIFOs keep whatever they last held.
@@ -39,7 +39,7 @@ namespace Sollemex.FxEffectsNA
 
 
         /// <summary>
-        /// Taken by Read and by the PitchFactor setter.
+        /// Taken by Read and by the PitchFactor and Gain setters.
         /// </summary>
         private object PitchLock = new object();
 
@@ -206,8 +206,11 @@ namespace Sollemex.FxEffectsNA
             set
                 {
                 // Recomputes volScale right away, so the next processed block uses the new gain.
-                gain = value;
-                ScaleVolume();
+                lock ( PitchLock )
+                    {
+                    gain = value;
+                    ScaleVolume();
+                    }
                 }
             }
         }

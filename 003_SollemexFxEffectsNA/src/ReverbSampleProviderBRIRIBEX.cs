@@ -62,7 +62,7 @@ namespace Sollemex.FxEffectsNA
 
             int samplesRead = this.source.Read(buffer, offset, count);  // returns count; also updates buffer
 
-            if (this.signalBuffer == null)
+            if (this.signalBuffer == null || this.signalBuffer.Length < MAX_BUFFERS * count)
             {
                 this.signalBuffer = new float[MAX_BUFFERS * count];
             }
@@ -70,20 +70,21 @@ namespace Sollemex.FxEffectsNA
             int idxOffset = this.copyBufferIndex * count;
             for (int n = 0; n < count; n++)
             {
-                this.signalBuffer[idxOffset + n] = buffer[n];
+                this.signalBuffer[idxOffset + n] = buffer[offset + n];
             }
 
+            // Less the offset, as Process adds the position in the caller's buffer.
             index1 = GetCombIndex(1);
-            this.combOffset1 = index1 * count;
+            this.combOffset1 = index1 * count - offset;
 
             index2 = GetCombIndex(2);
-            this.combOffset2 = index2 * count;
+            this.combOffset2 = index2 * count - offset;
 
             index3 = GetCombIndex(3);
-            this.combOffset3 = index3 * count;
+            this.combOffset3 = index3 * count - offset;
 
             index4 = GetCombIndex(4);
-            this.combOffset4 = index4 * count;
+            this.combOffset4 = index4 * count - offset;
 
             float outValue = 0;
             float inValue = 0;

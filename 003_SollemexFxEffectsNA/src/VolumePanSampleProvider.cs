@@ -93,8 +93,8 @@ namespace Sollemex.FxEffectsNA
             float rightValue;
             float pan = this.pan;
 
-            leftValue = pan <= 0 ? 1f : (1f - pan) / 2f;
-            rightValue = pan >= 0 ? 1f : (pan + 1f) / 2f;
+            leftValue = pan <= 0 ? 1f : 1f - pan;
+            rightValue = pan >= 0 ? 1f : pan + 1f;
 
             this.leftMultiplier =  leftValue;
             this.rightMultiplier = rightValue;

@@ -80,6 +80,13 @@ namespace Sollemex.Tests
             Assert.Equal(0.8f, y[13000], 4);
             Assert.Equal(0f, y[500]);
 
+            // Reads of 50 after a first read of 100: the ring is laid out again for 50, so an echo that reaches back past its start is kept.
+            float[] x2 = Fill(6300, i => i == 5100 ? 1f : 0f);
+            var echo2 = new EchoSampleProviderBRIRIBEX(Src(x2, 1000, 2)) { EchoDepth = 1, EchoLevel = 0.4f, ReflectionTime = 0.5f, Gain = 2f };
+            echo2.Read(new float[100], 0, 100);
+            float[] y2 = ReadAll(echo2, 6100, 50);     // y2[i] is sample 100 + i
+            Assert.Equal(0.8f, y2[6000], 4);
+
             var off = new EchoSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Enabled = false };
             Assert.Equal(x, ReadAll(off, x.Length));
         }
@@ -96,6 +103,16 @@ namespace Sollemex.Tests
             Assert.Equal(x[105] + 0.7f * x[5], y[105], 5);
             Assert.Equal(x[305] + 0.7f * x[205] + 0.3f * x[105], y[305], 5);
 
+            // At an offset into the caller's buffer the same blocks come out; a later, larger read works too.
+            var revAt = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { ReverbDepth = 2, ReverbLevel = 0.5f, Gain = 2f };
+            var b = new float[150];
+            for (int i = 0; i < 200; i += 100)
+            {
+                revAt.Read(b, 50, 100);
+                Assert.Equal(y.Skip(i).Take(100), b.Skip(50));
+            }
+            Assert.Equal(200, revAt.Read(new float[200], 0, 200));
+
             var off = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { Enabled = false };
             Assert.Equal(x, ReadAll(off, x.Length));
         }
@@ -105,13 +122,16 @@ namespace Sollemex.Tests
         {
             float[] x = Fill(200, i => i % 2 == 0 ? 0.5f : -0.5f);
 
+            // threshold * sign * (1 - e^(-11 * |in|)) + (1 - threshold) * in; the threshold is 0.5 unless set
             float[] d = ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Threshold = 0.25f }, 200);
-            Assert.Equal(0.25f, d[0], 5);
-            Assert.Equal(-0.5f, d[1], 5);
+            Assert.Equal(0.62398f, d[0], 5);
+            Assert.Equal(-0.62398f, d[1], 5);
+            Assert.Equal(0.74796f, ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)), 200)[0], 5);
 
+            // level * sign * (1 - e^(-gain * |in|)) + (1 - level) * in
             float[] f = ReadAll(new FuzzSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Gain = 2f, Level = 0.25f }, 200);
-            Assert.Equal(0.5f, f[0], 5);
-            Assert.Equal(-1f, f[1], 5);
+            Assert.Equal(0.53303f, f[0], 5);
+            Assert.Equal(-0.53303f, f[1], 5);
 
             Assert.Equal(x, ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Threshold = 0.25f, Enabled = false }, 200));
 
@@ -199,7 +219,7 @@ namespace Sollemex.Tests
             float[] x = Fill(200, i => 0.8f);
             var vp = new VolumePanSampleProvider(Src(x, 1000, 2)) { Volume = 0.5f, Pan = 0.5f };
             float[] y = ReadAll(vp, 200);
-            Assert.Equal(0.1f, y[0], 5);    // left: 0.8 * 0.5 * (1 - pan) / 2
+            Assert.Equal(0.2f, y[0], 5);    // left: 0.8 * 0.5 * (1 - pan)
             Assert.Equal(0.4f, y[1], 5);    // right: 0.8 * 0.5
 
             Assert.Equal(x, ReadAll(new VolumePanSampleProvider(Src(x, 1000, 2)) { Volume = 1f, Pan = 0f }, 200));
@@ -403,6 +423,18 @@ namespace Sollemex.Tests
 
                     Ctl<ToolStripButton>(ed, "toolStripBtPlay").PerformClick();
                     Assert.Equal("Audio File is not set. Pick a file.", Base<Label>(ed, "lbStatusMessage").Text);
+
+                    // A file that fails to open: the volume still moves, and the replaced device's late stop leaves the new one
+                    ed.AudioFile = Path.Combine(Path.GetTempPath(), "fx-missing.wav");
+                    Ctl<ToolStripButton>(ed, "toolStripBtPlay").PerformClick();
+                    Assert.Contains("Initialize audio failed", Base<Label>(ed, "lbStatusMessage").Text);
+                    Ctl<Button>(ed, "btVolMidway").PerformClick();
+                    Assert.Equal("50%", Ctl<Label>(ed, "lbVolume").Text);
+                    var first = Ctl<IWavePlayer>(ed, "waveOutDevice");
+                    Ctl<ToolStripButton>(ed, "toolStripBtPlay").PerformClick();
+                    var stopped = (Delegate)first.GetType().GetField("PlaybackStopped", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(first);
+                    stopped?.DynamicInvoke(first, new StoppedEventArgs());
+                    Assert.NotNull(Ctl<IWavePlayer>(ed, "waveOutDevice"));
                 }
             });
         }
