@@ -49,14 +49,15 @@ namespace Sollemex.FxEffectsNA
                 this.FiltersSet();
             }
 
+            // a band at or above half the sample rate makes an unstable filter: left out
+            int halfSampleRate = this.WaveFormat.SampleRate / 2;
             for (int n = 0; n < samplesRead; n++)
             {
                 int ch = n % this.numChannels;
 
                 for (int band = 0; band < this.bands.Length; band++)
                 {
-                    // a band at or above half the sample rate makes an unstable filter: left out
-                    if (FxUtils.EQFreqBands[band] < this.WaveFormat.SampleRate / 2)
+                    if (FxUtils.EQFreqBands[band] < halfSampleRate)
                     {
                         buffer[offset + n] = this.filters[ch, band].Transform(buffer[offset + n]);
                     }
