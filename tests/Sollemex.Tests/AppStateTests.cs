@@ -26,7 +26,7 @@ namespace Sollemex.Tests
             }
         }
 
-        // job 1: the default state
+        // the default state
         [Fact]
         public void NewStateHasDefaults()
         {
@@ -83,7 +83,7 @@ namespace Sollemex.Tests
             Assert.Single(ckg.CommandKeyList);
         }
 
-        // job 2: repair after a load
+        // repair after a load
         [Fact]
         public void InitNullValuesFillsWhatIsMissing()
         {
@@ -111,7 +111,7 @@ namespace Sollemex.Tests
             Assert.Equal(s.versionRel, t.versionRel);
         }
 
-        // job 3: migration
+        // migration
         [Fact]
         public void MigrationCheckOnOlderVersion()
         {
@@ -148,7 +148,7 @@ namespace Sollemex.Tests
             Assert.NotSame(play, s.DefaultAutoStepPlay);
         }
 
-        // job 4: skins, fonts, favourites, defaults, clone
+        // skins, fonts, favourites, defaults, clone
         [Fact]
         public void SkinColorGetCurrentClampsIndex()
         {

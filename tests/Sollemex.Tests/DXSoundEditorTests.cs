@@ -14,7 +14,7 @@ using static Sollemex.Tests.DXSoundModelKit;
 
 namespace Sollemex.Tests
 {
-    // Issue 6: EffectsEditor and WaveFormatEditor, opened non-modally under Xvfb on the DirectSound stand-in.
+    // EffectsEditor and WaveFormatEditor, opened non-modally under Xvfb on the DirectSound stand-in.
     [Collection("DXSound")]
     public class DXSoundEditorTests
     {

@@ -17,7 +17,7 @@ using static Sollemex.Tests.DXSoundModelKit;
 
 namespace Sollemex.Tests
 {
-    // Shared by DXSoundModelTests and DXSoundEditorTests (issue 6): the sound system on the stand-in,
+    // Shared by DXSoundModelTests and DXSoundEditorTests: the sound system on the stand-in,
     // WAV files, private members and the message boxes the code opens.
     static class DXSoundModelKit
     {
@@ -74,7 +74,7 @@ namespace Sollemex.Tests
         }
     }
 
-    // Issue 6: effects on a buffer, sound lists, items, markers, play lists, durations and the sound-file dialog.
+    // Effects on a buffer, sound lists, items, markers, play lists, durations and the sound-file dialog.
     [Collection("DXSound")]
     public class DXSoundModelTests
     {

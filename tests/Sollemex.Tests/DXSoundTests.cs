@@ -20,7 +20,7 @@ namespace Sollemex.Tests
     [CollectionDefinition("DXSound")]
     public class DXSoundCollection { }
 
-    // Issue 5: the sound system on the DirectSound stand-in, PlayerPlugin playback, per-item
+    // The sound system on the DirectSound stand-in, PlayerPlugin playback, per-item
     // processing in SoundBufferThread and the NAudio (Windows-only) error paths.
     [Collection("DXSound")]
     public class DXSoundTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Sollemex.Tests
 {
-    /// <summary>003 FxEffectsNA: effects on sample streams, effect and chain models, and the three dialogs.</summary>
+    /// <summary>FxEffectsNA: effects on sample streams, effect and chain models, and the three dialogs.</summary>
     public class FxTests
     {
         #region helpers

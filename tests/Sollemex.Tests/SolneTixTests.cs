@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Sollemex.Tests
 {
-    /// <summary>002 SolneTix, job 12 of issue 2: tags read through TagLib from files the test makes.</summary>
+    /// <summary>SolneTix: tags read through TagLib from files the test makes.</summary>
     public class SolneTixTests
     {
         // One second of MPEG-1 Layer III, 128 kbit/s, 44.1 kHz: 38 frames of 417 bytes (silent payload).

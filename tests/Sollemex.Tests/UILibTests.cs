@@ -114,7 +114,7 @@ namespace Sollemex.Tests
             return Path.Combine(dir, name);
         }
 
-        // job 1: colours, style, size and format; preview; Save to File writes the image and shows its path
+        // colours, style, size and format; preview; Save to File writes the image and shows its path
         [Fact]
         public void GradientImageCreatorPreviewsAndSaves()
         {
@@ -181,7 +181,7 @@ namespace Sollemex.Tests
             return new List<IPCClient> { new IPCClient { Name = "Stage", Id2 = 11 }, new IPCClient { Name = "Booth", Id2 = 22 } };
         }
 
-        // job 2: edit a cue; ResultIPCCue holds the edit
+        // edit a cue; ResultIPCCue holds the edit
         [Fact]
         public void IPCCueEditorEditsCue()
         {
@@ -253,7 +253,7 @@ namespace Sollemex.Tests
             return c;
         }
 
-        // job 3: add item and script cues, view the list, export it as XML
+        // add item and script cues, view the list, export it as XML
         [Fact]
         public void IPCCueListCreatorAddsViewsExports()
         {
@@ -299,7 +299,7 @@ namespace Sollemex.Tests
             });
         }
 
-        // job 4: clients, command picker, send, recall, copy / paste, modal and modeless buttons
+        // clients, command picker, send, recall, copy / paste, modal and modeless buttons
         [Fact]
         public void IPCSendMessageDialogSendsAndRecalls()
         {
@@ -379,7 +379,7 @@ namespace Sollemex.Tests
             return new IntGroupEditor(null, names, new List<int> { 10, 20, 30 });
         }
 
-        // job 5: add, reorder, remove, remove all
+        // add, reorder, remove, remove all
         [Fact]
         public void IntGroupEditorEditsGroup()
         {
@@ -447,7 +447,7 @@ namespace Sollemex.Tests
             });
         }
 
-        // job 6: one or two coloured lines, auto-sized, Close
+        // one or two coloured lines, auto-sized, Close
         [Fact]
         public void MessageBoxExtShowsLinesAndCloses()
         {
@@ -484,7 +484,7 @@ namespace Sollemex.Tests
             });
         }
 
-        // job 7: name, target window, shortcut, select-item mode; ResultCommandKey
+        // name, target window, shortcut, select-item mode; ResultCommandKey
         [Fact]
         public void PowerKeyEditorEditsPowerKey()
         {
@@ -561,7 +561,7 @@ namespace Sollemex.Tests
 
     public class UILibStyleTests
     {
-        // job 8: defaults, clone with a new Id2, finds by id, DescriptionGet / SummaryGet
+        // defaults, clone with a new Id2, finds by id, DescriptionGet / SummaryGet
         [Fact]
         public void StylesCloneFindAndDescribe()
         {

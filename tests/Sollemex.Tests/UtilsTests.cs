@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Sollemex.Tests
 {
-    /// <summary>004 Utils, jobs 1-11 of issue 2.</summary>
+    /// <summary>Utils: IPC, text and file helpers, timers, CD data and the other base utilities.</summary>
     public class UtilsTests
     {
         static string TempDir()
