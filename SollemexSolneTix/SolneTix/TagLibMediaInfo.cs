@@ -12,7 +12,7 @@ namespace Sollemex.SolneTix
 		private string artist = "";
 		private string albumTitle = "";
 		private uint artworkChecksum = 0;
-		private int mediaType = 0;
+		private int mediaType = TagUtils.MEDIATYPE_UNKNOWN;
 		private TimeSpan duration = TimeSpan.Zero;
 		private int trackNumber = 0;
 		private string message = "";
@@ -76,7 +76,7 @@ namespace Sollemex.SolneTix
 
 		public void Reset()
 		{
-			MediaType = 0;
+			MediaType = TagUtils.MEDIATYPE_UNKNOWN;
 			MediaHeight = 0;
 			MediaWidth = 0;
 			Title = "";

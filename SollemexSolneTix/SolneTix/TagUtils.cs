@@ -13,9 +13,9 @@ namespace Sollemex.SolneTix
 		public const int MEDIATYPE_VIDEO = 2;
 		public const int MEDIATYPE_IMAGE = 3;
 		public const int MEDIATYPE_TEXT = 4;
+		// a combined enum flags value
 		const MediaTypes videoAudioMediaType = MediaTypes.Video
 		  | MediaTypes.Audio;
-		// a combined enum flags value
 		public const int ArtworkNotFound = -1;
 		public const int ArtworkDuplicate = 1;
 		public const int ArtworkNewPicture = 2;
@@ -67,31 +67,30 @@ namespace Sollemex.SolneTix
 
 		public static void TagsMP3Get(TagLib.File aTagFile, TagLibMediaInfo infoCB)
 		{
-			string albumArtist = "";
+			string tagValue;
 			infoCB.TrackNumber = (int)aTagFile.Tag.Track;
 
-			albumArtist = aTagFile.Tag.FirstAlbumArtist;
-			if (!string.IsNullOrEmpty(albumArtist))
+			tagValue = aTagFile.Tag.FirstAlbumArtist;
+			if (!string.IsNullOrEmpty(tagValue))
 			{
-				infoCB.AlbumArtist = albumArtist;
+				infoCB.AlbumArtist = tagValue;
 			}
-			albumArtist = aTagFile.Tag.FirstPerformer;
-			if (!string.IsNullOrEmpty(albumArtist))
+			tagValue = aTagFile.Tag.FirstPerformer;
+			if (!string.IsNullOrEmpty(tagValue))
 			{
-				infoCB.Artist = albumArtist;
+				infoCB.Artist = tagValue;
 			}
-			albumArtist = aTagFile.Tag.Album;
-			if (!string.IsNullOrEmpty(albumArtist))
+			tagValue = aTagFile.Tag.Album;
+			if (!string.IsNullOrEmpty(tagValue))
 			{
-				infoCB.AlbumTitle = albumArtist;
+				infoCB.AlbumTitle = tagValue;
 			}
 		}
 
 		private static IPicture ArtworkGet(TagLib.File aTagFile)
 		{
 			IPicture pic = null;
-			IPicture[] pictures;
-			pictures = aTagFile.Tag.Pictures;
+			IPicture[] pictures = aTagFile.Tag.Pictures;
 			if (pictures.Length >= 1)
 			{
 				for (int n = 0; n < pictures.Length; ++n)
@@ -157,9 +156,8 @@ namespace Sollemex.SolneTix
 			}
 			catch (Exception e1)
 			{
-				string err = e1.Message;
 				// write a error message
-				SSUtils.WriteMessageToAppLog("Warning: GetMP3TagPicture - Could not read MP3 picture tag data (cover artwork). " + err + ", Filename= " + mediaFileName);
+				SSUtils.WriteMessageToAppLog("Warning: GetMP3TagPicture - Could not read MP3 picture tag data (cover artwork). " + e1.Message + ", Filename= " + mediaFileName);
 			}
 			return bitmap;
 		}
