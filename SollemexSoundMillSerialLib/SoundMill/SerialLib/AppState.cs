@@ -507,33 +507,33 @@ namespace Sollemex.SoundMill.SerialLib
         public void SkinResetToDefaults()
         {
             skinColors.Clear();
-            ColorGroup SkinColors = new ColorGroup();
-            SkinColors.Color1 = Color.Aqua;
-            SkinColors.Color2 = Color.Black;
-            SkinColors.Name = "Aqua on Black";
+            ColorGroup skinColor = new ColorGroup();
+            skinColor.Color1 = Color.Aqua;
+            skinColor.Color2 = Color.Black;
+            skinColor.Name = "Aqua on Black";
 
-            skinColors.Add(SkinColors);
+            skinColors.Add(skinColor);
 
-            SkinColors = new ColorGroup();
-            SkinColors.Color1 = Color.LightGreen;
-            SkinColors.Color2 = AppState.DEEP_GREEN;
-            SkinColors.Name = "Light Green on Dark Green";
+            skinColor = new ColorGroup();
+            skinColor.Color1 = Color.LightGreen;
+            skinColor.Color2 = AppState.DEEP_GREEN;
+            skinColor.Name = "Light Green on Dark Green";
 
-            skinColors.Add(SkinColors);
+            skinColors.Add(skinColor);
 
-            SkinColors = new ColorGroup();
-            SkinColors.Color1 = Color.Salmon;
-            SkinColors.Color2 = AppState.DEEP_BROWN;
-            SkinColors.Name = "Pink Rose on Brown";
+            skinColor = new ColorGroup();
+            skinColor.Color1 = Color.Salmon;
+            skinColor.Color2 = AppState.DEEP_BROWN;
+            skinColor.Name = "Pink Rose on Brown";
 
-            skinColors.Add(SkinColors);
+            skinColors.Add(skinColor);
 
-            SkinColors = new ColorGroup();
-            SkinColors.Color1 = Color.Cyan;
-            SkinColors.Color2 = AppState.DEEP_BLUE;
-            SkinColors.Name = "Cyan on Dark Blue";
+            skinColor = new ColorGroup();
+            skinColor.Color1 = Color.Cyan;
+            skinColor.Color2 = AppState.DEEP_BLUE;
+            skinColor.Name = "Cyan on Dark Blue";
 
-            skinColors.Add(SkinColors);
+            skinColors.Add(skinColor);
         }
 
         public ColorGroup SkinColorGetCurrent()
@@ -703,8 +703,7 @@ namespace Sollemex.SoundMill.SerialLib
             if (favoriteColors == null)
             {
                 favoriteColors = new List<ColorGroup>();
-                ColorGroup defAppColor = (ColorGroup)UIUtils.ColorGroupAppDefault.Clone();
-                favoriteColors.Add(defAppColor);
+                favoriteColors.Add((ColorGroup)UIUtils.ColorGroupAppDefault.Clone());
             }
 
             if (playerCurrPlayingColors == null)
@@ -795,7 +794,7 @@ namespace Sollemex.SoundMill.SerialLib
             }
             else
             {
-                currFont = (Font)Control.DefaultFont;
+                currFont = Control.DefaultFont;
             }
 
             return currFont;
@@ -811,7 +810,7 @@ namespace Sollemex.SoundMill.SerialLib
             }
             else
             {
-                currFont = (Font)Control.DefaultFont;
+                currFont = Control.DefaultFont;
             }
 
             return currFont;
