@@ -28,7 +28,7 @@ namespace Sollemex.FxEffectsNA
 
         System.Windows.Forms.TrackBar[] tbars = new System.Windows.Forms.TrackBar[8];
         System.Windows.Forms.Label[] valueLbs = new Label[8];
-        System.Windows.Forms.Button[] buttnCtrs = new System.Windows.Forms.Button[8];
+        System.Windows.Forms.Button[] centerButtons = new System.Windows.Forms.Button[8];
 
         System.Windows.Forms.Label[] bandFreqLbs = new System.Windows.Forms.Label[8];
 
@@ -37,8 +37,8 @@ namespace Sollemex.FxEffectsNA
         float valueRange = 60f;
 
         bool scrolling = false;
-        int scollCtr = 0;
-        int scollCtrPrev = 0;
+        int scrollCtr = 0;
+        int scrollCtrPrev = 0;
         int changeCommandId = 0;
         float resultValue = 0f;
 
@@ -105,14 +105,14 @@ namespace Sollemex.FxEffectsNA
             valueLbs[6] = lbValue7;
             valueLbs[7] = lbValue8;
 
-            buttnCtrs[0] = btCenter1;
-            buttnCtrs[1] = btCenter2;
-            buttnCtrs[2] = btCenter3;
-            buttnCtrs[3] = btCenter4;
-            buttnCtrs[4] = btCenter5;
-            buttnCtrs[5] = btCenter6;
-            buttnCtrs[6] = btCenter7;
-            buttnCtrs[7] = btCenter8;
+            centerButtons[0] = btCenter1;
+            centerButtons[1] = btCenter2;
+            centerButtons[2] = btCenter3;
+            centerButtons[3] = btCenter4;
+            centerButtons[4] = btCenter5;
+            centerButtons[5] = btCenter6;
+            centerButtons[6] = btCenter7;
+            centerButtons[7] = btCenter8;
 
             bandFreqLbs[0] = lbBand1;
             bandFreqLbs[1] = lbBand2;
@@ -170,7 +170,7 @@ namespace Sollemex.FxEffectsNA
            if (!initInProg)
            {
                scrolling = true;
-               scollCtr++;
+               scrollCtr++;
                changeCommandId = aControlScrolled;
            }
        }
@@ -180,7 +180,7 @@ namespace Sollemex.FxEffectsNA
             {
                 this.BandValueSet(bandIndex, 0);
             }
-            ScrollExec(0);
+            ScrollExec(FxEffectEQ.AllControlsId);
         }
 
  
@@ -228,15 +228,15 @@ namespace Sollemex.FxEffectsNA
         {
             if(scrolling)
             {
-                if(scollCtr != scollCtrPrev)
+                if(scrollCtr != scrollCtrPrev)
                 {
-                    scollCtrPrev = scollCtr;
+                    scrollCtrPrev = scrollCtr;
                     return;
                 }
 
                 scrolling = false;  // control finished
-                scollCtr = 0;
-                scollCtrPrev = scollCtr;
+                scrollCtr = 0;
+                scrollCtrPrev = scrollCtr;
                 if(controlScrollCallbackHandler != null)
                 {
                     this.ControlScrollCallbackHandler(changeCommandId);
@@ -249,7 +249,7 @@ namespace Sollemex.FxEffectsNA
             enabled = !enabled;
             int ndx = SSUtils.BoolToInt(enabled);
             FxUtils.EQEffDflt.Enabled = enabled;
-            if(!initInProg) ControlScrollCallbackHandler?.Invoke(9);
+            if(!initInProg) ControlScrollCallbackHandler?.Invoke(FxEffectEQ.EnabledId);
 
             toolStripBtEnable.Text = EnabledString[ndx];
             toolStripBtEnable.ToolTipText = EnabledString[ndx];
@@ -285,7 +285,7 @@ namespace Sollemex.FxEffectsNA
             this.BandValueSet(6, FxUtils.EQEffDflt.Band6);
             this.BandValueSet(7, FxUtils.EQEffDflt.Band7);
             this.BandValueSet(8, FxUtils.EQEffDflt.Band8);
-            ScrollExec(0);
+            ScrollExec(FxEffectEQ.AllControlsId);
         }
 
         private void toolStripBtLoadEQ_Click(object sender, EventArgs e)

@@ -125,7 +125,7 @@ namespace Sollemex.FxEffectsNA
                     break;
                 case (int)AudioProcFxEnum.VolumeWave:
                     parmFlt1 = 1f;
-                    parmFlt2 = VolumeWaveSampleProviderBRIRIBEX.DefaultWaveLength;
+                    parmFlt2 = VolumeWaveSampleProvider.DefaultWaveLength;
                     parmFlt3 = 1;
                     parmFlt4 = 0f;
                     break;
@@ -249,7 +249,7 @@ namespace Sollemex.FxEffectsNA
 
         public object Clone()
         {
-            return (FxEffect)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         public override string ToString()

@@ -56,16 +56,16 @@ namespace Sollemex.FxEffectsNA
 
         public override string DescriptionGet()
         {
-            StringBuilder iso = new StringBuilder();
-            iso.AppendLine("Name: " + Name);
-            iso.AppendLine("Id: " + Id2.ToString());
-            iso.AppendLine("Fx Type: " + FxUtils.FxNames[FxTypeIndex]);
-            iso.AppendLine("Latency: " + Latency.ToString());
-            iso.AppendLine(EffPropNames[0] + ": " + Attack.ToString());
-            iso.AppendLine(EffPropNames[1] + ": " + Decay.ToString());
-            iso.AppendLine(EffPropNames[2] + ": " + Sustain.ToString());
-            iso.AppendLine(EffPropNames[3] + ": " + Release.ToString());
-            return iso.ToString();
+            StringBuilder description = new StringBuilder();
+            description.AppendLine("Name: " + Name);
+            description.AppendLine("Id: " + Id2.ToString());
+            description.AppendLine("Fx Type: " + FxUtils.FxNames[FxTypeIndex]);
+            description.AppendLine("Latency: " + Latency.ToString());
+            description.AppendLine(EffPropNames[0] + ": " + Attack.ToString());
+            description.AppendLine(EffPropNames[1] + ": " + Decay.ToString());
+            description.AppendLine(EffPropNames[2] + ": " + Sustain.ToString());
+            description.AppendLine(EffPropNames[3] + ": " + Release.ToString());
+            return description.ToString();
         }
 
         #region Properties

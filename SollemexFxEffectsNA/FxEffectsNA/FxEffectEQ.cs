@@ -18,10 +18,7 @@ namespace Sollemex.FxEffectsNA
         /// reassigns both fields together, and that method is what keeps them in step.
         /// </summary>
         public static string[] EffPropNames = FxUtils.EQPropNames;  // To be used with Effect NOT the instrument, to omit the type
-        /// <summary>
-        /// Matches FxUtils.FX_EQ; Reset copies it into FxType.
-        /// </summary>
-        private static int fxTypeIndex = 5;
+        private static int fxTypeIndex = FxUtils.FX_EQ;
         public const int AllControlsId = 0;
         public const int EnabledId = 9;
 

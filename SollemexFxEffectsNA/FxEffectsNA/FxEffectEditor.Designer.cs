@@ -402,9 +402,9 @@ namespace Sollemex.FxEffectsNA
             this.trackBarPos.Size = new System.Drawing.Size(296, 45);
             this.trackBarPos.TabIndex = 10;
             this.trackBarPos.TickFrequency = 10;
-            this.trackBarPos.Scroll += new System.EventHandler(this.trackBar1_Scroll);
-            this.trackBarPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.trackBar1_KeyUp);
-            this.trackBarPos.MouseUp += new System.Windows.Forms.MouseEventHandler(this.trackBar1_MouseUp);
+            this.trackBarPos.Scroll += new System.EventHandler(this.trackBarPos_Scroll);
+            this.trackBarPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.trackBarPos_KeyUp);
+            this.trackBarPos.MouseUp += new System.Windows.Forms.MouseEventHandler(this.trackBarPos_MouseUp);
             // 
             // progressBar1
             // 

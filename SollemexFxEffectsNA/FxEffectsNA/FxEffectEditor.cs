@@ -14,8 +14,8 @@ namespace Sollemex.FxEffectsNA
 {
     public partial class FxEffectEditor : OKCancelDialog
     {
-        FxEffect aFxEffect = FxEffect.NewEffectGet(0);
-        FxEffect aFxEffectReset = FxEffect.NewEffectGet(0);
+        FxEffect aFxEffect = FxEffect.NewEffectGet(FxUtils.FX_REVERB);
+        FxEffect aFxEffectReset = FxEffect.NewEffectGet(FxUtils.FX_REVERB);
         static int newObjCtr = 1;
         bool formInitInProgress = true;
         int initialWindowHgt = 715;
@@ -44,15 +44,15 @@ namespace Sollemex.FxEffectsNA
         private MediaFoundationReader mediaFileReader;
         private VolumePanSampleProvider volumePanSamplr;
 
-        private AdsrSampleProviderBRIRIBEX adsrSamplr;
-        private DistortionSampleProviderBRIRIBEX distSamplr;
-        private FuzzSampleProviderBRIRIBEX fuzzSamplr;
-        private ReverbSampleProviderBRIRIBEX reverbSamplr;
-        private VolumeWaveSampleProviderBRIRIBEX volumeWaveSamplr;
+        private AdsrEnvelopeSampleProvider adsrSamplr;
+        private DistortionSampleProvider distSamplr;
+        private FuzzSampleProvider fuzzSamplr;
+        private ReverbSampleProvider reverbSamplr;
+        private VolumeWaveSampleProvider volumeWaveSamplr;
 
-        private PitchShifterSampleProviderBRIRIBEX pitchShiftSamplr;
-        private EchoSampleProviderBRIRIBEX echoSamplr;
-        private EQSampleProviderBRIRIBEX eqSamplr;
+        private PitchShifterSampleProvider pitchShiftSamplr;
+        private EchoSampleProvider echoSamplr;
+        private EQSampleProvider eqSamplr;
 
         private TimeSpan audioTotalDurTS;
         private int audioTotalDurMs = 0;
@@ -88,8 +88,8 @@ namespace Sollemex.FxEffectsNA
 
             this.tbId.Text = aFxEffect.Id2.ToString();
             this.comboBoxEffectType.Items.AddRange(FxUtils.FxNames);
-            this.effType = (int)aFxEffect.FxType;
-            this.comboBoxEffectType.SelectedIndex = (int)(this.aFxEffect.FxType);
+            this.effType = aFxEffect.FxType;
+            this.comboBoxEffectType.SelectedIndex = this.aFxEffect.FxType;
 
             propNamesLabels[0] = this.lbParmName1;
             propNamesLabels[1] = this.lbParmName2;
@@ -148,8 +148,8 @@ namespace Sollemex.FxEffectsNA
         public void ResetUI()
         {
             formInitInProgress = true;
-            this.comboBoxEffectType.SelectedIndex = (int)(this.aFxEffect.FxType);
-            this.effType = (int)this.aFxEffect.FxType;
+            this.comboBoxEffectType.SelectedIndex = this.aFxEffect.FxType;
+            this.effType = this.aFxEffect.FxType;
 
             this.tbEffectName.Text = this.aFxEffect.Name;
 
@@ -172,7 +172,7 @@ namespace Sollemex.FxEffectsNA
 
             int latency = (int)this.aFxEffect.Latency;
             latency = FxUtils.LatencyRange.ClosestInRangeValue(latency);
-            this.numericUpDnLatency.Value = (decimal)latency;
+            this.numericUpDnLatency.Value = latency;
 
             {
                 int startPos = propNames.Length - 1;
@@ -193,8 +193,7 @@ namespace Sollemex.FxEffectsNA
             }
 
             int lastEntry = propNames.Length;
-            int lastLabelBottom = this.tableLayoutPanel1.Height;
-            int heightDif = (propRangeLabels.Length - lastEntry) * (int)(UIUtils.LabelDefaultSize.Height * 2);
+            int heightDif = (propRangeLabels.Length - lastEntry) * UIUtils.LabelDefaultSize.Height * 2;
             this.Height = this.initialWindowHgt - heightDif;
 
             formInitInProgress = false;
@@ -202,10 +201,10 @@ namespace Sollemex.FxEffectsNA
 
         public void NumericUpDownLatencySetUI()
         {
-            numericUpDnLatency.Maximum = (decimal)FxUtils.LatencyRange.High;
-            numericUpDnLatency.Minimum = (decimal)FxUtils.LatencyRange.Low;
+            numericUpDnLatency.Maximum = FxUtils.LatencyRange.High;
+            numericUpDnLatency.Minimum = FxUtils.LatencyRange.Low;
             numericUpDnLatency.DecimalPlaces = 0;
-            numericUpDnLatency.Increment = 50;
+            numericUpDnLatency.Increment = FxUtils.LatencyInterval;
 
             lbLatencyRange.Text = FxUtils.LatencyRange.ToString();
         }
@@ -230,15 +229,15 @@ namespace Sollemex.FxEffectsNA
 
             if (parmRangeHigh <= 2f)
             {
-                increment = (decimal)0.1;
+                increment = 0.1m;
             }
             else if (parmRangeHigh <= 5f)
             {
-                increment = (decimal)0.5;
+                increment = 0.5m;
             }
             else if (parmRangeHigh <= 10f)
             {
-                increment = (decimal)1;
+                increment = 1m;
             }
             else
             {
@@ -250,7 +249,7 @@ namespace Sollemex.FxEffectsNA
 
         public void NewEffectGet(int fxTypeIndex)
         {
-            aFxEffect = FxEffect.NewEffectGet(fxTypeIndex); ;
+            aFxEffect = FxEffect.NewEffectGet(fxTypeIndex);
         }
 
         private void tbEffectName_TextChanged(object sender, EventArgs e)
@@ -261,7 +260,7 @@ namespace Sollemex.FxEffectsNA
         private void comboBoxEffectType_SelectedIndexChanged(object sender, EventArgs e)
         {
             Stop();
-            playStatus = -1;
+            playStatus = UNKNOWN;
 
             if (!this.formInitInProgress)
             {
@@ -282,9 +281,7 @@ namespace Sollemex.FxEffectsNA
 
         private void toolStripBtPlay_Click(object sender, EventArgs e)
         {
-            bool audioFileIsSet = IsAudioFileSet();
-
-            if (!audioFileIsSet)
+            if (!IsAudioFileSet())
             {
                 return;
             }
@@ -384,10 +381,10 @@ namespace Sollemex.FxEffectsNA
             if (this.waveOutDevice != null && this.playStatus == READY)
             {
 
-                if (this.trackBarPos.Value != (int)0)
+                if (this.trackBarPos.Value != 0)
                 {
                     int newPositionMs = GetTimeMilliSecFromTrackBarValue(this.trackBarPos.Value);
-                    (mediaFileReader).CurrentTime = TimeSpanExt.GetTimeSpanFromMilliseconds(newPositionMs);
+                    mediaFileReader.CurrentTime = TimeSpanExt.GetTimeSpanFromMilliseconds(newPositionMs);
                 }
 
                 this.playStatus = PLAYING;
@@ -411,11 +408,11 @@ namespace Sollemex.FxEffectsNA
             {
 
                 int desiredLatencyInt = (int)this.aFxEffect.Latency;
-                desiredLatencyInt = SSUtils.RoundOffToNearestInterval(desiredLatencyInt, 50);
+                desiredLatencyInt = SSUtils.RoundOffToNearestInterval(desiredLatencyInt, FxUtils.LatencyInterval);
 
-                if (desiredLatencyInt < 100)
+                if (desiredLatencyInt < FxUtils.LatencyMin)
                 {
-                    desiredLatencyInt = 100;
+                    desiredLatencyInt = FxUtils.LatencyMin;
                 }
 
                 WaveOutEvent waveOutDev = new WaveOutEvent() { DesiredLatency = desiredLatencyInt, NumberOfBuffers = 2 };
@@ -427,7 +424,6 @@ namespace Sollemex.FxEffectsNA
                 msg = "";
 
 
-                string extension = Path.GetExtension(AudioFile).ToUpper();
                 mediaFileReader = new MediaFoundationReader(AudioFile);
                 int mediaFileReaderChannelCount = mediaFileReader.WaveFormat.Channels;
                 mediaFileSamplr = mediaFileReader.ToSampleProvider();
@@ -444,43 +440,43 @@ namespace Sollemex.FxEffectsNA
                 switch (effType)
                 {
                     case (FxUtils.FX_ADSR):
-                        adsrSamplr = new AdsrSampleProviderBRIRIBEX(volumePanSamplr);
+                        adsrSamplr = new AdsrEnvelopeSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         waveOutDevice.Init(adsrSamplr);
                         break;
                     case (FxUtils.FX_DISTORTION):
-                        distSamplr = new DistortionSampleProviderBRIRIBEX(volumePanSamplr);
+                        distSamplr = new DistortionSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         waveOutDevice.Init(distSamplr);
                         break;
                     case (FxUtils.FX_VOLUMEWAVE):
-                        volumeWaveSamplr = new VolumeWaveSampleProviderBRIRIBEX(volumePanSamplr);
+                        volumeWaveSamplr = new VolumeWaveSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         volumeWaveSamplr.Initialize();
                         waveOutDevice.Init(volumeWaveSamplr);
                         break;
                     case (FxUtils.FX_FUZZ):
-                        fuzzSamplr = new FuzzSampleProviderBRIRIBEX(volumePanSamplr);
+                        fuzzSamplr = new FuzzSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         waveOutDevice.Init(fuzzSamplr);
                         break;
                     case (FxUtils.FX_EQ):
-                        eqSamplr = new EQSampleProviderBRIRIBEX(volumePanSamplr);
+                        eqSamplr = new EQSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         waveOutDevice.Init(eqSamplr);
                         break;
                     case (FxUtils.FX_REVERB):
-                        reverbSamplr = new ReverbSampleProviderBRIRIBEX(volumePanSamplr);
+                        reverbSamplr = new ReverbSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         waveOutDevice.Init(reverbSamplr);
                         break;
                     case (FxUtils.FX_ECHO):
-                        echoSamplr = new EchoSampleProviderBRIRIBEX(volumePanSamplr);
+                        echoSamplr = new EchoSampleProvider(volumePanSamplr);
                         this.ValueChanged();
                         waveOutDevice.Init(echoSamplr);
                         break;
                     case (FxUtils.FX_PITCHSHIFT):
-                        pitchShiftSamplr = new PitchShifterSampleProviderBRIRIBEX(volumePanSamplr, 4096, 8, 1.5f);
+                        pitchShiftSamplr = new PitchShifterSampleProvider(volumePanSamplr, 4096, 8, 1.5f);
                         this.ValueChanged();
                         waveOutDevice.Init(pitchShiftSamplr);
                         break;
@@ -563,7 +559,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt1 = (float)(decimal)numericUpDnParm1.Value;
+                this.aFxEffect.ParmFlt1 = (float)numericUpDnParm1.Value;
                 this.ValueChanged();
             }
 
@@ -579,7 +575,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt2 = (float)(decimal)numericUpDnParm2.Value;
+                this.aFxEffect.ParmFlt2 = (float)numericUpDnParm2.Value;
                 this.ValueChanged();
                 this.UIWarnToStopPlay();
             }
@@ -590,7 +586,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt3 = (float)(decimal)numericUpDnParm3.Value;
+                this.aFxEffect.ParmFlt3 = (float)numericUpDnParm3.Value;
                 this.ValueChanged();
                 this.UIWarnHighLowError();
             }
@@ -600,7 +596,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt4 = (float)(decimal)numericUpDnParm4.Value;
+                this.aFxEffect.ParmFlt4 = (float)numericUpDnParm4.Value;
                 this.ValueChanged();
                 this.UIWarnHighLowError();
             }
@@ -753,7 +749,7 @@ namespace Sollemex.FxEffectsNA
                 propValueNUDs[i].Value = (decimal) aFxEffect.ParmValueGet(i);
             }
 
-            this.numericUpDnLatency.Value = 300;
+            this.numericUpDnLatency.Value = (decimal)FxEffect.LatencyDefault;
         }
 
         public void UpdateFxFromUI()
@@ -763,7 +759,7 @@ namespace Sollemex.FxEffectsNA
 
             for (int i = 0; i < nudCount; i++)
             {
-                val = (float)(decimal)propValueNUDs[i].Value;
+                val = (float)propValueNUDs[i].Value;
                 aFxEffect.ParmValueSet(i, val);
             }
         }
@@ -786,18 +782,18 @@ namespace Sollemex.FxEffectsNA
             }
         }
 
-        private void trackBar1_Scroll(object sender, EventArgs e)
+        private void trackBarPos_Scroll(object sender, EventArgs e)
         {
             TrackMarkPosSetText();
         }
 
-        private void trackBar1_KeyUp(object sender, KeyEventArgs e)
+        private void trackBarPos_KeyUp(object sender, KeyEventArgs e)
         {
             TrackMarkPosSetText();
             TrackBarControlUp();
         }
 
-        private void trackBar1_MouseUp(object sender, MouseEventArgs e)
+        private void trackBarPos_MouseUp(object sender, MouseEventArgs e)
         {
             TrackMarkPosSetText();
             TrackBarControlUp();
@@ -831,7 +827,7 @@ namespace Sollemex.FxEffectsNA
         {
             if ((this.playStatus == PLAYING | this.playStatus == PAUSED))
             {
-                (mediaFileReader).CurrentTime = TimeSpanExt.GetTimeSpanFromMilliseconds(newPosition);
+                mediaFileReader.CurrentTime = TimeSpanExt.GetTimeSpanFromMilliseconds(newPosition);
             }
         }
 
@@ -854,7 +850,7 @@ namespace Sollemex.FxEffectsNA
 
         private void VolumeSet()
         {
-            float normVol = ((float)volPct) / ((float)100);
+            float normVol = volPct / 100f;
             lbVolume.Text = volPct.ToString() + "%";
 
             if (this.volumePanSamplr != null)
@@ -909,8 +905,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!formInitInProgress)
             {
-                int val = (int)numericUpDnLatency.Value;
-                this.aFxEffect.Latency = (float)(decimal)numericUpDnLatency.Value;
+                this.aFxEffect.Latency = (float)numericUpDnLatency.Value;
                 this.UIWarnToStopPlayForLatency();
             }
         }
@@ -928,7 +923,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt5 = (float)(decimal)numericUpDnParm5.Value;
+                this.aFxEffect.ParmFlt5 = (float)numericUpDnParm5.Value;
                 this.ValueChanged();
             }
         }
@@ -937,7 +932,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt6 = (float)(decimal)numericUpDnParm6.Value;
+                this.aFxEffect.ParmFlt6 = (float)numericUpDnParm6.Value;
                 this.ValueChanged();
             }
         }
@@ -946,7 +941,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt7 = (float)(decimal)numericUpDnParm7.Value;
+                this.aFxEffect.ParmFlt7 = (float)numericUpDnParm7.Value;
                 this.ValueChanged();
             }
         }
@@ -955,7 +950,7 @@ namespace Sollemex.FxEffectsNA
         {
             if (!this.formInitInProgress)
             {
-                this.aFxEffect.ParmFlt8 = (float)(decimal)numericUpDnParm8.Value;
+                this.aFxEffect.ParmFlt8 = (float)numericUpDnParm8.Value;
                 this.ValueChanged();
             }
         }

@@ -13,7 +13,7 @@ namespace Sollemex.FxEffectsNA
     public class FxEffectFuzz: FxEffect
         {
         public static string[] EffPropNames = FxUtils.FuzzPropNames;  // To be used with Effect NOT the instrument, to omit the type
-        private static int fxTypeIndex = 2;
+        private static int fxTypeIndex = FxUtils.FX_FUZZ;
 
         public static RangeFloat[] EffPropRanges = FxUtils.FuzzPropRange;
 

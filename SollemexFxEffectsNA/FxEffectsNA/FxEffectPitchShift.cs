@@ -14,7 +14,7 @@ namespace Sollemex.FxEffectsNA
     public class FxEffectPitchShift: FxEffect
         {
         public static string[] EffPropNames = FxUtils.PitchShifterPropNames; // To be used with Effect NOT the instrument, to omit the type
-        private static int fxTypeIndex = 4;
+        private static int fxTypeIndex = FxUtils.FX_PITCHSHIFT;
         public static RangeFloat[] EffPropRanges = FxUtils.PitchShifterPropRange;
 
         public const float PitchFactorDefault = 1f;
@@ -35,8 +35,7 @@ namespace Sollemex.FxEffectsNA
 
         public override void Reset()
             {
-            // The literal 1f has the same value as PitchFactorDefault.
-            PitchFactor = 1f;
+            PitchFactor = PitchFactorDefault;
             Gain = GainDefault;
             FxType = fxTypeIndex;
             Latency = PitchShiftLatencyDefault;

@@ -14,7 +14,7 @@ namespace Sollemex.FxEffectsNA
     public class FxEffectReverb: FxEffect
         {
         public static string[] EffPropNames = FxUtils.ReverbPropNames;  // To be used with Effect NOT the instrument, to omit the type
-        private static int fxTypeIndex = 0;
+        private static int fxTypeIndex = FxUtils.FX_REVERB;
         public const float LevelDefault = 0.5f;
         /// <summary>
         /// 4 is the maximum of Range1to4, which is the depth range.

@@ -16,12 +16,9 @@ namespace Sollemex.FxEffectsNA
         {
         public static string[] EffPropNames = FxUtils.VolumeWavePropNames;
         public static RangeFloat[] EffPropRanges = FxUtils.VolumeWaveRange;
-        private static int fxTypeIndex = 1;
+        private static int fxTypeIndex = FxUtils.FX_VOLUMEWAVE;
 
-        /// <summary>
-        /// 0 is FxUtils.WAVE_SINE, shown as "Sine Wave".
-        /// </summary>
-        public const float WaveTypeDefault = 0f;
+        public const float WaveTypeDefault = FxUtils.WAVE_SINE;
         public const float WaveLengthDefault = 6f;
         public const float WaveHighDefault = 1f;
         public const float WaveLowDefault = 0f;

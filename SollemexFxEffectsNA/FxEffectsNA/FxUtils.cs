@@ -219,16 +219,12 @@ namespace Sollemex.FxEffectsNA
             RangeNeg30to30
             };
 
-        /// <summary>
-        /// The first entry takes its value 100 from LatencyMin, so changing LatencyMin also changes
-        /// the first band frequency.
-        /// </summary>
-        public static int[] EQFreqBands = { LatencyMin, 250, 500, 1000, 2000, 4000, 8000, 16000 };         // Band1 is generally always 100Hz, however it's Band value is not the same as the others (different formula)
+        public static int[] EQFreqBands = { 100, 250, 500, 1000, 2000, 4000, 8000, 16000 };         // Band1 is generally always 100Hz, however it's Band value is not the same as the others (different formula)
         /// <summary>
         /// A separate array; EQBandFrequenciesSet replaces EQFreqBands and leaves this one
         /// unchanged.
         /// </summary>
-        public static int[] EQFreqBandsDflts = { LatencyMin, 250, 500, 1000, 2000, 4000, 8000, 16000 };
+        public static int[] EQFreqBandsDflts = { 100, 250, 500, 1000, 2000, 4000, 8000, 16000 };
         public static float EQBandWidth = 0.8f;
         public static StringBuilder sb = new StringBuilder();
 

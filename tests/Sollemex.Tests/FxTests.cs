@@ -71,7 +71,7 @@ namespace Sollemex.Tests
         {
             // Stereo 1000 Hz: 0.5 s reflection = 1000 interleaved samples. The history buffer wraps after ~6 s (12100 samples).
             float[] x = Fill(14000, i => i == 0 || i == 12000 ? 1f : 0f);
-            var echo = new EchoSampleProviderBRIRIBEX(Src(x, 1000, 2)) { EchoDepth = 1, EchoLevel = 0.4f, ReflectionTime = 0.5f, Gain = 2f };
+            var echo = new EchoSampleProvider(Src(x, 1000, 2)) { EchoDepth = 1, EchoLevel = 0.4f, ReflectionTime = 0.5f, Gain = 2f };
             float[] y = ReadAll(echo, x.Length);
 
             Assert.Equal(1.2f, y[0], 4);        // direct: gain * (1 - level)
@@ -82,12 +82,12 @@ namespace Sollemex.Tests
 
             // Reads of 50 after a first read of 100: the ring is laid out again for 50, so an echo that reaches back past its start is kept.
             float[] x2 = Fill(6300, i => i == 5100 ? 1f : 0f);
-            var echo2 = new EchoSampleProviderBRIRIBEX(Src(x2, 1000, 2)) { EchoDepth = 1, EchoLevel = 0.4f, ReflectionTime = 0.5f, Gain = 2f };
+            var echo2 = new EchoSampleProvider(Src(x2, 1000, 2)) { EchoDepth = 1, EchoLevel = 0.4f, ReflectionTime = 0.5f, Gain = 2f };
             echo2.Read(new float[100], 0, 100);
             float[] y2 = ReadAll(echo2, 6100, 50);     // y2[i] is sample 100 + i
             Assert.Equal(0.8f, y2[6000], 4);
 
-            var off = new EchoSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Enabled = false };
+            var off = new EchoSampleProvider(Src(x, 1000, 2)) { Enabled = false };
             Assert.Equal(x, ReadAll(off, x.Length));
         }
 
@@ -95,7 +95,7 @@ namespace Sollemex.Tests
         public void Reverb_OutputsTheEarlierBlocksAtLevelAndGain_AndPassesWhenDisabled()
         {
             float[] x = Fill(400, i => i / 1000f);
-            var rev = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { ReverbDepth = 2, ReverbLevel = 0.5f, Gain = 2f };
+            var rev = new ReverbSampleProvider(Src(x, 1000, 1)) { ReverbDepth = 2, ReverbLevel = 0.5f, Gain = 2f };
             float[] y = ReadAll(rev, x.Length);
 
             // the direct sound at gain * 0.5, then block k adds gain * level * (0.7 * block k-1 + 0.3 * block k-2)
@@ -104,7 +104,7 @@ namespace Sollemex.Tests
             Assert.Equal(x[305] + 0.7f * x[205] + 0.3f * x[105], y[305], 5);
 
             // At an offset into the caller's buffer the same blocks come out; a later, larger read works too.
-            var revAt = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { ReverbDepth = 2, ReverbLevel = 0.5f, Gain = 2f };
+            var revAt = new ReverbSampleProvider(Src(x, 1000, 1)) { ReverbDepth = 2, ReverbLevel = 0.5f, Gain = 2f };
             var b = new float[150];
             for (int i = 0; i < 200; i += 100)
             {
@@ -113,7 +113,7 @@ namespace Sollemex.Tests
             }
             Assert.Equal(200, revAt.Read(new float[200], 0, 200));
 
-            var off = new ReverbSampleProviderBRIRIBEX(Src(x, 1000, 1)) { Enabled = false };
+            var off = new ReverbSampleProvider(Src(x, 1000, 1)) { Enabled = false };
             Assert.Equal(x, ReadAll(off, x.Length));
         }
 
@@ -123,22 +123,22 @@ namespace Sollemex.Tests
             float[] x = Fill(200, i => i % 2 == 0 ? 0.5f : -0.5f);
 
             // threshold * sign * (1 - e^(-11 * |in|)) + (1 - threshold) * in; the threshold is 0.5 unless set
-            float[] d = ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Threshold = 0.25f }, 200);
+            float[] d = ReadAll(new DistortionSampleProvider(Src(x, 1000, 2)) { Threshold = 0.25f }, 200);
             Assert.Equal(0.62398f, d[0], 5);
             Assert.Equal(-0.62398f, d[1], 5);
-            Assert.Equal(0.74796f, ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)), 200)[0], 5);
+            Assert.Equal(0.74796f, ReadAll(new DistortionSampleProvider(Src(x, 1000, 2)), 200)[0], 5);
 
             // level * sign * (1 - e^(-gain * |in|)) + (1 - level) * in
-            float[] f = ReadAll(new FuzzSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Gain = 2f, Level = 0.25f }, 200);
+            float[] f = ReadAll(new FuzzSampleProvider(Src(x, 1000, 2)) { Gain = 2f, Level = 0.25f }, 200);
             Assert.Equal(0.53303f, f[0], 5);
             Assert.Equal(-0.53303f, f[1], 5);
 
-            Assert.Equal(x, ReadAll(new DistortionSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Threshold = 0.25f, Enabled = false }, 200));
+            Assert.Equal(x, ReadAll(new DistortionSampleProvider(Src(x, 1000, 2)) { Threshold = 0.25f, Enabled = false }, 200));
 
             // At the end of a file each effect processes only what the source read.
-            var atEnd = new Func<ISampleProvider, ISampleProvider>[] { p => new DistortionSampleProviderBRIRIBEX(p),
-                p => new EchoSampleProviderBRIRIBEX(p), p => new ReverbSampleProviderBRIRIBEX(p),
-                p => { var vw = new VolumeWaveSampleProviderBRIRIBEX(p); vw.Initialize(); return vw; }, p => new AdsrSampleProviderBRIRIBEX(p) };
+            var atEnd = new Func<ISampleProvider, ISampleProvider>[] { p => new DistortionSampleProvider(p),
+                p => new EchoSampleProvider(p), p => new ReverbSampleProvider(p),
+                p => { var vw = new VolumeWaveSampleProvider(p); vw.Initialize(); return vw; }, p => new AdsrEnvelopeSampleProvider(p) };
             foreach (var make in atEnd)
             {
                 ISampleProvider fx = make(Src(x.Take(150).ToArray(), 1000, 2));
@@ -148,7 +148,7 @@ namespace Sollemex.Tests
                 Assert.Equal(50, fx.Read(b, 0, 100));
                 Assert.Equal(stale.Skip(50), b.Skip(50));
             }
-            Assert.Equal(x, ReadAll(new FuzzSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Gain = 2f, Level = 0.25f, Enabled = false }, 200));
+            Assert.Equal(x, ReadAll(new FuzzSampleProvider(Src(x, 1000, 2)) { Gain = 2f, Level = 0.25f, Enabled = false }, 200));
         }
 
         [Fact]
@@ -156,7 +156,7 @@ namespace Sollemex.Tests
         {
             float[] x = Fill(200, i => 0.8f);
             // 0.01 s at 1000 Hz stereo = 20 interleaved samples a wave: 10 at WaveHigh, 10 at WaveLow.
-            var vw = new VolumeWaveSampleProviderBRIRIBEX(Src(x, 1000, 2)) { WaveType = FxUtils.WAVE_SQUARE, WaveLength = 0.01f, WaveHigh = 1f, WaveLow = 0.25f };
+            var vw = new VolumeWaveSampleProvider(Src(x, 1000, 2)) { WaveType = FxUtils.WAVE_SQUARE, WaveLength = 0.01f, WaveHigh = 1f, WaveLow = 0.25f };
             vw.Initialize();
             float[] y = ReadAll(vw, 200);
 
@@ -167,13 +167,13 @@ namespace Sollemex.Tests
             Assert.Equal(0.8f, y[20], 5);
 
             // sine: the envelope runs from WaveLow to WaveHigh
-            var sine = new VolumeWaveSampleProviderBRIRIBEX(Src(Fill(200, i => 1f), 1000, 2)) { WaveType = FxUtils.WAVE_SINE, WaveLength = 0.05f, WaveHigh = 1f, WaveLow = 0.5f };
+            var sine = new VolumeWaveSampleProvider(Src(Fill(200, i => 1f), 1000, 2)) { WaveType = FxUtils.WAVE_SINE, WaveLength = 0.05f, WaveHigh = 1f, WaveLow = 0.5f };
             sine.Initialize();
             float[] env = ReadAll(sine, 200);
             Assert.Equal(0.5f, env.Min(), 2);
             Assert.Equal(1f, env.Max(), 2);
 
-            var off = new VolumeWaveSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Enabled = false };
+            var off = new VolumeWaveSampleProvider(Src(x, 1000, 2)) { Enabled = false };
             off.Initialize();
             Assert.Equal(x, ReadAll(off, 200));
         }
@@ -183,7 +183,7 @@ namespace Sollemex.Tests
         {
             float[] x = Fill(2000, i => 1f);
             // Rates are seconds: 0.01 s at 1000 Hz = 10 frames.
-            var adsr = new AdsrSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Attack = 0.01f, DecayRate = 0.01f, Sustain = 0.5f, Release = 0.01f };
+            var adsr = new AdsrEnvelopeSampleProvider(Src(x, 1000, 2)) { Attack = 0.01f, DecayRate = 0.01f, Sustain = 0.5f, Release = 0.01f };
             float[] y = ReadAll(adsr, 200);
 
             Assert.True(y[0] < 0.2f);
@@ -195,7 +195,7 @@ namespace Sollemex.Tests
             ReadAll(adsr, 200);
             Assert.Equal(0, adsr.Read(new float[100], 0, 100));    // idle after release: nothing more to play
 
-            var off = new AdsrSampleProviderBRIRIBEX(Src(x, 1000, 2)) { Enabled = false };
+            var off = new AdsrEnvelopeSampleProvider(Src(x, 1000, 2)) { Enabled = false };
             Assert.Equal(x.Take(200), ReadAll(off, 200));
         }
 
@@ -205,12 +205,12 @@ namespace Sollemex.Tests
             ISampleProvider Sine() => new SignalGenerator(8000, 1) { Frequency = 200, Gain = 0.5 }.Take(TimeSpan.FromSeconds(2));
             float[] x = ReadAll(Sine(), 16000, 1000);
 
-            float[] y = ReadAll(new PitchShifterSampleProviderBRIRIBEX(Sine(), 1024, 8, 2f), 16000, 1000);
+            float[] y = ReadAll(new PitchShifterSampleProvider(Sine(), 1024, 8, 2f), 16000, 1000);
             int zx = ZeroCrossings(x, 8000), zy = ZeroCrossings(y, 8000);
             Assert.InRange(zy, 1.8 * zx, 2.2 * zx);
 
-            Assert.Equal(x, ReadAll(new PitchShifterSampleProviderBRIRIBEX(Sine(), 1024, 8, 2f) { Enabled = false }, 16000, 1000));
-            Assert.Equal(x, ReadAll(new PitchShifterSampleProviderBRIRIBEX(Sine(), 1024, 8, 1f), 16000, 1000));
+            Assert.Equal(x, ReadAll(new PitchShifterSampleProvider(Sine(), 1024, 8, 2f) { Enabled = false }, 16000, 1000));
+            Assert.Equal(x, ReadAll(new PitchShifterSampleProvider(Sine(), 1024, 8, 1f), 16000, 1000));
         }
 
         [Fact]
@@ -234,16 +234,16 @@ namespace Sollemex.Tests
 
             double Db(double hz, float[] x)
             {
-                var eq = new EQSampleProviderBRIRIBEX(Sine(hz)) { Band4 = 12f };   // Band4 is FxUtils.EQFreqBands[3] = 1000 Hz
+                var eq = new EQSampleProvider(Sine(hz)) { Band4 = 12f };   // Band4 is FxUtils.EQFreqBands[3] = 1000 Hz
                 return 20 * Math.Log10(Rms(ReadAll(eq, 44100, 4410), 22050) / Rms(x, 22050));
             }
             Assert.Equal(12.0, Db(1000, x1k), 1);
             Assert.InRange(Db(100, x100), -1.0, 1.0);
 
-            Assert.Equal(x1k, ReadAll(new EQSampleProviderBRIRIBEX(Sine(1000)) { Band4 = 12f, Enabled = false }, 44100, 4410));
+            Assert.Equal(x1k, ReadAll(new EQSampleProvider(Sine(1000)) { Band4 = 12f, Enabled = false }, 44100, 4410));
 
             // Band8 (16 kHz) is above half of 22.05 kHz: left out, the output stays finite
-            var eq8 = new EQSampleProviderBRIRIBEX(new SignalGenerator(22050, 2) { Frequency = 1000, Gain = 0.25 }) { Band8 = 10f };
+            var eq8 = new EQSampleProvider(new SignalGenerator(22050, 2) { Frequency = 1000, Gain = 0.25 }) { Band8 = 10f };
             Assert.All(ReadAll(eq8, 22050, 2205), v => Assert.InRange(v, -1f, 1f));
         }
         #endregion

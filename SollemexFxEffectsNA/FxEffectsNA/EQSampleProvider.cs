@@ -7,7 +7,7 @@ namespace Sollemex.FxEffectsNA
     /// Eight band equalizer. Each band is a peaking EQ filter at FxUtils.EQFreqBands with the
     /// bandwidth FxUtils.EQBandWidth; the band values are gains in dB. Every channel has its own filters.
     /// </summary>
-    public class EQSampleProviderBRIRIBEX : ISampleProvider
+    public class EQSampleProvider : ISampleProvider
     {
         #region Fields
         private readonly ISampleProvider source;
@@ -19,7 +19,7 @@ namespace Sollemex.FxEffectsNA
         private int numChannels = 2;
         #endregion
 
-        public EQSampleProviderBRIRIBEX(ISampleProvider source)
+        public EQSampleProvider(ISampleProvider source)
         {
             this.source = source;
             this.numChannels = source.WaveFormat.Channels;

@@ -13,7 +13,7 @@ namespace Sollemex.FxEffectsNA
 
     //  *************************************** HAS TO USE CIRCULAR BUFFER !!!  NOT SIGNAL STORED WITH DELAY !!!
 
-    public class ReverbSampleProviderBRIRIBEX : ISampleProvider
+    public class ReverbSampleProvider : ISampleProvider
     {
         private readonly ISampleProvider source;
 
@@ -42,12 +42,12 @@ namespace Sollemex.FxEffectsNA
 
         private int numBuffers = 3;  // 2 for depth 1, 3 for depth 2, 4 for depth 3; 5 for depth 4;
 
-        public ReverbSampleProviderBRIRIBEX(ISampleProvider source)
+        public ReverbSampleProvider(ISampleProvider source)
         {
             this.source = source;
             this.numChannels = source.WaveFormat.Channels;
 
-            this.numBuffers = 5;
+            this.numBuffers = MAX_BUFFERS;
 
             this.ReverbLevel = 0.5F;
             this.ReverbDepth = 4;

@@ -16,7 +16,7 @@ namespace Sollemex.FxEffectsNA
     /// Source - SBAGEN
     /// </summary>
     /// 
-    public class EchoSampleProviderBRIRIBEX : ISampleProvider
+    public class EchoSampleProvider : ISampleProvider
     {
         private int Max_Buffers = 5;
         private int Max_Depth = 6;
@@ -151,7 +151,7 @@ namespace Sollemex.FxEffectsNA
         int[] combStartIdx = new int[7];// combOffset adjusted for underflow
 
 
-        public EchoSampleProviderBRIRIBEX(ISampleProvider source)
+        public EchoSampleProvider(ISampleProvider source)
         {
             this.source = source;
 
@@ -248,14 +248,14 @@ namespace Sollemex.FxEffectsNA
 
         private void SignalBufferCalc(int readCount)
         {
-            int aVal = (int)Math.Ceiling((double)(this.samplesPerSec * this.numChannels) / readCount);
+            int readsPerSecond = (int)Math.Ceiling((double)(this.samplesPerSec * this.numChannels) / readCount);
 
             // Need time to match the sample rate for this to work.
             // The last signal must be able to reach the end of  the readBuffer
-            float aFlt = this.reflectionTimeMax + this.combTimeAddTotal;
-            aFlt = (float)Math.Ceiling(aFlt);
+            float historySeconds = this.reflectionTimeMax + this.combTimeAddTotal;
+            historySeconds = (float)Math.Ceiling(historySeconds);
 
-            this.numBuffers = (int)aFlt * aVal;
+            this.numBuffers = (int)historySeconds * readsPerSecond;
             this.numBuffers++;
 
             int bufferSamples = this.numBuffers * readCount;
@@ -303,8 +303,8 @@ namespace Sollemex.FxEffectsNA
             }
 
             float total = 0;
-            float a = 0;
-            float ds = 0;
+            float combSample = 0;
+            float directSample = 0;
 
             int sampleIndex = 0;
 
@@ -312,12 +312,12 @@ namespace Sollemex.FxEffectsNA
             {
                 sampleIndex = CombSampleIndexGet(i);
 
-                a = (this.signalBuffer[sampleIndex]) * (this.combLevel[i]);
-                total += a;
+                combSample = (this.signalBuffer[sampleIndex]) * (this.combLevel[i]);
+                total += combSample;
             }
 
-            ds = inValue * this.directSignalLevel;
-            total = this.gain * (total + ds);
+            directSample = inValue * this.directSignalLevel;
+            total = this.gain * (total + directSample);
 
             return total;
         }

@@ -4,7 +4,7 @@ using Sollemex.Utils;
 
 namespace Sollemex.FxEffectsNA
 {
-    public class DistortionSampleProviderBRIRIBEX : ISampleProvider
+    public class DistortionSampleProvider : ISampleProvider
     {
         #region Fields
         private readonly ISampleProvider source;
@@ -30,7 +30,7 @@ namespace Sollemex.FxEffectsNA
 
         #endregion
 
-        public DistortionSampleProviderBRIRIBEX(ISampleProvider source)
+        public DistortionSampleProvider(ISampleProvider source)
         {
             this.source = source;
 
@@ -147,8 +147,8 @@ namespace Sollemex.FxEffectsNA
 
         public static float DefaultThreshold
         {
-            get { return DistortionSampleProviderBRIRIBEX.defaultThreshold; }
-            set { DistortionSampleProviderBRIRIBEX.defaultThreshold = value; }
+            get { return DistortionSampleProvider.defaultThreshold; }
+            set { DistortionSampleProvider.defaultThreshold = value; }
         }
     }
 }

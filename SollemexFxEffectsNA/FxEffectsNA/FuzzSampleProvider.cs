@@ -4,10 +4,10 @@ using System;
 
 namespace Sollemex.FxEffectsNA
 {
-    public class FuzzSampleProviderBRIRIBEX : ISampleProvider
+    public class FuzzSampleProvider : ISampleProvider
     {
 
-        public FuzzSampleProviderBRIRIBEX(ISampleProvider source)
+        public FuzzSampleProvider(ISampleProvider source)
         {
             this.source = source;
             numChannels = source.WaveFormat.Channels;

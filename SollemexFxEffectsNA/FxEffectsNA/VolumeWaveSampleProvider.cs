@@ -20,7 +20,7 @@ namespace Sollemex.FxEffectsNA
     //  This translates to a count of cycles per cue element and 
     //  sequencer (sine wave gen).  Sample period is cycle period.
     //
-    public class VolumeWaveSampleProviderBRIRIBEX : ISampleProvider
+    public class VolumeWaveSampleProvider : ISampleProvider
     {
         private readonly ISampleProvider source;
 
@@ -43,7 +43,7 @@ namespace Sollemex.FxEffectsNA
 
         WaveValueGenerator waveGen;
 
-        public VolumeWaveSampleProviderBRIRIBEX(ISampleProvider source )
+        public VolumeWaveSampleProvider(ISampleProvider source )
         {
             this.source = source;
             this.numChannels = source.WaveFormat.Channels;

@@ -12,7 +12,7 @@ using System;
 
 namespace Sollemex.FxEffectsNA
     {
-    public class PitchShifterBRIRIBEX
+    public class PitchShifter
         {
         /// <summary>
         /// Sets the size of every buffer. fftFrameSize must be no larger than this and a power of
@@ -57,7 +57,7 @@ namespace Sollemex.FxEffectsNA
         private float[] gSynFreq = new float[MAX_FRAME_LENGTH];
         private float[] gSynMagn = new float[MAX_FRAME_LENGTH];
 
-        public PitchShifterBRIRIBEX()                // Constructor
+        public PitchShifter()                // Constructor
             {
             }
 

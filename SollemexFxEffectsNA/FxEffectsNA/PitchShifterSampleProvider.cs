@@ -1,6 +1,6 @@
 /*
  * An NAudio ISampleProvider that reads from a source provider and pitch-shifts the samples in
- * place in the caller's buffer, using one PitchShifterBRIRIBEX per channel. Mono and interleaved stereo
+ * place in the caller's buffer, using one PitchShifter per channel. Mono and interleaved stereo
  * are handled; any other channel count throws. Read and the PitchFactor and Gain setters share PitchLock, so
  * a block is processed with one matching pair of Pitch and volScale. When Pitch is exactly 1 or
  * the provider is disabled, samples pass through untouched and the shifters are not fed, so their
@@ -12,7 +12,7 @@ using NAudio.Wave;
 
 namespace Sollemex.FxEffectsNA
     {
-    public class PitchShifterSampleProviderBRIRIBEX: ISampleProvider
+    public class PitchShifterSampleProvider: ISampleProvider
         {
         bool enabled = true;
         /// <summary>
@@ -23,8 +23,8 @@ namespace Sollemex.FxEffectsNA
         /// Each channel has its own instance because every shifter carries FIFO and phase state
         /// from one block to the next.
         /// </summary>
-        PitchShifterBRIRIBEX ShifterLeft = new PitchShifterBRIRIBEX();
-        PitchShifterBRIRIBEX ShifterRight = new PitchShifterBRIRIBEX();
+        PitchShifter ShifterLeft = new PitchShifter();
+        PitchShifter ShifterRight = new PitchShifter();
         private ISampleProvider SourceStream;
         private WaveFormat WFormat;
         /// <summary>
@@ -51,7 +51,7 @@ namespace Sollemex.FxEffectsNA
         //    SourceProvider: input stream
         //    InitialPitch: initial pitch - default = 1.0 (normal speed)
         //
-        public PitchShifterSampleProviderBRIRIBEX( ISampleProvider SourceProvider,
+        public PitchShifterSampleProvider( ISampleProvider SourceProvider,
                                               int FFTSize, long osamp,
                                               float InitialPitch = 1.0f )
             {
@@ -61,7 +61,7 @@ namespace Sollemex.FxEffectsNA
             _osamp = osamp;
 
             // Assigning through the property runs ScaleVolume while gain is still 1, so an
-            // InitialPitch of 0.8 gives volScale 0.8. FFTSize must meet PitchShifterBRIRIBEX's limits:
+            // InitialPitch of 0.8 gives volScale 0.8. FFTSize must meet PitchShifter's limits:
             // a power of two no larger than 8192.
             PitchFactor = InitialPitch;
             }
@@ -113,8 +113,8 @@ namespace Sollemex.FxEffectsNA
                     {
                     // Samples are interleaved left, right. With an odd samplesRead the loops stop
                     // before the final sample, which is returned as read.
-                    float[] ProcesArrayLeft = new float[ samplesRead / 2 ];
-                    float[] ProcesArrayRight = new float[ samplesRead / 2 ];
+                    float[] ProcessArrayLeft = new float[ samplesRead / 2 ];
+                    float[] ProcessArrayRight = new float[ samplesRead / 2 ];
                     int ProcessArrayIndex = 0;
 
                     // The exception is raised only after the source read, so the source stream has
@@ -124,25 +124,25 @@ namespace Sollemex.FxEffectsNA
                         // Move the data from our buffer into the "process array"
                         for ( int i = offset; i < offset + samplesRead - 1; i += 2 )
                             {
-                            ProcesArrayLeft[ ProcessArrayIndex ] = buffer[ i ];
-                            ProcesArrayRight[ ProcessArrayIndex ] = buffer[ i + 1 ];
+                            ProcessArrayLeft[ ProcessArrayIndex ] = buffer[ i ];
+                            ProcessArrayRight[ ProcessArrayIndex ] = buffer[ i + 1 ];
                             ProcessArrayIndex++;
                             }
 
                         /* Process the data */
                         ShifterLeft.PitchShift( Pitch, samplesRead >> 1,
-                            _FFTSize, _osamp, WFormat.SampleRate, ProcesArrayLeft );
+                            _FFTSize, _osamp, WFormat.SampleRate, ProcessArrayLeft );
                         // Both shifters get the same count, which keeps their delays and frame
                         // boundaries aligned.
                         ShifterRight.PitchShift( Pitch, samplesRead >> 1,
-                            _FFTSize, _osamp, WFormat.SampleRate, ProcesArrayRight );
+                            _FFTSize, _osamp, WFormat.SampleRate, ProcessArrayRight );
 
                         ProcessArrayIndex = 0;
 
                         for ( int i = offset; i < offset + samplesRead - 1; i += 2 )
                             {
-                            buffer[ i ] = ProcesArrayLeft[ ProcessArrayIndex ] * volScale * 0.707f;
-                            buffer[ i + 1 ] = ProcesArrayRight[ ProcessArrayIndex ] * volScale * 0.707f;
+                            buffer[ i ] = ProcessArrayLeft[ ProcessArrayIndex ] * volScale * 0.707f;
+                            buffer[ i + 1 ] = ProcessArrayRight[ ProcessArrayIndex ] * volScale * 0.707f;
                             ProcessArrayIndex++;
                             }
                         }

@@ -8,7 +8,7 @@ namespace Sollemex.FxEffectsNA
     /// To set the envelope, call note on followed by note off.
     /// To do an AHR, call note on followed by note off instantly.
     /// </summary>
-    public class AdsrSampleProviderBRIRIBEX : ISampleProvider
+    public class AdsrEnvelopeSampleProvider : ISampleProvider
     {
         #region Fields
         private readonly ISampleProvider source;
@@ -28,14 +28,14 @@ namespace Sollemex.FxEffectsNA
         private bool enabled = true;
         #endregion
 
-        public AdsrSampleProviderBRIRIBEX(ISampleProvider source)
+        public AdsrEnvelopeSampleProvider(ISampleProvider source)
         {
             this.source = source;
             this.adsr = new EnvelopeGenerator();
 
             // initialize to defaults for swells
             this.Attack = DefaultAttack;
-            this.Sustain = DefaultSustain; ;
+            this.Sustain = DefaultSustain;
             this.DecayRate = DefaultDecay;
             this.Release = DefaultRelease;
 
@@ -172,26 +172,26 @@ namespace Sollemex.FxEffectsNA
 
         public static float DefaultAttack
         {
-            get { return AdsrSampleProviderBRIRIBEX.defaultAttack; }
-            set { AdsrSampleProviderBRIRIBEX.defaultAttack = value; }
+            get { return AdsrEnvelopeSampleProvider.defaultAttack; }
+            set { AdsrEnvelopeSampleProvider.defaultAttack = value; }
         }
 
         public static float DefaultRelease
         {
-            get { return AdsrSampleProviderBRIRIBEX.defaultRelease; }
-            set { AdsrSampleProviderBRIRIBEX.defaultRelease = value; }
+            get { return AdsrEnvelopeSampleProvider.defaultRelease; }
+            set { AdsrEnvelopeSampleProvider.defaultRelease = value; }
         }
 
         public static float DefaultSustain
         {
-            get { return AdsrSampleProviderBRIRIBEX.defaultSustain; }
-            set { AdsrSampleProviderBRIRIBEX.defaultSustain = value; }
+            get { return AdsrEnvelopeSampleProvider.defaultSustain; }
+            set { AdsrEnvelopeSampleProvider.defaultSustain = value; }
         }
 
         public static float DefaultDecay
         {
-            get { return AdsrSampleProviderBRIRIBEX.defaultDecay; }
-            set { AdsrSampleProviderBRIRIBEX.defaultDecay = value; }
+            get { return AdsrEnvelopeSampleProvider.defaultDecay; }
+            set { AdsrEnvelopeSampleProvider.defaultDecay = value; }
         }
 
 
