@@ -134,7 +134,7 @@ namespace Sollemex.UILib
 			panelWorkArea.Controls.Add(tableLayoutPanel1);
 
 			DescriptionVisible = false;
-			SetButtonVisibility(2, false);
+			SetButtonVisibility(BUTTONCODE_CANCEL, false);
 
 			//linear gradient mode names (enum)
 			gradientModeNames = SSUtils.EnumGetValuesStrings(typeof(LinearGradientMode));
@@ -247,8 +247,8 @@ namespace Sollemex.UILib
             //If set before Save to File and user changes combo selection, keep matching file name extension in sync
             if(!String.IsNullOrEmpty(fileNameOut))
             {
-                string irefnames = SSUtils.ImageFormatNames[imageFormatIndex];
-                fileNameOut = Path.ChangeExtension(fileNameOut, "." + irefnames);
+                string formatName = SSUtils.ImageFormatNames[imageFormatIndex];
+                fileNameOut = Path.ChangeExtension(fileNameOut, "." + formatName);
             }
         }
 

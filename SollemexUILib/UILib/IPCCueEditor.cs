@@ -71,11 +71,11 @@ namespace Sollemex.UILib
 
 		private void tbTargetId_TextChanged(object sender, EventArgs e)
 		{
-			int ctr;
-			if (Int32.TryParse(tbTargetId.Text.Trim(), out ctr))
+			int targetId;
+			if (Int32.TryParse(tbTargetId.Text.Trim(), out targetId))
 			{
-				aIPCCue.TargetId = ctr;
-				aIPCCue.Id2 = ctr;
+				aIPCCue.TargetId = targetId;
+				aIPCCue.Id2 = targetId;
 			}
 			else
 			{
@@ -138,12 +138,12 @@ namespace Sollemex.UILib
 
 		private void btClientOverrideSet_Click(object sender, EventArgs e)
 		{
-			ArrayList sa = SSUtils.GetArrayListFromGenericList<IPCClient>(this.remoteClients);
-			int selected = UIUtils.EZListBoxDialog("Pick a Remote Client",sa);
+			ArrayList clientsAL = SSUtils.GetArrayListFromGenericList<IPCClient>(this.remoteClients);
+			int selected = UIUtils.EZListBoxDialog("Pick a Remote Client",clientsAL);
 			if (selected != -1)
 			{
-				IPCClient ar = remoteClients[selected];
-				aIPCCue.ClientTargetId = ar.Id2;
+				IPCClient client = remoteClients[selected];
+				aIPCCue.ClientTargetId = client.Id2;
 			}
 			UIClientOverrideSet();
 		}

@@ -198,18 +198,18 @@ namespace Sollemex.UILib
             ShowInTaskbar = !isModal;
             if (!isModal)
             {
-                SetButtonVisibility(2, false);
-                SetButtonVisibility(1, true);
+                SetButtonVisibility(BUTTONCODE_CANCEL, false);
+                SetButtonVisibility(BUTTONCODE_OK, true);
 
-                SetButtonText(1, "Close");
+                SetButtonText(BUTTONCODE_OK, "Close");
 
                 return;
             }
 
-            SetButtonVisibility(2, true);
-            SetButtonVisibility(1, true);
+            SetButtonVisibility(BUTTONCODE_CANCEL, true);
+            SetButtonVisibility(BUTTONCODE_OK, true);
 
-            SetButtonText(1, "OK");
+            SetButtonText(BUTTONCODE_OK, "OK");
         }
 
 

@@ -57,11 +57,9 @@ namespace Sollemex.UILib
                 resultGrp = new IntGroup();
             else
             {
-                int _sourceId = intGroupIn.Id2;
                 // Clone the object passed in and get it into display state.
-                IntGroup _resultGrp =(IntGroup) intGroupIn.Clone();
-                _resultGrp.Id2 = _sourceId;
-                resultGrp = _resultGrp;
+                resultGrp = (IntGroup)intGroupIn.Clone();
+                resultGrp.Id2 = intGroupIn.Id2;
             }
             tbName.Text = resultGrp.Name;
             tbId.Text = resultGrp.Id2.ToString();
@@ -241,8 +239,7 @@ namespace Sollemex.UILib
             ArrayList _reorderedAL = UIUtils.EZListReorderDialog("List Reorder", _namesAL, 0, 200);
             if (_reorderedAL != null)
             {
-                List<int> _intListResult = IntListFromNamesListGet(_reorderedAL);
-                resultGrp.groupId2List = _intListResult;
+                resultGrp.groupId2List = IntListFromNamesListGet(_reorderedAL);
                 UIItemsChangedUpdate();
             }
         }
@@ -255,8 +252,8 @@ namespace Sollemex.UILib
             ArrayList _groupNamesAL = NamesListFromIntListGet();
             for (int i = 0; i < namesAL.Count; i++)
             {
-                string _idNameSC = (string)namesAL[i];
-                int _idx = this.ArrayListOfStringsFindString(_groupNamesAL, _idNameSC);
+                string _idName = (string)namesAL[i];
+                int _idx = this.ArrayListOfStringsFindString(_groupNamesAL, _idName);
                 if (_idx == -1)
                     resultList.Add(0);
                 else

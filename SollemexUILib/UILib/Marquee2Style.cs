@@ -245,9 +245,9 @@ namespace Sollemex.UILib
 			cloned.BoxRenderAttrs = (RenderAttrs)BoxRenderAttrs.Clone();
 
 			List<Marquee2LineStyle> newMQLineStyles = new List<Marquee2LineStyle>();
-			foreach (Marquee2LineStyle marqueeLineStyles in LineStyles)
+			foreach (Marquee2LineStyle lineStyle in LineStyles)
 			{
-				Marquee2LineStyle newLineStyle = (Marquee2LineStyle)marqueeLineStyles.Clone();
+				Marquee2LineStyle newLineStyle = (Marquee2LineStyle)lineStyle.Clone();
 				newMQLineStyles.Add(newLineStyle);
 			}
 

@@ -51,10 +51,10 @@ namespace Sollemex.UILib
                 DescriptionVisible = false;
             }
 
-            SetButtonVisibility(2, false);
-            SetButtonVisibility(1, true);
+            SetButtonVisibility(BUTTONCODE_CANCEL, false);
+            SetButtonVisibility(BUTTONCODE_OK, true);
 
-            SetButtonText(1, "Close");
+            SetButtonText(BUTTONCODE_OK, "Close");
         }
 
         public void Initialize()
@@ -82,19 +82,19 @@ namespace Sollemex.UILib
                 useStr = lbLine2.Text;
             }
             
-            float fontSizePad = (float)0.25;
+            float fontSizePad = 0.25f;
 
             float fontSize = lineFont.Size;
             // Smaller fonts get a larger pad and extra W characters as width margin: size 10 or
             // less adds six, up to 18 adds two, larger sizes add none and keep the 0.25 pad.
             if (fontSize <= 10)
             {
-                fontSizePad = (float)0.5;
+                fontSizePad = 0.5f;
                 useStr += "WWWWWW";
             }
             else if (fontSize <= 18)
             {
-                fontSizePad = (float)0.5;
+                fontSizePad = 0.5f;
                 useStr += "WW";
             }
 
@@ -106,31 +106,27 @@ namespace Sollemex.UILib
 
             SizeF WSize = g.MeasureString("W", lineFont);
             float xPad = WSize.Width;
-            Size WSz = WSize.ToSize();
             g.Dispose();
 
             // Line multiplier is 1 plus the pad, plus 1 when the lineText2 field (not the label)
             // is non-empty. Example: size 9 with two lines gives 1.5 + 1 = 2.5; with GetHeight of
             // 15, the text area is (int)37.5 = 37 pixels.
-            float oldFontHeight = 1 + fontSizePad;
+            float lineMultiplier = 1 + fontSizePad;
             if (!string.IsNullOrEmpty(lineText2))
             {
-                oldFontHeight += 1;
+                lineMultiplier += 1;
             }
 
 
             // Height the base dialog uses outside its work area, plus a 12 pixel margin.
             int nonWorkAreaHeight = HeightOfNonWorkArea();
             nonWorkAreaHeight += 12;
-            int screenTopWin = this.RectangleToScreen(this.ClientRectangle).Top;
-            int winFrameTop = this.Top;
 
             // Width is the measured text plus one W width on each side; the result sets the whole
             // window Size, frame included.
             int newWidth = iSz.Width + (int)(xPad*2);
-            int newHeight = nonWorkAreaHeight + (int)(strHeight * oldFontHeight);
-            Size winSz = new Size(newWidth, newHeight);
-            Size = winSz;
+            int newHeight = nonWorkAreaHeight + (int)(strHeight * lineMultiplier);
+            Size = new Size(newWidth, newHeight);
         }
 
         public void ColorSchemeReverse()

@@ -80,12 +80,12 @@ public class PowerKeyEditor : OKCancelDialog
         comboBoxTargetWindow.Items.Clear();
         comboBoxTargetWindow.Items.AddRange(SSUtils.AppWindowNames);
         comboBoxTargetWindow.SelectedIndex = cmdKey.ParmInt;
-        string text = cmdKey.ParmString3;
-        if (string.IsNullOrEmpty(text))
+        string keyName = cmdKey.ParmString3;
+        if (string.IsNullOrEmpty(keyName))
         {
-            text = "Unnamed";
+            keyName = "Unnamed";
         }
-        tbDescription.Text = text;
+        tbDescription.Text = keyName;
         tbId.Text = cmdKey.Id2.ToString();
         cbIsSelItemType.Checked = cmdKey.IsSelectItemType;
         textBoxIntRangeControl1.TextBoxValue = cmdKey.ItemId;
@@ -144,10 +144,10 @@ public class PowerKeyEditor : OKCancelDialog
         {
             selectsAL = ScriptsAL;
         }
-        int num = UIUtils.EZListBoxDialog(itemButtonName, selectsAL);
-        if (num != -1)
+        int selected = UIUtils.EZListBoxDialog(itemButtonName, selectsAL);
+        if (selected != -1)
         {
-            NameId2Pair nameId2Pair = (NameId2Pair)selectsAL[num];
+            NameId2Pair nameId2Pair = (NameId2Pair)selectsAL[selected];
             selName = nameId2Pair.Name;
             selId2 = nameId2Pair.Id2;
             cmdKey.ItemId = nameId2Pair.Id2;

@@ -323,7 +323,7 @@ namespace Sollemex.UILib
                 return "Default.";
 
             if (txtScrnList.Count == 0)
-                return themeNotFound; ;
+                return themeNotFound;
 
             TextScreen3 ts3 = FindById(aId, txtScrnList);
 
@@ -459,8 +459,6 @@ namespace Sollemex.UILib
 
             if (textFont != null)
             {
-                generatedName = textFont.FontFamily.Name + ", ";
-                generatedName += textFont.SizeInPoints.ToString();
                 generatedName = UIUtils.FontAttributesForPrint(textFont);
             }
             else

@@ -234,20 +234,20 @@ namespace Sollemex.UILib
 		/// <returns></returns>
 		public string ColorNamesGet(int numberOfColors)
 		{
-			string refname = "";
+			string colorNames = "";
 			if (numberOfColors >= 1)
 			{
-				refname = SSUtils.ColorNearestNamed(Color1);
+				colorNames = SSUtils.ColorNearestNamed(Color1);
 			}
 			if (numberOfColors >= 2)
 			{
-				refname = refname + ", " + SSUtils.ColorNearestNamed(Color2);
+				colorNames = colorNames + ", " + SSUtils.ColorNearestNamed(Color2);
 			}
 			if (numberOfColors >= 3)
 			{
-				refname = refname + ", " + SSUtils.ColorNearestNamed(Color3);
+				colorNames = colorNames + ", " + SSUtils.ColorNearestNamed(Color3);
 			}
-			return refname;
+			return colorNames;
 		}
 
 		/// <summary>
