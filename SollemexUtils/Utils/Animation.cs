@@ -103,23 +103,23 @@ namespace Sollemex.Utils
 
 		public void NewStartValueSet(double startValue)
 		{
-			double percentDone = 1;
+			double fractionRemaining = 1;
 			if(direction == DIRECTION_UP)
 			{
-				percentDone = (maximum - startValue)/rangeLength;
-				percentDone = Math.Abs(percentDone);
+				fractionRemaining = (maximum - startValue)/rangeLength;
+				fractionRemaining = Math.Abs(fractionRemaining);
 				minimumCurr = Math.Max(minimum, startValue);
 				maximumCurr = maximum;
 			}
 			else
 			{
-				percentDone = (startValue - minimum)/rangeLength;
-				percentDone = Math.Abs(percentDone);
+				fractionRemaining = (startValue - minimum)/rangeLength;
+				fractionRemaining = Math.Abs(fractionRemaining);
 				minimumCurr = minimum;
 				maximumCurr = Math.Min(maximum, startValue);
 			}
 			rangeLengthCurr = maximumCurr - minimumCurr;
-			durationCurrDbl = durationFullRangeDbl*percentDone;
+			durationCurrDbl = durationFullRangeDbl*fractionRemaining;
 		}
 
 

@@ -307,38 +307,38 @@ namespace Sollemex.Utils
             }
             if (!failure && displayKey != null)
             {
-                foreach (String dName in displayKey.GetSubKeyNames())
+                foreach (String modelName in displayKey.GetSubKeyNames())
                 {
-                    RegistryKey displayName = displayKey.OpenSubKey(dName);
-                    if (displayName != null)
+                    RegistryKey modelKey = displayKey.OpenSubKey(modelName);
+                    if (modelKey != null)
                     {
                         DisplayProperties disp = new DisplayProperties();
                         DisplayPropsList.Add(disp);
-                        disp.DisplayModel = dName;
-                        foreach (String dInstance in displayName.GetSubKeyNames())
+                        disp.DisplayModel = modelName;
+                        foreach (String dInstance in modelKey.GetSubKeyNames())
                         {
-                            RegistryKey instance = displayName.OpenSubKey(dInstance);
+                            RegistryKey instance = modelKey.OpenSubKey(dInstance);
                             if (instance != null)
                             {
                                 if (instance.GetSubKeyNames().Contains("Device Parameters"))
                                 {
                                     RegistryKey deviceParameters = instance.OpenSubKey("Device Parameters");
                                     string plugNplayModelName = "";
-                                    string namingFriendlyName = new string((char)0x0, 3) + ((char)0xFC);
+                                    string monitorNameTag = new string((char)0x0, 3) + ((char)0xFC);
 
-                                    byte[] edidInfoIntel = deviceParameters.GetValue("EDID", null) as byte[];
-                                    if (edidInfoIntel != null)
+                                    byte[] edid = deviceParameters.GetValue("EDID", null) as byte[];
+                                    if (edid != null)
                                     {
-                                        Size res = ExtractResolution(edidInfoIntel);
+                                        Size res = ExtractResolution(edid);
                                         disp.Resolution = res;
 
-                                        var descriptorsArray = new string[] { Encoding.Default.GetString(edidInfoIntel, 54, 18), 
-                                                                                Encoding.Default.GetString(edidInfoIntel, 72, 18), 
-                                                                                Encoding.Default.GetString(edidInfoIntel, 90, 18), 
-                                                                                Encoding.Default.GetString(edidInfoIntel, 108, 18) };
+                                        var descriptorsArray = new string[] { Encoding.Default.GetString(edid, 54, 18), 
+                                                                                Encoding.Default.GetString(edid, 72, 18), 
+                                                                                Encoding.Default.GetString(edid, 90, 18), 
+                                                                                Encoding.Default.GetString(edid, 108, 18) };
                                         foreach (var data in descriptorsArray)
                                         {
-                                            if (data.Contains(namingFriendlyName))
+                                            if (data.Contains(monitorNameTag))
                                             {
                                                 plugNplayModelName = data.Substring(4).Replace("\0", "").Trim();
                                                 disp.DisplayName = plugNplayModelName;
@@ -351,7 +351,7 @@ namespace Sollemex.Utils
                                 instance.Close();
                             }
                         }
-                        displayName.Close();
+                        modelKey.Close();
                     }
                 }
                 displayKey.Close();

@@ -10,7 +10,7 @@ using Sollemex.UtilsBase;
 
 namespace Sollemex.Utils
 {
-	public class DisplaysCB2
+	public class Displays
 	{
 		public int PrimaryDispIndex;
 		public int PrimaryDispId2;
@@ -35,14 +35,14 @@ namespace Sollemex.Utils
 		private List<ScreenSpecs> DisplayActiveSpecs = new List<ScreenSpecs>();
 		public List<ScreenSpecs> DisplayAllSpecs = new List<ScreenSpecs>();
 
-		public DisplaysCB2() { }
+		public Displays() { }
 
 		public void DisplaysAcquire()
 		{
 			Screen[] screens = Screen.AllScreens;
 			int index = 0;
 			int displayId = 0;
-			string name2 = "";
+			string nameWithResolution = "";
 			string resolution = "";
 			foreach(ScreenSpecs specs in DisplayAllSpecs)
 			{
@@ -52,15 +52,15 @@ namespace Sollemex.Utils
 			foreach(Screen screen in screens)
 			{
 				resolution = screen.Bounds.Size.Width.ToString() + "x" + screen.Bounds.Size.Height.ToString();
-				name2 = screen.DeviceName + ", " + resolution;
-				displayId = SSUtils.Id2FromString(name2);
+				nameWithResolution = screen.DeviceName + ", " + resolution;
+				displayId = SSUtils.Id2FromString(nameWithResolution);
 
 				ScreenSpecs specs = DisplaySpecsFindById(displayId);
 				if(specs == null)											//new display
 				{
 					var newSpecs = new ScreenSpecs(screen);
 					newSpecs.Id2 = displayId;
-					newSpecs.Name = name2;
+					newSpecs.Name = nameWithResolution;
 					newSpecs.IsExtended = true;
 					DisplayAllSpecs.Add(newSpecs);
 		

@@ -53,45 +53,45 @@ namespace Sollemex.Utils
 
       private int[] DisplayLogicalIndexesGet()
       {
-         int[] newDislayLogIndexes = new int[screenSpecsList.Count];
+         int[] newDisplayLogIndexes = new int[screenSpecsList.Count];
          int iScreenSpecs = 0;
          int iDispLog = 1; //reserve the first spot for the Primary display
          foreach (ScreenSpecs screenSpecs in screenSpecsList)
          {
             if (screenSpecs.Primary)
             {
-               newDislayLogIndexes[DISP_PRIMARY] = iScreenSpecs;
+               newDisplayLogIndexes[DISP_PRIMARY] = iScreenSpecs;
             }
             else
             {
-               newDislayLogIndexes[iDispLog] = iScreenSpecs;
+               newDisplayLogIndexes[iDispLog] = iScreenSpecs;
                iDispLog++;
             }
             iScreenSpecs++;
          }
-         for (int i = 0; i < newDislayLogIndexes.Length; i++)
+         for (int i = 0; i < newDisplayLogIndexes.Length; i++)
          {
-            screenSpecsList[newDislayLogIndexes[i]].LogicalName = DisplayNameByLogicalIndexGet(i);
+            screenSpecsList[newDisplayLogIndexes[i]].LogicalName = DisplayNameByLogicalIndexGet(i);
          }
-         return newDislayLogIndexes;
+         return newDisplayLogIndexes;
       }
 
       public int DisplayLogicalIndexGet(ScreenSpecs aScreenSpecs)
       {
-         int displayIndexGet = -1;
+         int logicalIndex = -1;
          if (logicalDisplayIndexes.Length == 0)
          {
-            return displayIndexGet;
+            return logicalIndex;
          }
          for (int i = 0; i < logicalDisplayIndexes.Length; i++)
          {
             if (screenSpecsList[logicalDisplayIndexes[i]].DisplayName == aScreenSpecs.DisplayName)
             {
-               displayIndexGet = i;
+               logicalIndex = i;
                break;
             }
          }
-         return displayIndexGet;
+         return logicalIndex;
       }
 
       public bool IsDisplayLogicalAvailable(int displayLogicalIndex)
@@ -234,10 +234,10 @@ namespace Sollemex.Utils
          int offsetX = aRelativeOffset.X;
          int offsetY = aRelativeOffset.Y;
 
-         int xPercent = originX + offsetX;
-         int yPercent = originY + offsetY;
+         int absX = originX + offsetX;
+         int absY = originY + offsetY;
 
-         return new Point(xPercent, yPercent);
+         return new Point(absX, absY);
       }
 
       public ScreenSpecs DisplayFind(int displayType)

@@ -38,7 +38,7 @@ namespace Sollemex.Utils
 
 		public object Clone()
 		{
-			return (DualStrings)MemberwiseClone();
+			return MemberwiseClone();
 		}
 
 		public override string ToString()

@@ -97,7 +97,7 @@ namespace Sollemex.Utils
 
 		public	object Clone()
 		{
-			return (IPCClient)this.MemberwiseClone();
+			return this.MemberwiseClone();
 		}
 		
 		public override string ToString()

@@ -44,7 +44,7 @@ namespace Sollemex.Utils
 
         public Object Clone()
         {
-            return (Object)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         public override string ToString() { return this.name; }

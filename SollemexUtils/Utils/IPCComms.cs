@@ -430,59 +430,59 @@ namespace Sollemex.Utils
 		public static StringBuilder StatusReport (IPCComms aIPCCommsIn, IPCClient originIPCClient, IPCClient remoteIPCClient)
 		{
 			string statusMsg = "";
-			StringBuilder aSpForInfo = new StringBuilder();
-			aSpForInfo.AppendLine();
+			StringBuilder report = new StringBuilder();
+			report.AppendLine();
 			string aHeader = SSUtils.SectionHeading("IPC - Status");
-			aSpForInfo.AppendLine(aHeader);
+			report.AppendLine(aHeader);
 			
 			if (aIPCCommsIn == null)
 			{
-				aSpForInfo.AppendLine("IPC - Not Started.");
+				report.AppendLine("IPC - Not Started.");
 			}
 			else if (aIPCCommsIn.ErrorOccurred)
 			{
-				aSpForInfo.AppendLine("ERROR! IPC: " + aIPCCommsIn.ErrorMessage);
+				report.AppendLine("ERROR! IPC: " + aIPCCommsIn.ErrorMessage);
 			}
 			else if (aIPCCommsIn.IsInitialized)
 			{
-				aSpForInfo.AppendLine("IPC - is Started and Initialized.");
+				report.AppendLine("IPC - is Started and Initialized.");
 			}
 			else
 			{
-				aSpForInfo.AppendLine("IPC - is Started but NOT Initialized.");
+				report.AppendLine("IPC - is Started but NOT Initialized.");
 			}
 
-			aSpForInfo.AppendLine();
-			aSpForInfo.AppendLine("IPC Settings- Profile Name; Host Name / IP Address : Port Number");
-			aSpForInfo.AppendLine(SSUtils.horzRule);
+			report.AppendLine();
+			report.AppendLine("IPC Settings- Profile Name; Host Name / IP Address : Port Number");
+			report.AppendLine(SSUtils.horzRule);
 
-			aSpForInfo.AppendLine("IPC Origin Client: " + originIPCClient.Name + "; " + originIPCClient.Configuration);
-			aSpForInfo.AppendLine("IPC Remote Client: " + remoteIPCClient.Name + "; " + remoteIPCClient.Configuration);
+			report.AppendLine("IPC Origin Client: " + originIPCClient.Name + "; " + originIPCClient.Configuration);
+			report.AppendLine("IPC Remote Client: " + remoteIPCClient.Name + "; " + remoteIPCClient.Configuration);
 
 			if (!(IsHostNameValid(originIPCClient.ClientHostName)))
 			{
-				aSpForInfo.AppendLine();
+				report.AppendLine();
 				statusMsg = "ERROR! Origin Client Host Name is not valid. " + originIPCClient.ClientHostName;
-				aSpForInfo.AppendLine(statusMsg);
+				report.AppendLine(statusMsg);
 			}
 			if (!(IsHostNameValid(remoteIPCClient.ClientHostName)))
 			{
-				aSpForInfo.AppendLine();
+				report.AppendLine();
 				statusMsg = "ERROR! Remote Client Host Name is not valid. " + remoteIPCClient.ClientHostName;
-				aSpForInfo.AppendLine(statusMsg);
+				report.AppendLine(statusMsg);
 			}
 
 			if (!(IsIPAddressValid(originIPCClient.ClientHostIPAddress)))
 			{
-				aSpForInfo.AppendLine();
+				report.AppendLine();
 				statusMsg = "ERROR! Origin Client IP Address is not valid. " + originIPCClient.ClientHostIPAddress;
-				aSpForInfo.AppendLine(statusMsg);
+				report.AppendLine(statusMsg);
 			}
 			if (!(IsIPAddressValid(remoteIPCClient.ClientHostIPAddress)))
 			{
-				aSpForInfo.AppendLine();
+				report.AppendLine();
 				statusMsg = "ERROR! Remote Client IP Address is not valid. " + remoteIPCClient.ClientHostIPAddress;
-				aSpForInfo.AppendLine(statusMsg);
+				report.AppendLine(statusMsg);
 			}
 			
 			string listenModeString = "IPV4";
@@ -490,19 +490,19 @@ namespace Sollemex.Utils
 			{
 				listenModeString = "IPV6";
 			}
-			aSpForInfo.AppendLine();
-			aSpForInfo.AppendLine("IP Addresss Mode in Use: " + listenModeString);
-			aSpForInfo.AppendLine("Computer supports IPV6: " + IPCComms.IsIPV6Supported);
+			report.AppendLine();
+			report.AppendLine("IP Addresss Mode in Use: " + listenModeString);
+			report.AppendLine("Computer supports IPV6: " + IPCComms.IsIPV6Supported);
 			
-			aSpForInfo.AppendLine();
-			aSpForInfo.AppendLine("This Computer: ");
+			report.AppendLine();
+			report.AppendLine("This Computer: ");
 			
 			string thisHostName = IPCComms.HostNameGet();
-			aSpForInfo.AppendLine("Host Name: " + thisHostName);
+			report.AppendLine("Host Name: " + thisHostName);
 			string thisIpAddress = IPCComms.IPAddressGetFromHostName(thisHostName);
-			aSpForInfo.AppendLine("IP Address: " + thisIpAddress);
+			report.AppendLine("IP Address: " + thisIpAddress);
 			
-			return aSpForInfo;
+			return report;
 		}
 
 	}

@@ -256,7 +256,7 @@ namespace Sollemex.Utils
         /// </summary>
         public object Clone()
         {
-            return (IPCCue)this.MemberwiseClone();
+            return this.MemberwiseClone();
         }
 
         public override string ToString()

@@ -147,15 +147,15 @@ namespace Sollemex.Utils
         /// <summary>
         /// Get index in list or -1 if not found in list.
         /// </summary>
-        /// <param name="cueListId2"></param>
+        /// <param name="cueId2"></param>
         /// <returns></returns>
-        public int FindCueIndexInListById(int cueListId2)
+        public int FindCueIndexInListById(int cueId2)
         {
             int result = -1;
 
             for (int index = 0; index < Cues.Count; index++)
             {
-                if (Cues[index].Id2 == cueListId2)
+                if (Cues[index].Id2 == cueId2)
                 {
                     result = index;
                     break;
@@ -235,7 +235,7 @@ namespace Sollemex.Utils
         /// Find index of cue in supplied list by Id2 or -1 if not found.
         /// </summary>
         /// <param name="cuesListList"></param>
-        /// <param name="cueListId2"></param>
+        /// <param name="cueId2"></param>
         /// <returns></returns>
         public static int FindIndexInListById(List<IPCCueList> cuesListList, int cueListId2)
         {

@@ -180,9 +180,9 @@ namespace Sollemex.Utils
 		public static List<IIdentify> InitListWithUniqueId2<T> (List<T> typedList)
 		{
 			List<IIdentify> anId2List = typedList.Cast<IIdentify>().ToList();
-			foreach (IIdentify id2 in anId2List)
+			foreach (IIdentify item in anId2List)
 			{
-				id2.Id2 = Id2GetUnique(anId2List);
+				item.Id2 = Id2GetUnique(anId2List);
 			}
 			return anId2List;
 		}

@@ -68,7 +68,7 @@ namespace Sollemex.Utils
 
 		public object Clone()
 		{
-			return (NameId2Pair)this.MemberwiseClone();
+			return this.MemberwiseClone();
 		}
 
 		public override string ToString()

@@ -86,7 +86,7 @@ namespace Sollemex.Utils
       }
       public Object Clone()
       {
-         return (PairDouble)this.MemberwiseClone();
+         return this.MemberwiseClone();
       }
       public override String ToString()
       {

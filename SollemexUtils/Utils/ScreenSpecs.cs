@@ -101,7 +101,7 @@ namespace Sollemex.Utils
 
       public Object Clone()
       {
-         return (ScreenSpecs)this.MemberwiseClone();
+         return this.MemberwiseClone();
       }
 
       public String InfoDeviceNameAndBoundsGet()

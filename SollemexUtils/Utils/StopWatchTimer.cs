@@ -9,9 +9,9 @@ namespace Sollemex.Utils
       public delegate void IntervalTickCallbackHandler(StopWatchTimer caller);
       public delegate void CountDownExpiredCallbackHandler(StopWatchTimer caller);
 
-      TimeSpan timeSpan1 = new TimeSpan((long)0);
+      TimeSpan timeSpan = new TimeSpan(0);
       private int interval = 1000;
-      private System.Windows.Forms.Timer timer1;
+      private System.Windows.Forms.Timer timer;
       private IntervalTickCallbackHandler intervalTickCallback;
       private CountDownExpiredCallbackHandler countDownExpiredCallback;
       private long lastStartTick;
@@ -27,14 +27,13 @@ namespace Sollemex.Utils
       private bool suppressLeadingZeros = true;
       private int forceDoubleDigitsAtLevel = 1;
 
-      private const int systemClockTicksToMilliSec_Div = 10000;
 
       public StopWatchTimer(long numberTicks)
       {
          totalExpiredSystemClockTicks = numberTicks;
-         timer1 = new System.Windows.Forms.Timer();
-         timer1.Interval = interval;
-         timer1.Tick += new EventHandler(timer1_Tick);
+         timer = new System.Windows.Forms.Timer();
+         timer.Interval = interval;
+         timer.Tick += new EventHandler(timer_Tick);
       }
 
       public IntervalTickCallbackHandler IntervalTickCallback
@@ -70,7 +69,7 @@ namespace Sollemex.Utils
          set
          {
             interval = value;
-            timer1.Interval = interval;
+            timer.Interval = interval;
          }
       }
 
@@ -142,23 +141,23 @@ namespace Sollemex.Utils
       {
          lastStartTick = DateTime.Now.Ticks;
          timerIsRunning = true;
-         timer1.Start();
+         timer.Start();
       }
 
       public void Stop()
       {
          AccumulateTicks();
          timerIsRunning = false;
-         timer1.Stop();
+         timer.Stop();
       }
 
       public void Reset()
       {
          timerExpired = false;
-         SetTotalTicksFromSystemClockTicks((long)0);
+         SetTotalTicksFromSystemClockTicks(0);
 
          timerIsRunning = false;
-         timer1.Stop();
+         timer.Stop();
 
       }
 
@@ -166,10 +165,10 @@ namespace Sollemex.Utils
       {
          if (timerIsRunning)
          {
-            long tick1 = DateTime.Now.Ticks;
-            totalExpiredSystemClockTicks += tick1 - lastStartTick;
+            long now = DateTime.Now.Ticks;
+            totalExpiredSystemClockTicks += now - lastStartTick;
             SetTotalTicksFromSystemClockTicks(totalExpiredSystemClockTicks);
-            lastStartTick = tick1;
+            lastStartTick = now;
          }
       }
 
@@ -249,13 +248,13 @@ namespace Sollemex.Utils
       private void SetTotalTicksFromSystemClockTicks(long systemClockTicks)
       {
          totalExpiredSystemClockTicks = systemClockTicks;
-         totalExpiredTicksInMilliSecs = (int)(totalExpiredSystemClockTicks / StopWatchTimer.systemClockTicksToMilliSec_Div);
+         totalExpiredTicksInMilliSecs = (int)(totalExpiredSystemClockTicks / TimeSpanMod.OneMilliSecInSystemTicks);
       }
 
       private void SetTotalTicksInMilliSecs(int milliSecsTicks)
       {
          totalExpiredTicksInMilliSecs = milliSecsTicks;
-         totalExpiredSystemClockTicks = totalExpiredTicksInMilliSecs * (long)StopWatchTimer.systemClockTicksToMilliSec_Div;
+         totalExpiredSystemClockTicks = totalExpiredTicksInMilliSecs * TimeSpanMod.OneMilliSecInSystemTicks;
       }
 
       public void AddSeconds(int numberSeconds)
@@ -288,7 +287,7 @@ namespace Sollemex.Utils
          get
          {
             UpdateTimeSpanObject();
-            return timeSpan1.Days;
+            return timeSpan.Days;
          }
       }
 
@@ -297,7 +296,7 @@ namespace Sollemex.Utils
          get
          {
             UpdateTimeSpanObject();
-            return timeSpan1.Seconds;
+            return timeSpan.Seconds;
          }
       }
 
@@ -306,7 +305,7 @@ namespace Sollemex.Utils
          get
          {
             UpdateTimeSpanObject();
-            return timeSpan1.Minutes;
+            return timeSpan.Minutes;
          }
       }
 
@@ -315,7 +314,7 @@ namespace Sollemex.Utils
          get
          {
             UpdateTimeSpanObject();
-            return timeSpan1.Hours;
+            return timeSpan.Hours;
          }
       }
 
@@ -324,7 +323,7 @@ namespace Sollemex.Utils
          get
          {
             UpdateTimeSpanObject();
-            return timeSpan1.Milliseconds;
+            return timeSpan.Milliseconds;
          }
       }
 
@@ -342,25 +341,23 @@ namespace Sollemex.Utils
 
       private void UpdateTimeSpanObject()
       {
-         long ticksMultiplier = systemClockTicksToMilliSec_Div;
          milliSecsRemaining = CalcTicksRemaining();
-         timeSpan1 = new TimeSpan(milliSecsRemaining * ticksMultiplier);
+         timeSpan = new TimeSpan(milliSecsRemaining * TimeSpanMod.OneMilliSecInSystemTicks);
       }
 
       public override String ToString()
       {
          UpdateTimeSpanObject();
-         string tString = timeSpan1.ToString();
          string toReturn = "";
-         string[] retArray = timeSpan1.ToString().Split('.')[0].Split(':');
-         bool zeroHasExpired = false;
+         string[] retArray = timeSpan.ToString().Split('.')[0].Split(':');
+         bool nonZeroFound = false;
          int firstNonZeroIndex = -1;
          int iIndex =  retArray.Length;
          for (int i = 0; i < retArray.Length; i++)
          {
-            if (retArray[i] != "00" && !zeroHasExpired)
+            if (retArray[i] != "00" && !nonZeroFound)
             {
-               zeroHasExpired = true;
+               nonZeroFound = true;
                firstNonZeroIndex = i;
             }
             if (iIndex > this.ForceDoubleDigitsAtLevel && i == firstNonZeroIndex && retArray[i].Substring(0, 1) == "0")
@@ -370,7 +367,6 @@ namespace Sollemex.Utils
             iIndex--;
 
          }
-         toReturn = "";
          if (firstNonZeroIndex == -1)
          {
             firstNonZeroIndex = retArray.Length - 1 ;
@@ -386,7 +382,7 @@ namespace Sollemex.Utils
          return toReturn;
       }
 
-      private void timer1_Tick(object sender, EventArgs e)
+      private void timer_Tick(object sender, EventArgs e)
       {
          if (timerIsRunning)
          {
@@ -400,7 +396,7 @@ namespace Sollemex.Utils
             //countDown timer reaches its end
             if (isCountDown && totalExpiredTicksInMilliSecs >= timerResetValue && countDownStopsAtZero)
             {
-               timer1.Stop();
+               timer.Stop();
                timerIsRunning = false;
                timerExpired = true;
                if (countDownExpiredCallback != null)
@@ -413,7 +409,7 @@ namespace Sollemex.Utils
             else if (!isCountDown && totalExpiredTicksInMilliSecs >= timerResetValue)
             {
 
-               timer1.Stop();
+               timer.Stop();
                timerIsRunning = false;
                timerExpired = true;
                if (countDownExpiredCallback != null)

@@ -59,14 +59,14 @@ namespace Sollemex.Utils
 
         public static string DriveGetVolumeLabel(string driveLetter)
         {
-            string tempStr = "";
+            string volumeLabel = "";
             DriveInfo driveInfo = new DriveInfo(driveLetter);
             if ((driveInfo != null) && (driveInfo.IsReady))
             {
-                tempStr = driveInfo.VolumeLabel;
+                volumeLabel = driveInfo.VolumeLabel;
             }
 
-            return tempStr;
+            return volumeLabel;
         }
 
         public static bool IsDriveReady(string driveLetter)

@@ -61,7 +61,7 @@ namespace Sollemex.Utils
             int retryCount = 0;
             //The file may still be held by its writer while we are reading it.
             //We need to wait or miss reading these commands.
-            int aSecond = 300;
+            int retryDelayMs = 300;
 
             if (!string.IsNullOrEmpty(fileName))
             {
@@ -77,7 +77,7 @@ namespace Sollemex.Utils
                     else
                     {
                         retryCount++;
-                        Thread.Sleep(aSecond);
+                        Thread.Sleep(retryDelayMs);
                     }
 
                 }

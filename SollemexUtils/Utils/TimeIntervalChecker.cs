@@ -32,7 +32,6 @@ namespace Sollemex.Utils
          Reset();
       }
 
-      private const long oneMilliSecInSystemTicks = 10000;
       private int expirationsTotal;
 
       private DateTime startTime = DateTime.Now;    
@@ -112,7 +111,7 @@ namespace Sollemex.Utils
       {
          get
          {
-            return new TimeSpan(ElaspedTimeCalc() * oneMilliSecInSystemTicks);
+            return new TimeSpan(ElaspedTimeCalc() * TimeSpanMod.OneMilliSecInSystemTicks);
          }
       }
 
@@ -128,7 +127,7 @@ namespace Sollemex.Utils
       {
          get
          {
-            return new TimeSpan(RemainingTimeCalc() * oneMilliSecInSystemTicks);
+            return new TimeSpan(RemainingTimeCalc() * TimeSpanMod.OneMilliSecInSystemTicks);
          }
       }
 
@@ -165,32 +164,32 @@ namespace Sollemex.Utils
             DateTime resumeTime = DateTime.Now;
             lastStartTimeTicks = resumeTime.Ticks;
             startTime = DateTime.Now;
-            expireTimeTicks = lastStartTimeTicks + (RemainingTimeCalc() * oneMilliSecInSystemTicks);
+            expireTimeTicks = lastStartTimeTicks + (RemainingTimeCalc() * TimeSpanMod.OneMilliSecInSystemTicks);
             timerState = STATE_RUNNING;
          }
       }
       public void SetToTime(int newTimeMillisecs)
       {
-         long newTimeSysTicks = newTimeMillisecs * oneMilliSecInSystemTicks;
+         long newTimeSysTicks = newTimeMillisecs * TimeSpanMod.OneMilliSecInSystemTicks;
          DateTime now = DateTime.Now;
          accumulatedTicks = 0;
          lastStartTimeTicks = now.Ticks - newTimeSysTicks;
-         expireTimeTicks = lastStartTimeTicks + (intervalInMillisecs * oneMilliSecInSystemTicks);
+         expireTimeTicks = lastStartTimeTicks + (intervalInMillisecs * TimeSpanMod.OneMilliSecInSystemTicks);
          timerState = STATE_RUNNING;
       }
 
       public void Reset()
       {
-         DateTime startTime = DateTime.Now;
+         DateTime now = DateTime.Now;
          accumulatedTicks = 0;
-         lastStartTimeTicks = startTime.Ticks;
-         expireTimeTicks = lastStartTimeTicks + (intervalInMillisecs * oneMilliSecInSystemTicks);
+         lastStartTimeTicks = now.Ticks;
+         expireTimeTicks = lastStartTimeTicks + (intervalInMillisecs * TimeSpanMod.OneMilliSecInSystemTicks);
          timerState = STATE_READY;
       }
       public void ResetFromLastExpireTime()
       {
          startTime = new DateTime(expireTimeTicks);
-         expireTimeTicks = startTime.Ticks + (intervalInMillisecs * oneMilliSecInSystemTicks);
+         expireTimeTicks = startTime.Ticks + (intervalInMillisecs * TimeSpanMod.OneMilliSecInSystemTicks);
          timerState = STATE_READY;
       }
 
@@ -212,7 +211,7 @@ namespace Sollemex.Utils
       private int RemainingTimeCalc()
       {
          currTime = DateTime.Now;
-         return (int)intervalInMillisecs - ElaspedTimeCalc();
+         return intervalInMillisecs - ElaspedTimeCalc();
       }
 
       public override string ToString()

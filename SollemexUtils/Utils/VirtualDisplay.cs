@@ -50,7 +50,7 @@ namespace Sollemex.Utils
   
 		public object Clone()
 		{
-			return (VirtualDisplay)MemberwiseClone();
+			return MemberwiseClone();
 		}
 
 		public override string ToString()
