@@ -117,12 +117,12 @@ namespace Sollemex.DXSound
             WaveOut waveOut;
             BufferedWaveProvider buffWaveProvider;
             int intArryLen = targetOutputGroup.devices.Length;
-            int deviceIdSave = 0;
+            int deviceIdx = 0;
             for (int i = 0; i < intArryLen; i++)
             {
-                deviceIdSave = targetOutputGroup.devices[i];
-                deviceIdSave = NAudioManager.DeviceIdVerifyValid(deviceIdSave); // After a device change, the device id might be different. If the original device id is not found, set it to something valid.
-                if (deviceIdSave == NOT_FOUND)
+                deviceIdx = targetOutputGroup.devices[i];
+                deviceIdx = NAudioManager.DeviceIdVerifyValid(deviceIdx); // After a device change, the device id might be different. If the original device id is not found, set it to something valid.
+                if (deviceIdx == NOT_FOUND)
                 {
                     continue; // if the device id was not found, skip it.
                 }
@@ -130,12 +130,12 @@ namespace Sollemex.DXSound
                 buffWaveProvider = new BufferedWaveProvider(new WaveFormat(waveFormatDef.SampleRate, waveFormatDef.BitDepth, waveFormatDef.Channels));
                 buffWaveProvider.DiscardOnBufferOverflow = true;
 
-                waveOut.DeviceNumber = deviceAttrsList[deviceIdSave].DeviceId;
+                waveOut.DeviceNumber = deviceAttrsList[deviceIdx].DeviceId;
                 waveOut.DesiredLatency = latency;
                 waveOut.Init(buffWaveProvider);
                 captureWaveOuts.Add(waveOut);
                 bufferedWaves.Add(buffWaveProvider);
-                captureDevsIdx.Add(deviceIdSave);
+                captureDevsIdx.Add(deviceIdx);
             }
             foreach (WaveOut waveOutItem in captureWaveOuts)
             {

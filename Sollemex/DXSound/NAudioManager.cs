@@ -102,13 +102,13 @@ namespace Sollemex.DXSound {
 			// must clear all stored activity in each deviceAttrsList object
 			deviceNamesOnInitWaveIn = new List<string>();
 			List<WaveIn> waveInList = new List<WaveIn>();
-			int devIndex = WaveIn.DeviceCount;
+			int waveInDeviceCount = WaveIn.DeviceCount;
 														  
 			DeviceAttrs tempDevAttrs;
 
 			string devName = "";
-			string devName4Hash = "";
-			string str1 = "";
+			string endpointGuid = "";
+			string nameHash = "";
 
 			NAudioManager.deviceAttrsListWaveIn.Clear();
 
@@ -116,9 +116,9 @@ namespace Sollemex.DXSound {
 			// add Windows Audio Driver names to all active playback devices
 			// we will need this to locate the Windows Audio for volume and peak meters
 
-			// NAudio's DirectSound does not give us the driver names we need for volume control and peak meter monitoring
+			// NAudio's WaveIn (winmm) does not give us the driver names we need for volume control and peak meter monitoring
 			// The code below places the driver name in the deviceAttrs object
-			for (int i = 0; i < devIndex; i++) {
+			for (int i = 0; i < waveInDeviceCount; i++) {
 				// must do this step first since NAudio has to load its devices first
 				WaveInCapabilities dc = WaveIn.GetCapabilities(i);
 				deviceNamesOnInitWaveIn.Add(dc.ProductName);
@@ -134,13 +134,13 @@ namespace Sollemex.DXSound {
 				// set all values except DriverGuid
 				tempDevAttrs.SystemName = devName;
 				tempDevAttrs.LogicalName = devName;
-				tempDevAttrs.DeviceId = i;                               // This index corresponds to SharpDX Device ID
+				tempDevAttrs.DeviceId = i;                               // This index is the NAudio WaveIn/WaveOut device number
 				tempDevAttrs.DeviceIndex = i;       // This index corresponds to the device collection on the device combo boxes
 
 				// Make Driver GUID from name (The final device ID)
-				str1 = CUtils.Ch(devName, HashType.MD5);
-				str1 = str1.ToLower();
-				Guid tempGuid = new Guid(str1);
+				nameHash = CUtils.Ch(devName, HashType.MD5);
+				nameHash = nameHash.ToLower();
+				Guid tempGuid = new Guid(nameHash);
 				tempDevAttrs.DriverGuid = tempGuid.ToString("B");
 
 				tempDevAttrs.Enabled = true;
@@ -151,19 +151,19 @@ namespace Sollemex.DXSound {
 			}		// end loop over DS devices
 
 			// get WASAPI device names from CoreAudioDevices
-			MMDeviceCollection CoreAudioWAInputs = new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Capture, NAudio.CoreAudioApi.DeviceState.Active);
+			MMDeviceCollection captureEndpoints = new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Capture, NAudio.CoreAudioApi.DeviceState.Active);
 			int i2 = 0;
-			foreach (var device in CoreAudioWAInputs) {
+			foreach (var device in captureEndpoints) {
 				tempDevAttrs = NAudioManager.deviceAttrsListWaveIn[i2];
 				//Matches both types of ID (DEV ID=5, DIR ID= 3B0EECCD6)
-				string fileCheckID = device.ID;
-				int startIdx = (fileCheckID.LastIndexOf(".")) + 1;
-				devName4Hash = fileCheckID.Substring(startIdx);
+				string endpointId = device.ID;
+				int startIdx = (endpointId.LastIndexOf(".")) + 1;
+				endpointGuid = endpointId.Substring(startIdx);
 				
 				// NAudio doesn't load driver names until it is used.  Those names are shortened.  The 
 				// Following function finds those names based on order loaded and partial name and 
 				// replaces the name with the friendly name.  The name on driver must be unique.
-				NAudioManager.ReplaceWithFriendlyName(device.FriendlyName, devName4Hash, NAudioManager.deviceAttrsListWaveIn, deviceNamesOnInitWaveIn);
+				NAudioManager.ReplaceWithFriendlyName(device.FriendlyName, endpointGuid, NAudioManager.deviceAttrsListWaveIn, deviceNamesOnInitWaveIn);
 
 				i2++;
 			}
@@ -185,7 +185,7 @@ namespace Sollemex.DXSound {
 			driverGuid = new Guid();
 			string testGuidStr = driverGuid.ToString("B");
 
-			string str1 = "";
+			string nameHash = "";
 
 			activeDeviceList.Clear();
 
@@ -193,7 +193,7 @@ namespace Sollemex.DXSound {
 			// add Windows Audio Driver names to all active playback devices
 			// we will need this to locate the Windows Audio for volume and peak meters
 
-			// NAudio's Mutlimedia (DirectSound) does not give us the driver names we need for volume control and peak meter monitoring
+			// NAudio's WaveOut (winmm) does not give us the driver names we need for volume control and peak meter monitoring
 			// The code below places the driver name in the deviceAttrs object
 
 			// we can combine the two since both use the same ordering
@@ -207,7 +207,7 @@ namespace Sollemex.DXSound {
 			int mmDevCount = 0;
 			deviceCount = WaveOut.DeviceCount;
 			string devName = "";
-			string devName4Hash = "";
+			string endpointGuid = "";
 			for (int i = 0; i < deviceCount; i++) {
 				// must do this step first since NAudio has to load its devices first
 				WaveOutCapabilities dc = WaveOut.GetCapabilities(i);
@@ -224,13 +224,13 @@ namespace Sollemex.DXSound {
 				// set all values except DriverGuid
 				tDevAttrs.SystemName = devName;
 				tDevAttrs.LogicalName = devName;
-				tDevAttrs.DeviceId = i;						// This index corresponds to SharpDX Device ID
+				tDevAttrs.DeviceId = i;						// This index is the NAudio WaveIn/WaveOut device number
 				tDevAttrs.DeviceIndex = (mmDevCount + 1);   // This index corresponds to the device collection on the device combo boxes
 
 				// Make Driver GUID from name (The final device ID)
-				str1 = CUtils.Ch(devName, HashType.MD5);
-				str1 = str1.ToLower();
-				Guid tempGuid = new Guid(str1);
+				nameHash = CUtils.Ch(devName, HashType.MD5);
+				nameHash = nameHash.ToLower();
+				Guid tempGuid = new Guid(nameHash);
 				tDevAttrs.DriverGuid = tempGuid.ToString("B");
 
 				tDevAttrs.Enabled = true;
@@ -251,20 +251,20 @@ namespace Sollemex.DXSound {
 				notificationClient = new NotificationClientImplementation();
 				notificationEnumerator.RegisterEndpointNotificationCallback(notificationClient);
 			}
-			MMDeviceCollection CoreAudioWAOutputs = new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Render, NAudio.CoreAudioApi.DeviceState.Active);
+			MMDeviceCollection renderEndpoints = new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Render, NAudio.CoreAudioApi.DeviceState.Active);
 			mmDevCount = 0;
-			foreach (var device in CoreAudioWAOutputs) {
+			foreach (var device in renderEndpoints) {
 				tDevAttrs = NAudioManager.activeDeviceList[mmDevCount];
 
 				//Matches both types of ID (DEV ID=5, DIR ID= 3B0EECCD6)
-				string fileCheckID = device.ID;
-				int startIdx = (fileCheckID.LastIndexOf(".")) + 1;
-				devName4Hash = fileCheckID.Substring(startIdx);
+				string endpointId = device.ID;
+				int startIdx = (endpointId.LastIndexOf(".")) + 1;
+				endpointGuid = endpointId.Substring(startIdx);
 
 				// NAudio doesn't load driver names until it is used.  Those names are shortened.  The 
 				// Following function finds those names based on order loaded and partial name and 
 				// replaces the name with the friendly name.  The name on driver must be unique.
-				NAudioManager.ReplaceWithFriendlyName(device.FriendlyName, devName4Hash, NAudioManager.activeDeviceList, deviceNamesOnInit);
+				NAudioManager.ReplaceWithFriendlyName(device.FriendlyName, endpointGuid, NAudioManager.activeDeviceList, deviceNamesOnInit);
 
 				mmDevCount++;
 			}

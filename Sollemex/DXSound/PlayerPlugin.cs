@@ -284,21 +284,21 @@ namespace Sollemex.DXSound {
 			if (!SSUtils.FileExists(si.SoundFile, true))
 				return;
 
-			int desiredDevIdx = si.OutputGroupIndex;
+			int outputGroupIdx = si.OutputGroupIndex;
 			if (si.UseOutputGroup && si.Driver != SoundDriverType.DirectX) {
 
 				// check to see if output group is valid (not deleted or no devices)
-				desiredDevIdx = SoundDXManager.OutputGroupVerifyValidIndex(desiredDevIdx);
+				outputGroupIdx = SoundDXManager.OutputGroupVerifyValidIndex(outputGroupIdx);
 
 				// At this point, the sound may have an invalid output group. Substitute Default Group if allowed
-				if (desiredDevIdx == NOT_FOUND && SoundDXManager.TryDefaultOutputAsAlternate && SoundDXManager.IsOutputGroupDefaultValid) {
-					desiredDevIdx = SoundDXManager.DefaultOutput;
+				if (outputGroupIdx == NOT_FOUND && SoundDXManager.TryDefaultOutputAsAlternate && SoundDXManager.IsOutputGroupDefaultValid) {
+					outputGroupIdx = SoundDXManager.DefaultOutput;
 					string errMsg = "Play: Output Group is not valid. Check Output Group for this SoundItem=" + si.Name + ",  Output Group=" + si.OutputGroupIndex.ToString() + SSUtils.crlf + "Substituting Default Output Group.";
 					NAudioManager.MessageUICallbackHandler.Invoke(errMsg, Severity.Warning, true);
 				}
 
-				if (desiredDevIdx != NOT_FOUND) {
-					foreach (int tDevId in SoundDXManager.outputGroups[desiredDevIdx].devices) {
+				if (outputGroupIdx != NOT_FOUND) {
+					foreach (int tDevId in SoundDXManager.outputGroups[outputGroupIdx].devices) {
 						sndBuffThrdCB = SoundBufferThreadCreate(si, tDevId);
 					}
 				} else {

@@ -240,8 +240,8 @@ namespace Sollemex.DXSound
                 inComingSList.autoScripts = new List<AutoScript>();
             }
 
-            int stepManualPlayCmd = 0;      // Command int for manual playing a sound item
-            int stepPlayCmd = 1;            // Command int for playing an autoscript
+            int stepPlaySoundItemCmd = 0;      // Command int for manual playing a sound item
+            int stepRunScriptCmd = 1;            // Command int for playing an autoscript
             int[] OldAsIds;
             int[] NewAsIds;
             j = 0;
@@ -266,14 +266,14 @@ namespace Sollemex.DXSound
                     // item, with Cmd 1 a script, and ItemId is overwritten with the new ID at that
                     // position.
                     idx = step.ItemIndex;
-                    if (step.Cmd == stepManualPlayCmd)
+                    if (step.Cmd == stepPlaySoundItemCmd)
                     {
                         // An index past the end falls back to entry 0; for example, with 3 items,
                         // ItemIndex 5 takes NewSndItemIds[0].
                         if (idx > NewSndItemIds.Length - 1) idx = 0; // don't let it crash;
                         step.ItemId = NewSndItemIds[idx];
                     }
-                    if (step.Cmd == stepPlayCmd)
+                    if (step.Cmd == stepRunScriptCmd)
                     {
                         if (idx > NewAsIds.Length - 1) idx = 0; // don't let it crash;
                         step.ItemId = NewAsIds[idx];
@@ -402,12 +402,12 @@ namespace Sollemex.DXSound
                 // absent InitNullMarkers is called even if an end marker was converted.
                 if ((soundItem.MarkerStart != null) && (soundItem.BufferLengthV1 != 0))
                 {
-                    soundItem.MarkerStart.At = GetV2Postion(soundItem.MarkerStart.At, oldBufferLength, soundItem.NaturalDuration);
+                    soundItem.MarkerStart.At = GetV2Position(soundItem.MarkerStart.At, oldBufferLength, soundItem.NaturalDuration);
                     markersExist = true;
                 }
                 if ((soundItem.MarkerEnd != null) && (soundItem.BufferLengthV1 != 0))
                 {
-                    soundItem.MarkerEnd.At = GetV2Postion(soundItem.MarkerEnd.At, oldBufferLength, soundItem.NaturalDuration);
+                    soundItem.MarkerEnd.At = GetV2Position(soundItem.MarkerEnd.At, oldBufferLength, soundItem.NaturalDuration);
                 }
 
                 if (!markersExist) soundItem.InitNullMarkers();
@@ -420,7 +420,7 @@ namespace Sollemex.DXSound
                     // set to 0 when no old length was stored, which avoids dividing by zero.
                     if (marker.At != 0)
                     {
-                        if (oldBufferLength != 0) marker.At = GetV2Postion(marker.At, oldBufferLength, soundItem.NaturalDuration);
+                        if (oldBufferLength != 0) marker.At = GetV2Position(marker.At, oldBufferLength, soundItem.NaturalDuration);
                         else marker.At = 0;         // No record is length 0.
                     }
                 }
@@ -430,15 +430,15 @@ namespace Sollemex.DXSound
         /// <summary>
         /// Taken from TimerString UC.
         /// </summary>
-        /// <param name="oldPostion"></param>
+        /// <param name="oldPosition"></param>
         /// <param name="oldBufferLen"></param>
         /// <param name="newDuration"></param>
         /// <returns>new marker position for v2</returns>
-        private int GetV2Postion(int oldPostion, int oldBufferLen, TimeSpan newDuration)
+        private int GetV2Position(int oldPosition, int oldBufferLen, TimeSpan newDuration)
         {
             // The position keeps its fraction of the old length: 5000 of 20000 is 0.25, and with a
             // natural duration of 8 seconds this gives 2000 ms.
-            double percent = (double)oldPostion / (double)oldBufferLen;
+            double percent = (double)oldPosition / (double)oldBufferLen;
             double temp = percent * newDuration.TotalMilliseconds;
             return (int)temp;
         }
@@ -512,16 +512,14 @@ namespace Sollemex.DXSound
             if (versionRel == null) versionRel = "0.0";
 
             VersionRelease current = new VersionRelease(null);
-            VersionRelease migrated = new VersionRelease(versionRel);
-            // Despite its name, currentInt holds the major number of the stored version, not of
-            // the running version.
-            int currentInt = migrated.VersionInt;
-            int releaseInt = migrated.ReleaseInt;
+            VersionRelease stored = new VersionRelease(versionRel);
+            int storedMajor = stored.VersionInt;
+            int releaseInt = stored.ReleaseInt;
 
             // A stored major version of 0 or 1 gets the full conversion; the steps must run in
             // this order, since the duration step creates the Markers list that the volume step
             // loops over.
-            if (currentInt <= 1)  // 1.0 Or 2.0 from XML
+            if (storedMajor <= 1)  // 1.0 Or 2.0 from XML
             {
                 // The wait cursor is shown only while the conversion runs and the previous cursor
                 // is put back before the message box opens.
@@ -569,12 +567,12 @@ namespace Sollemex.DXSound
             // Any stored version that differs from the running one, including one just converted
             // above, gets its version text set to the current version, so the next load skips this
             // block.
-            if (migrated.CompareTo(current) != 0)
+            if (stored.CompareTo(current) != 0)
             {
                 // do any migrating of individual items, or null values, etc..
                 InitNullValues();
                 // Schedules are migrated only when the stored version text is exactly "2.1".
-                if (migrated.ToString() == "2.1") MigrateOldSchedules();
+                if (stored.ToString() == "2.1") MigrateOldSchedules();
                 migrate = true;
                 versionRel = current.ToString();
             }

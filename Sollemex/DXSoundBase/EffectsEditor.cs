@@ -273,15 +273,15 @@ public class EffectsEditor : System.Windows.Forms.Form
             OutputGroup grp = SoundDXManager.outputGroups[outGroup];
             // Only the group's first device is used for preview playback. It is checked with the
             // same -1 convention before it is taken from the shared device table.
-            int orDevice = grp.devices[0]; // take the first member
-            orDevice = SoundDXManager.VerifyValidDevice(orDevice);
-            if (-1 != orDevice)
+            int deviceIdx = grp.devices[0]; // take the first member
+            deviceIdx = SoundDXManager.VerifyValidDevice(deviceIdx);
+            if (-1 != deviceIdx)
             {
-                applicationDevice = SoundDXManager.applicationDevices[orDevice];
+                applicationDevice = SoundDXManager.applicationDevices[deviceIdx];
             }
             else
             {
-                string devErrOutputGroup = "Device not Initialized and cannot be used. Check Output group for this Sound Item. Device index=" + orDevice.ToString();
+                string devErrOutputGroup = "Device not Initialized and cannot be used. Check Output group for this Sound Item. Device index=" + deviceIdx.ToString();
 	            System.Windows.Forms.MessageBox.Show(devErrOutputGroup, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -678,9 +678,7 @@ public class EffectsEditor : System.Windows.Forms.Form
     private bool AddEffect(EffectInfo[] aEffInfoArr)
     {
 	    EffectsReturnValue[] effectReturnedVals = null;
-		// This local array of descriptions hides the field of the same name inside this method;
-		// the field itself is not changed here.
-		EffectDescription[] effectDescAL = null;
+		EffectDescription[] descriptions = null;
 		bool resumePlay = false;
 	    int arrayLen = 0;
 		int i;
@@ -689,7 +687,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         // list, which is how DeleteEffect removes the last effect.
         if (null != aEffInfoArr)
         {
-            effectDescAL = new EffectDescription[aEffInfoArr.Length]; // new EffectDescription
+            descriptions = new EffectDescription[aEffInfoArr.Length]; // new EffectDescription
             arrayLen = aEffInfoArr.Length;
         }
 
@@ -699,15 +697,15 @@ public class EffectsEditor : System.Windows.Forms.Form
 		    resumePlay = true;
 		appSecondaryBuffer.Stop();
 
-		// This forms a list of EffectDescription objects in the 'effectDescAL' array var.
+		// This forms a list of EffectDescription objects in the 'descriptions' array var.
         for (i = 0; i < arrayLen; i++)
-			effectDescAL[i] = aEffInfoArr[i].description;
+			descriptions[i] = aEffInfoArr[i].description;
 
         try
         {
             // Every description is passed, so the whole chain is rebuilt each time, not just the
             // new slot.
-            effectReturnedVals = appSecondaryBuffer.SetEffects(effectDescAL);
+            effectReturnedVals = appSecondaryBuffer.SetEffects(descriptions);
         }
         catch (Microsoft.DirectX.DirectXException)
         {
@@ -721,15 +719,15 @@ public class EffectsEditor : System.Windows.Forms.Form
 		    // before the failed add. Any error on the retry is ignored and the method reports
 		    // false, so callers keep their old lists. Example: a chain of 3 that fails is retried
 		    // as its first 2.
-		    effectDescAL = new EffectDescription[aEffInfoArr.Length - 1];
+		    descriptions = new EffectDescription[aEffInfoArr.Length - 1];
 
             // Creates its own list of effects descriptions. The last description throws the exception.
             for (i = 0; i < arrayLen - 1; i++)
-			    effectDescAL[i] = aEffInfoArr[i].description;
+			    descriptions[i] = aEffInfoArr[i].description;
 
             try
             {
-                appSecondaryBuffer.SetEffects(effectDescAL);
+                appSecondaryBuffer.SetEffects(descriptions);
             }
             catch (Microsoft.DirectX.DirectXException)
             {
@@ -1692,7 +1690,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         docMod.DocOpenCount -= 1; // this editor closed.
 	}
 
-	private void timer1_Tick_1(object sender, System.EventArgs e)
+	private void timer1_Tick(object sender, System.EventArgs e)
 	{
 		// Runs every 1000 ms while playing. When the buffer is no longer playing, for example
 		// after a Play Once reaches its end, it returns the controls to the idle state.
@@ -1722,7 +1720,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         }
     }
 
-    private void radiobuttonTriangle_CheckedChanged(object sender, EventArgs e)
+    private void radiobuttonWaveformOrPhase_CheckedChanged(object sender, EventArgs e)
     {
 	    // Every waveform and phase button routes here. One click fires it for both the button that
 	    // turns off and the one that turns on, and each call rewrites the full parameter set.
@@ -1763,7 +1761,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         this.Close();
     }
 
-    private void buttonSave_Click(object sender, EventArgs e)
+    private void buttonApply_Click(object sender, EventArgs e)
     {
         // A clone is stored, so later edits in this window do not reach the sound item until Apply
         // is pressed again. The loop mode is saved at the same time.
@@ -1829,7 +1827,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	/// <summary>
 	/// Builds and lays out the controls at a fixed size of 700 by 516. All six sliders share one
 	/// Scroll handler, and every waveform and phase button shares one CheckedChanged handler. The
-	/// Apply button runs buttonSave_Click, the combo items are listed in the order
+	/// Apply button runs buttonApply_Click, the combo items are listed in the order
 	/// AddEffectToListbox's switch expects, and the timer ticks every 1000 ms.
 	/// </summary>
 	private void InitializeComponent()
@@ -2106,7 +2104,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.buttonApply.Size = new System.Drawing.Size(67, 23);
             this.buttonApply.TabIndex = 501;
             this.buttonApply.Text = "&Apply";
-            this.buttonApply.Click += new System.EventHandler(this.buttonSave_Click);
+            this.buttonApply.Click += new System.EventHandler(this.buttonApply_Click);
             // 
             // groupboxEffects
             // 
@@ -2234,7 +2232,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonRadioNeg180.Size = new System.Drawing.Size(48, 16);
             this.radiobuttonRadioNeg180.TabIndex = 410;
             this.radiobuttonRadioNeg180.Text = "-180";
-            this.radiobuttonRadioNeg180.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonRadioNeg180.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // radiobuttonRadioNeg90
             // 
@@ -2243,7 +2241,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonRadioNeg90.Size = new System.Drawing.Size(42, 16);
             this.radiobuttonRadioNeg90.TabIndex = 420;
             this.radiobuttonRadioNeg90.Text = "-90";
-            this.radiobuttonRadioNeg90.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonRadioNeg90.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // radiobuttonRadioZero
             // 
@@ -2252,7 +2250,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonRadioZero.Size = new System.Drawing.Size(30, 16);
             this.radiobuttonRadioZero.TabIndex = 430;
             this.radiobuttonRadioZero.Text = "0";
-            this.radiobuttonRadioZero.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonRadioZero.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // radiobuttonRadio90
             // 
@@ -2261,7 +2259,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonRadio90.Size = new System.Drawing.Size(42, 16);
             this.radiobuttonRadio90.TabIndex = 440;
             this.radiobuttonRadio90.Text = "90";
-            this.radiobuttonRadio90.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonRadio90.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // radiobuttonRadio180
             // 
@@ -2270,7 +2268,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonRadio180.Size = new System.Drawing.Size(48, 16);
             this.radiobuttonRadio180.TabIndex = 450;
             this.radiobuttonRadio180.Text = "180";
-            this.radiobuttonRadio180.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonRadio180.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // labelParamName1
             // 
@@ -2299,7 +2297,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonSquare.Size = new System.Drawing.Size(64, 16);
             this.radiobuttonSquare.TabIndex = 320;
             this.radiobuttonSquare.Text = "Square";
-            this.radiobuttonSquare.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonSquare.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // radiobuttonTriangle
             // 
@@ -2308,7 +2306,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonTriangle.Size = new System.Drawing.Size(69, 16);
             this.radiobuttonTriangle.TabIndex = 310;
             this.radiobuttonTriangle.Text = "Triangle";
-            this.radiobuttonTriangle.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonTriangle.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // radiobuttonRadioSine
             // 
@@ -2317,7 +2315,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             this.radiobuttonRadioSine.Size = new System.Drawing.Size(48, 16);
             this.radiobuttonRadioSine.TabIndex = 330;
             this.radiobuttonRadioSine.Text = "Sine";
-            this.radiobuttonRadioSine.CheckedChanged += new System.EventHandler(this.radiobuttonTriangle_CheckedChanged);
+            this.radiobuttonRadioSine.CheckedChanged += new System.EventHandler(this.radiobuttonWaveformOrPhase_CheckedChanged);
             // 
             // labelStatic4
             // 
@@ -2610,7 +2608,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             // timer1
             // 
             this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick_1);
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // EffectsEditor
             // 

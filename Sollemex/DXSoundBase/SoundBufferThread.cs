@@ -154,7 +154,7 @@ namespace Sollemex.DXSoundBase
         /// gives name suffixes and buffer Ids.
         /// </summary>
         private static int mpBuffCtr = 0;
-        private SecondaryBufferNA secondaryBufferMP = null;
+        private SecondaryBufferNA secondaryBufferNA = null;
 
         private SecondaryBufferDX secondaryBufferDX = null;
 
@@ -244,22 +244,21 @@ namespace Sollemex.DXSoundBase
             preloadSignalRecieved = false;
             try
             {
-                // exitLoop stays true while the loop should continue and turns false once
-                // StopCheck sees IsCompleted.
-                bool exitLoop = true;
+                // keepLooping turns false once StopCheck sees IsCompleted.
+                bool keepLooping = true;
                 do
                 {
                     Thread.Sleep(threadPulseInterval);
-                    if (exitLoop)
-                        exitLoop = !StopCheck();
+                    if (keepLooping)
+                        keepLooping = !StopCheck();
                     // PlayBegin blocks for the whole playback and sets IsCompleted at its end, so
                     // the next pulse leaves this loop.
-                    if (exitLoop && playSignalRecieved)
+                    if (keepLooping && playSignalRecieved)
                         PlayBegin();
-                    if (exitLoop && preloadSignalRecieved)
+                    if (keepLooping && preloadSignalRecieved)
                         EnsureValidSoundBuffer();
                 }
-                while (exitLoop);
+                while (keepLooping);
                 // Dispose clears IsCompleted, so the flag is set again afterwards to report the
                 // finished state.
                 Dispose();
@@ -275,7 +274,7 @@ namespace Sollemex.DXSoundBase
             }
         }
 
-        private bool GetNewSoundBufferMP(bool forceMPBuffer)
+        private bool GetNewSoundBuffer(bool forceNABuffer)
         {
             // A missing file returns false before any buffer is built or the counter is touched.
             bool itWorked = File.Exists(soundItem.SoundFile);
@@ -286,11 +285,11 @@ namespace Sollemex.DXSoundBase
             format = soundItem.Format;
             // Format 1, or a forced request, uses the NAudio buffer SecondaryBufferNA; any other
             // format gets a SecondaryBufferDX tied to a new Control created on this thread.
-            if ((format == 1) || (forceMPBuffer))
+            if ((format == 1) || (forceNABuffer))
             {
-                secondaryBufferMP = new SecondaryBufferNA(soundItem);
-                secondaryBufferMP.ParentSoundBufferThread = this;
-                secondaryBuffer = secondaryBufferMP;
+                secondaryBufferNA = new SecondaryBufferNA(soundItem);
+                secondaryBufferNA.ParentSoundBufferThread = this;
+                secondaryBuffer = secondaryBufferNA;
             }
             else
             {
@@ -332,9 +331,9 @@ namespace Sollemex.DXSoundBase
                 // reads the duration from it; an empty file path returns zero.
                 if (secondaryBuffer != null)
                     secondaryBuffer.Dispose();
-                GetNewSoundBufferMP(true);
-                if (secondaryBufferMP != null)
-                    returnTimeSpan = secondaryBufferMP.GetOriginalNaturalDuration();
+                GetNewSoundBuffer(true);
+                if (secondaryBufferNA != null)
+                    returnTimeSpan = secondaryBufferNA.GetOriginalNaturalDuration();
             }
             return returnTimeSpan;
         }
@@ -348,7 +347,7 @@ namespace Sollemex.DXSoundBase
             bool itsOK = true;
             if (secondaryBuffer == null)
             {
-                itsOK = GetNewSoundBufferMP(false);
+                itsOK = GetNewSoundBuffer(false);
             }
             return itsOK;
         }
@@ -422,14 +421,14 @@ namespace Sollemex.DXSoundBase
             {
                 SecondaryBufferSetVolume(0);
                 secondaryBuffer.Pause();
-                bool exitLoop = true;
+                bool stillPaused = true;
                 do
                 {
                     Thread.Sleep(threadPulseInterval);
                     if (! sndBuffThdCB.IsPaused)
-                        exitLoop = false;
+                        stillPaused = false;
                 }
-                while (exitLoop);
+                while (stillPaused);
 
                 // SecondaryBufferPlay restarts output and reapplies the current volume field,
                 // which undoes the mute.
@@ -449,20 +448,20 @@ namespace Sollemex.DXSoundBase
             DateTime timeNow = DateTime.Now;
             TimeSpan timeDiff = timeNow - timeStart;
             TimeSpan delay = new TimeSpan((long)delayInMillisec* (long)TimeSpanMod.OneMilliSecInSystemTicks);
-            bool exitDelayLoop = true;
+            bool keepWaiting = true;
             sndBuffThdCB.IsInDelay = true;
             do
             {
                 Thread.Sleep(threadPulseInterval);
                 PauseCheck();
-                if (exitDelayLoop)
-                    exitDelayLoop = !StopCheck();
+                if (keepWaiting)
+                    keepWaiting = !StopCheck();
                 timeNow = DateTime.Now;
                 timeDiff = timeNow - timeStart;
                 if (timeDiff >= delay)
-                    exitDelayLoop = false;
+                    keepWaiting = false;
             }
-            while (exitDelayLoop);
+            while (keepWaiting);
             sndBuffThdCB.IsInDelay = false;
         }
 

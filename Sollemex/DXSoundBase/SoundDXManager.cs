@@ -797,14 +797,14 @@ namespace Sollemex.DXSoundBase
 
         public static string[] GetDeviceSystemNames()
         {
-            string[] logicalNames = new string[soundDeviceAttrs.Count];
+            string[] systemNames = new string[soundDeviceAttrs.Count];
             int i = 0;
             foreach (DeviceAttrs devAttrs in soundDeviceAttrs)
             {
-                logicalNames[i] = devAttrs.SystemName;
+                systemNames[i] = devAttrs.SystemName;
                 i++;
             }
-            return logicalNames;
+            return systemNames;
         }
 
         public static string[] GetDeviceLogicalNames()

@@ -258,18 +258,18 @@ namespace Sollemex.DXSound
 		WaveStream CreateInputStream(string fileName)
 		{
 			string msg = "";
-			WaveChannel32 psostream = null;
+			WaveChannel32 channelStream = null;
 
-			psostream =  new WaveChannel32(new MediaFoundationReader(fileName));
-			volumeStream = psostream;
+			channelStream =  new WaveChannel32(new MediaFoundationReader(fileName));
+			volumeStream = channelStream;
 			
-			if (psostream == null)
+			if (channelStream == null)
 			{
 				msg = SSUtils.audioDriverNames[1] + "Error: Read Media of audio file Failed. Filename= " + fileName;
 				NAudioManager.MessageUICallbackHandler.Invoke(msg, Severity.Error, true);
 			}
 
-			return psostream;
+			return channelStream;
 		}
 		public int Pan 
 		{
