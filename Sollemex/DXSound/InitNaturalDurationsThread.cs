@@ -41,7 +41,6 @@ namespace Sollemex.DXSound
 
         public void Start()
         {
-            Thread currentntThread = Thread.CurrentThread;
             SoundListInitNaturalDurations();
             if (threadCompletedCallbackHandler != null)
             {
@@ -51,7 +50,6 @@ namespace Sollemex.DXSound
 
         private void SoundListInitNaturalDurations()
         {
-            TimeSpan origDur = new TimeSpan(0);
             SoundItem soundObj;
             int totalItems = SoundListObj.soundItems.Count;
             try

@@ -125,7 +125,7 @@ namespace Sollemex.DXSound
         {
             string retVal = "";
             string targetName = "";
-            if (itemType == 1)
+            if (itemType == SoundItem.TYPE_RUNSCRIPT)
             {
                 AutoScript audioObj = SoundDXManager.CurrSoundList.ScriptFindById(id);
                 if (audioObj != null)
@@ -423,7 +423,7 @@ namespace Sollemex.DXSound
             Int64 durationTicks = aPlayList.Duration.Ticks;
             foreach (PlayerCtrl item in aPlayList.playerCtrls)
             {
-                if (item.ItemType == 0)
+                if (item.ItemType == SoundItem.TYPE_SOUNDITEM)
                 {
                     soundItem = aSoundList.SoundItemFindById(item.Id);
                     if (soundItem != null)
@@ -432,7 +432,7 @@ namespace Sollemex.DXSound
                     }
                 }
 
-                if (item.ItemType == 1)
+                if (item.ItemType == SoundItem.TYPE_RUNSCRIPT)
                 {
                     script = aSoundList.ScriptFindById(item.Id);
                     if (script != null)

@@ -63,13 +63,13 @@ namespace Sollemex.DXSound
             if (markerEnd == null)
             {
                 markerEnd = new Marker();
-                markerEnd.MarkerType = 2;
+                markerEnd.MarkerType = Marker.END_AT;
             }
 
             if (markerStart == null)
             {
                 markerStart = new Marker();
-                markerStart.MarkerType = 1;
+                markerStart.MarkerType = Marker.START_AT;
             }
         }
         #endregion
@@ -684,11 +684,11 @@ namespace Sollemex.DXSound
             // position.
             markerEnd = new Marker();
             markerEnd.At = BufferSize;
-            markerEnd.MarkerType = 2;
+            markerEnd.MarkerType = Marker.END_AT;
 
             // Start Marker
             markerStart = new Marker();
-            markerStart.MarkerType = 1;
+            markerStart.MarkerType = Marker.START_AT;
 
             // An existing marker list is kept, and only a null one is replaced with an empty list.
             if (markers == null)

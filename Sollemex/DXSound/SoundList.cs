@@ -31,8 +31,7 @@ namespace Sollemex.DXSound
     public class SoundList
     {
         /// <summary>
-        /// Returned by FindInSoundList when nothing matches; GetScriptIndex returns the same value
-        /// -1 written as a literal.
+        /// Returned by FindInSoundList and GetScriptIndex when nothing matches.
         /// </summary>
         internal const int NOT_FOUND = -1;
 
@@ -454,11 +453,11 @@ namespace Sollemex.DXSound
         {
             foreach (SoundItem soundItem in sndItemList)
             {
-                // Every item gets Format 0 regardless of its stored value, and this runs only
+                // Every item gets FORMAT_DX regardless of its stored value, and this runs only
                 // during the version 1 migration. The version 1 format is DirectX, so the item is
                 // marked DirectX-capable first: Format refuses FORMAT_DX otherwise.
                 soundItem.SetDirectXCapable();
-                soundItem.Format = 0;
+                soundItem.Format = SoundItem.FORMAT_DX;
             }
         }
 
@@ -676,7 +675,7 @@ namespace Sollemex.DXSound
             newSndList.categoryNames = (string[])this.categoryNames.Clone();
             // The copy is stamped with the current time rather than the source's update time.
             newSndList.lastUpdate = DateTime.Now;
-            return (object)newSndList;
+            return newSndList;
         }
 
         /// <summary>
@@ -752,7 +751,7 @@ namespace Sollemex.DXSound
             // When no script has this ID, the text "NOT_FOUND" is returned instead of a name.
             string name = "NOT_FOUND";
             int idx = GetScriptIndex(scriptId);
-            if (idx != -1)
+            if (idx != NOT_FOUND)
             {
                 name = autoScripts[idx].Name;
             }
@@ -762,8 +761,8 @@ namespace Sollemex.DXSound
         public int GetScriptIndex(int scriptId)
         {
             // A linear search that returns the position of the first script with a matching ID, or
-            // -1 when none matches.
-            int index = -1;
+            // NOT_FOUND when none matches.
+            int index = NOT_FOUND;
             int idx = 0;
             foreach (AutoScript script in autoScripts)
             {
@@ -796,7 +795,7 @@ namespace Sollemex.DXSound
         public AutoScript ScriptFindById(int scriptId)
         {
             int idx = GetScriptIndex(scriptId);
-            if (idx == -1)
+            if (idx == NOT_FOUND)
                 return null;
             return autoScripts[idx];
         }

@@ -268,14 +268,14 @@ public class EffectsEditor : System.Windows.Forms.Form
         // box is shown and applicationDevice stays null.
         int outGroup = soundItem.OutputGroupIndex;
         outGroup = SoundDXManager.VerifyValidOutputGroup(outGroup);
-        if (-1 != outGroup)
+        if (SoundDXManager.NOT_FOUND != outGroup)
         {
             OutputGroup grp = SoundDXManager.outputGroups[outGroup];
             // Only the group's first device is used for preview playback. It is checked with the
-            // same -1 convention before it is taken from the shared device table.
+            // same NOT_FOUND convention before it is taken from the shared device table.
             int deviceIdx = grp.devices[0]; // take the first member
             deviceIdx = SoundDXManager.VerifyValidDevice(deviceIdx);
-            if (-1 != deviceIdx)
+            if (SoundDXManager.NOT_FOUND != deviceIdx)
             {
                 applicationDevice = SoundDXManager.applicationDevices[deviceIdx];
             }
@@ -433,7 +433,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         // slot.
         switch (effectIndex)																	// order of items in effect combobox
         {
-            case 0:
+            case (int)SiEffectType.Chorus:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardChorusGuid; //dsfxGuidChorusSound;
                 effName = "Chorus";
 
@@ -445,7 +445,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                 break;
 
-            case 1:	
+            case (int)SiEffectType.Compressor:	
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardCompressorGuid; //dsfxGuidCompressor;
                 effName = "Compressor";
 
@@ -455,7 +455,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                 break;
 
-            case 2:
+            case (int)SiEffectType.Distortion:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardDistortionGuid; //dsfxGuidDistortionSound;
                 effName = "Distortion";
 
@@ -465,7 +465,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                 break;
 
-            case 3:
+            case (int)SiEffectType.Echo:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardEchoGuid; //dsfxGuidEchoSound;
                 effName = "Echo";
 
@@ -475,7 +475,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                 break;
 
-            case 4:
+            case (int)SiEffectType.Flanger:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardFlangerGuid; //dsfxGuidFlangerSound;
                 effName = "Flanger";
 
@@ -485,7 +485,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                break;
 
-            case 5:
+            case (int)SiEffectType.Gargle:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardGargleGuid; //dsfxGuidGargleSound;
                 effName = "Gargle";
 
@@ -495,7 +495,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                 break;
 
-            case 6:
+            case (int)SiEffectType.WavesReverb:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardWavesReverbGuid; //dsfxGuidWavesReverbSound;
                 effName = "Waves Reverb";
 
@@ -505,7 +505,7 @@ public class EffectsEditor : System.Windows.Forms.Form
 	            }
                 break;
 
-            case 7:
+            case (int)SiEffectType.ParamEq:
                 effInfoArr[effInfoArr.Length-1].description.GuidEffectClass = DSoundHelper.StandardParamEqGuid; //dsfxGuidParamEqSound;
                 effName = "ParamEq";
 
@@ -850,9 +850,8 @@ public class EffectsEditor : System.Windows.Forms.Form
 
         if (typeof(ChorusEffect) == effectType)
         {
-            // The double cast compiles for any record type, but throws InvalidCastException at run
-            // time if the record at this index is not a chorus record.
-            SiChorus siChorusEffect = (SiChorus)(object)currSiEffect;
+            // The cast throws InvalidCastException if the record at this index is not a chorus record.
+            SiChorus siChorusEffect = (SiChorus)currSiEffect;
 	        // A newly added effect copies its buffer defaults into the record. A restored or
 	        // selected effect writes the record's values into the buffer, so the parameters read
 	        // next reflect the record.
@@ -930,7 +929,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         {
             // Follows the same read-or-write rule as the chorus branch. The compressor uses all
             // six sliders and no radio group.
-            SiCompressor siComprEffect = (SiCompressor)(object)currSiEffect;
+            SiCompressor siComprEffect = (SiCompressor)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siComprEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -995,7 +994,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         {
             // Distortion uses five sliders and no radio group. The record is read from or written
             // to the buffer exactly as in the chorus branch.
-            SiDistortion siDistortionEffect = (SiDistortion)(object)currSiEffect;
+            SiDistortion siDistortionEffect = (SiDistortion)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siDistortionEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -1051,7 +1050,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         {
             // Echo uses five sliders and no radio group, with the same read-or-write rule as
             // above.
-            SiEcho siEchoEffect = (SiEcho)(object)currSiEffect;
+            SiEcho siEchoEffect = (SiEcho)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siEchoEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -1109,7 +1108,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         {
             // Flanger uses the same five-slider layout and the same waveform and phase codes as
             // chorus.
-            SiFlanger siFlangerEffect = (SiFlanger)(object)currSiEffect;
+            SiFlanger siFlangerEffect = (SiFlanger)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siFlangerEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -1174,7 +1173,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         {
             // Gargle uses only slider 1 and the waveform group, with the same read-or-write rule
             // as the other branches.
-            SiGargle siGargleEffect = (SiGargle)(object)currSiEffect;
+            SiGargle siGargleEffect = (SiGargle)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siGargleEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -1207,7 +1206,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         else if (typeof(ParamEqEffect) == effectType)
         {
             // The parametric equalizer uses three sliders, for center, bandwidth and gain.
-            SiParamEq siParamEqEffect = (SiParamEq)(object)currSiEffect;
+            SiParamEq siParamEqEffect = (SiParamEq)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siParamEqEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -1248,7 +1247,7 @@ public class EffectsEditor : System.Windows.Forms.Form
         else if (typeof(WavesReverbEffect) == effectType)
         {
             // Waves reverb uses four sliders, with the same read-or-write rule as above.
-            SiWavesReverb siWavesReverbEffect = (SiWavesReverb)(object)currSiEffect;
+            SiWavesReverb siWavesReverbEffect = (SiWavesReverb)currSiEffect;
 	        if (addingANewSIEffectFromUI)
             {
 		        siWavesReverbEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
@@ -1412,7 +1411,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((ChorusEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiChorus siChorusEffect = (SiChorus)(object)currSiEffect;
+            SiChorus siChorusEffect = (SiChorus)currSiEffect;
             siChorusEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(CompressorEffect) == effectType)
@@ -1433,7 +1432,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((CompressorEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiCompressor siComprEffect = (SiCompressor)(object)currSiEffect;
+            SiCompressor siComprEffect = (SiCompressor)currSiEffect;
             siComprEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(DistortionEffect) == effectType)
@@ -1449,7 +1448,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((DistortionEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiDistortion siDistortionEffect = (SiDistortion)(object)currSiEffect;
+            SiDistortion siDistortionEffect = (SiDistortion)currSiEffect;
             siDistortionEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(EchoEffect) == effectType)
@@ -1466,7 +1465,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((EchoEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiEcho siEchoEffect = (SiEcho)(object)currSiEffect;
+            SiEcho siEchoEffect = (SiEcho)currSiEffect;
             siEchoEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(FlangerEffect) == effectType)
@@ -1491,7 +1490,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((FlangerEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiFlanger siFlangerEffect = (SiFlanger)(object)currSiEffect;
+            SiFlanger siFlangerEffect = (SiFlanger)currSiEffect;
             siFlangerEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(GargleEffect) == effectType)
@@ -1510,7 +1509,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((GargleEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiGargle siGargleEffect = (SiGargle)(object)currSiEffect;
+            SiGargle siGargleEffect = (SiGargle)currSiEffect;
             siGargleEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(ParamEqEffect) == effectType)
@@ -1524,7 +1523,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((ParamEqEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiParamEq siParamEqEffect = (SiParamEq)(object)currSiEffect;
+            SiParamEq siParamEqEffect = (SiParamEq)currSiEffect;
             siParamEqEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
         else if (typeof(WavesReverbEffect) == effectType)
@@ -1540,7 +1539,7 @@ public class EffectsEditor : System.Windows.Forms.Form
             effInfoCurr.EffectSettings = par;
             ((WavesReverbEffect)effInfoCurr.Effect).AllParameters = par;
 
-            SiWavesReverb siWavesReverbEffect = (SiWavesReverb)(object)currSiEffect;
+            SiWavesReverb siWavesReverbEffect = (SiWavesReverb)currSiEffect;
             siWavesReverbEffect.ReadSIEffectsFromSecondaryBuffer(appSecondaryBuffer, currentIndex);
         }
 

@@ -36,8 +36,7 @@ namespace Sollemex.DXSoundBase
         private const int POST_DELAY = 2;
 
         /// <summary>
-        /// Top of the volume scale used by fades; it also serves as the divisor when deriving
-        /// clockTicksPerSec.
+        /// Top of the volume scale used by fades.
         /// </summary>
         private const int VOL_REAL_RANGE = 1000;
 
@@ -45,8 +44,6 @@ namespace Sollemex.DXSoundBase
         /// Marker.MarkerType values that decide the sign of the fade step and which side of the
         /// target volume ends a fade.
         /// </summary>
-        private const int MARKER_FADE_IN = 3;
-        private const int MARKER_FADE_OUT = 4;
 
 
         private SoundBufferThreadCB sndBuffThdCB = null;
@@ -79,7 +76,7 @@ namespace Sollemex.DXSoundBase
         /// </summary>
         private static int threadPulseInterval = 10;
 
-        private Range volumeRange = new Range(0, 1000);
+        private Range volumeRange = new Range(0, VOL_REAL_RANGE);
 
         private bool fadeInEffect = false;
         private int fadeStep = 1;
@@ -88,8 +85,8 @@ namespace Sollemex.DXSoundBase
         /// Index of the marker that currently drives the fade and of the next enabled marker after
         /// it; both are NOT_FOUND when no fade applies.
         /// </summary>
-        private int currFadeIdx = -1;
-        private int nextFadeIdx = -1;
+        private int currFadeIdx = NOT_FOUND;
+        private int nextFadeIdx = NOT_FOUND;
 
         private int prevPan = NOT_FOUND;
         private int pan = 0;
@@ -98,7 +95,7 @@ namespace Sollemex.DXSoundBase
             get { return pan; }
             set { pan = value; }
         }
-        private int volume = 1000;
+        private int volume = VOL_REAL_RANGE;
         public int Volume
         {
             get { return volume; }
@@ -231,7 +228,7 @@ namespace Sollemex.DXSoundBase
             bufferSize = soundItem.BufferSize;
 
             // With the default interval: 1 / (10 / 1000) = 100 pulses per second.
-            clockTicksPerSec = (int)(1 / ((decimal)threadPulseInterval / (decimal)VOL_REAL_RANGE));
+            clockTicksPerSec = (int)(1 / ((decimal)threadPulseInterval / 1000m));
 
             mpBuffCtr++;
             name += mpBuffCtr.ToString();
@@ -285,7 +282,7 @@ namespace Sollemex.DXSoundBase
             format = soundItem.Format;
             // Format 1, or a forced request, uses the NAudio buffer SecondaryBufferNA; any other
             // format gets a SecondaryBufferDX tied to a new Control created on this thread.
-            if ((format == 1) || (forceNABuffer))
+            if ((format == SoundItem.FORMAT_MP) || (forceNABuffer))
             {
                 secondaryBufferNA = new SecondaryBufferNA(soundItem);
                 secondaryBufferNA.ParentSoundBufferThread = this;
@@ -447,7 +444,7 @@ namespace Sollemex.DXSoundBase
             DateTime timeStart = DateTime.Now;
             DateTime timeNow = DateTime.Now;
             TimeSpan timeDiff = timeNow - timeStart;
-            TimeSpan delay = new TimeSpan((long)delayInMillisec* (long)TimeSpanMod.OneMilliSecInSystemTicks);
+            TimeSpan delay = new TimeSpan((long)delayInMillisec * TimeSpanMod.OneMilliSecInSystemTicks);
             bool keepWaiting = true;
             sndBuffThdCB.IsInDelay = true;
             do
@@ -528,12 +525,12 @@ namespace Sollemex.DXSoundBase
                 {
                     nextPossibleVol = volume + fadeStepAmt;
                     if ((nextPossibleVol > currMarker.Volume)
-                       && (currMarker.MarkerType == MARKER_FADE_IN))
+                       && (currMarker.MarkerType == Marker.FADE_IN))
                     {
                         foundExceedMax = true;
                     }
                     if ((nextPossibleVol < currMarker.Volume)
-                        && (currMarker.MarkerType == MARKER_FADE_OUT))
+                        && (currMarker.MarkerType == Marker.FADE_OUT))
                     {
                         foundExceedMax = true;
                     }
@@ -917,7 +914,7 @@ namespace Sollemex.DXSoundBase
             int percentToTraverse = currMarker.Speed;
             fadeStepAmt = CalcStepForOneSecRangeTraversal(clockTicksPerSec, VOL_REAL_RANGE, percentToTraverse);
             // Fade-out negates the step so that FadeCheckBump subtracts it.
-            if (currMarker.MarkerType == MARKER_FADE_OUT)
+            if (currMarker.MarkerType == Marker.FADE_OUT)
             {
                 fadeStepAmt *= (-1);
                 volumeRange = new Range(VOL_REAL_RANGE, currMarker.Volume);

@@ -38,9 +38,9 @@ namespace Sollemex.DXSoundBase
         public static string[] categoryNamesInits     = new string[] { "Sound-Cue", "Music", "Announcement" };
 
         /// <summary>
-        /// The index stays -1 until a device initializes or is set as default.
+        /// The index stays NOT_FOUND until a device initializes or is set as default.
         /// </summary>
-        private static int defaultDeviceIndex       = -1;
+        private static int defaultDeviceIndex       = NOT_FOUND;
         private static Microsoft.DirectX.DirectSound.Device defaultDevice = null;
 
         public static DevicesCollection windowsSoundDevices = null;
@@ -382,18 +382,18 @@ namespace Sollemex.DXSoundBase
             // cooperative level is set against this control.
             AcquireDevices();
 
-            dSoundHelper = new Guid[8];
+            dSoundHelper = new Guid[(int)SiEffectType.None];
             // The order of this table is the effect index used elsewhere. Index 0 is chorus and
             // index 7 is the parametric equalizer, so inserting or reordering entries shifts every
             // stored index.
-            dSoundHelper[0] = DSoundHelper.StandardChorusGuid;
-            dSoundHelper[1] = DSoundHelper.StandardCompressorGuid;
-            dSoundHelper[2] = DSoundHelper.StandardDistortionGuid;
-            dSoundHelper[3] = DSoundHelper.StandardEchoGuid;
-            dSoundHelper[4] = DSoundHelper.StandardFlangerGuid;
-            dSoundHelper[5] = DSoundHelper.StandardGargleGuid;
-            dSoundHelper[6] = DSoundHelper.StandardWavesReverbGuid;
-            dSoundHelper[7] = DSoundHelper.StandardParamEqGuid;
+            dSoundHelper[(int)SiEffectType.Chorus] = DSoundHelper.StandardChorusGuid;
+            dSoundHelper[(int)SiEffectType.Compressor] = DSoundHelper.StandardCompressorGuid;
+            dSoundHelper[(int)SiEffectType.Distortion] = DSoundHelper.StandardDistortionGuid;
+            dSoundHelper[(int)SiEffectType.Echo] = DSoundHelper.StandardEchoGuid;
+            dSoundHelper[(int)SiEffectType.Flanger] = DSoundHelper.StandardFlangerGuid;
+            dSoundHelper[(int)SiEffectType.Gargle] = DSoundHelper.StandardGargleGuid;
+            dSoundHelper[(int)SiEffectType.WavesReverb] = DSoundHelper.StandardWavesReverbGuid;
+            dSoundHelper[(int)SiEffectType.ParamEq] = DSoundHelper.StandardParamEqGuid;
 
             // The sound time display always shows minutes and seconds, plus milliseconds.
             timeSpanSound = new TimeSpanMod(0);
@@ -476,7 +476,6 @@ namespace Sollemex.DXSoundBase
 
             sbtCB.ThreadObject.IsBackground = true;
             sbtCB.ThreadObject.Start();
-            Thread T1 = sbtCB.ThreadObject;
 
             // The caller blocks here until the loader thread reports that it has started or
             // already completed. It polls every 1 ms, and there is no timeout, so a thread that
@@ -484,9 +483,7 @@ namespace Sollemex.DXSoundBase
             // loader that finishes before IsStarted is ever observed.
             Thread.Sleep(0);
             int nCount = 0;
-            nCount = 0;
             bool bret = true;
-            bool bretCheck;
             do
             {
                 Thread.Sleep(1);
@@ -495,8 +492,7 @@ namespace Sollemex.DXSoundBase
                 if (sbtCB.IsCompleted)
                     bret = false;
                 nCount++;
-                bretCheck = bret;
-            } while (bretCheck);
+            } while (bret);
 
             return sbtCB;
         }
