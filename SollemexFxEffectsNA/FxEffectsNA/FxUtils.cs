@@ -310,7 +310,7 @@ namespace Sollemex.FxEffectsNA
                 }
             else
                 {
-                float fVal = (float)freqVal / 1000.0f;
+                float fVal = freqVal / 1000.0f;
                 bandName = String.Format(FloatFormat1, fVal) + "kHz";
                 }
 

@@ -55,7 +55,6 @@ namespace Sollemex.FxEffectsNA
             {
                 float volLeft = volume * leftMultiplier;
                 float volRight = volume * rightMultiplier;
-                int halfSampleCount = sampleCount / 2;
 
                 for (int n = 0; n < sampleCount; n+=2)
                 {
@@ -89,15 +88,8 @@ namespace Sollemex.FxEffectsNA
 
         private void GetPanMultipliers()
         {
-            float leftValue;
-            float rightValue;
-            float pan = this.pan;
-
-            leftValue = pan <= 0 ? 1f : 1f - pan;
-            rightValue = pan >= 0 ? 1f : pan + 1f;
-
-            this.leftMultiplier =  leftValue;
-            this.rightMultiplier = rightValue;
+            this.leftMultiplier = pan <= 0 ? 1f : 1f - pan;
+            this.rightMultiplier = pan >= 0 ? 1f : pan + 1f;
         }
 
         private void ProcessCheck()

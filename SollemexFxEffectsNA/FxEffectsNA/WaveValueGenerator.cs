@@ -60,14 +60,14 @@ namespace Sollemex.FxEffectsNA
 
             this.sampleCtrPeriod = this.samplePeriod;
 
-            if ((this.waveType == 1) || (this.waveType == 4))  // square or triangle
+            if ((this.waveType == FxUtils.WAVE_SQUARE) || (this.waveType == FxUtils.WAVE_TRIANGLE))  // square or triangle
             {
                 this.samplePeriodFlt /= 2;
                 this.sampleCtrPeriod = this.samplePeriod / 2;
             }
 
             this.sampleCtrLastIdx = this.sampleCtrPeriod - 1;
-            this.wavePosCtrMax = (float)this.samplePeriodFlt;
+            this.wavePosCtrMax = this.samplePeriodFlt;
 
             this.waveValueBump = (this.waveHigh - this.waveLow) / this.samplePeriodFlt;
 
@@ -75,7 +75,7 @@ namespace Sollemex.FxEffectsNA
             this.waveValueReset = this.waveLow;
             this.waveValue = this.waveLow;
 
-            if (this.waveType == 0)  // sine
+            if (this.waveType == FxUtils.WAVE_SINE)  // sine
             {
                 this.waveValueBump = PI2 / this.samplePeriod;  // 6.28 per sec or 0.0125664 per sample at 44100
 
@@ -87,7 +87,7 @@ namespace Sollemex.FxEffectsNA
                 }
             }
 
-            if (this.waveType == 3)  // sawtooth down
+            if (this.waveType == FxUtils.WAVE_SAWTOOTH_DESCEND)  // sawtooth down
             {
                 this.waveValueBump = -this.waveValueBump;
 
@@ -104,7 +104,7 @@ namespace Sollemex.FxEffectsNA
 
             switch (this.waveType)
             {
-                case 0:  // sine
+                case FxUtils.WAVE_SINE:  // sine
                     result = this.waveValue;  // range of 0 - PI2
                     result = (float)Math.Sin(result);  // -1 to +1
 
@@ -112,7 +112,7 @@ namespace Sollemex.FxEffectsNA
                     result += this.waveLow + this.sineWaveAmplitude;  // Convert from -amplitude-thru-+amplitude to WaveLow-thru-WaveHigh
                     break;
 
-                case 1:  // square
+                case FxUtils.WAVE_SQUARE:  // square
                     if (this.ascendPhase == true)
                     {
                         result = this.waveHigh;
@@ -123,15 +123,15 @@ namespace Sollemex.FxEffectsNA
                     }
                     break;
 
-                case 2:  // sawtooth up
+                case FxUtils.WAVE_SAWTOOTH_ASCEND:  // sawtooth up
                     result = this.waveValue;
                     break;
 
-                case 3:  // sawtooth down
+                case FxUtils.WAVE_SAWTOOTH_DESCEND:  // sawtooth down
                     result = this.waveValue;
                     break;
 
-                case 4:  // triangle
+                case FxUtils.WAVE_TRIANGLE:  // triangle
                     if (this.ascendPhase == true)
                     {
                         result = this.waveValue;
