@@ -41,13 +41,13 @@ namespace Sollemex.DXSound
 			// InvalidCastException.
 			ChorusEffect effectDX = (ChorusEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsChorus effectParams = (EffectsChorus)effectDX.AllParameters;
-			effectParams.Feedback = (float)Feedback;
-			effectParams.Depth = (float)Depth;
-			effectParams.Delay = (float)Delay;
-			effectParams.WetDryMix = (float)WetDryMix;
-			effectParams.Frequency =  (float)Frequency;
-			effectParams.Phase = (int)Phase;
-			effectParams.Waveform = (int)Waveform;
+			effectParams.Feedback = Feedback;
+			effectParams.Depth = Depth;
+			effectParams.Delay = Delay;
+			effectParams.WetDryMix = WetDryMix;
+			effectParams.Frequency = Frequency;
+			effectParams.Phase = Phase;
+			effectParams.Waveform = Waveform;
 			// AllParameters hands back a struct copy, so changes only reach the live effect when
 			// it is assigned back.
 			effectDX.AllParameters = effectParams;
@@ -56,13 +56,13 @@ namespace Sollemex.DXSound
 		{
 			ChorusEffect effectDX = (ChorusEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsChorus effectParams = (EffectsChorus)effectDX.AllParameters;
-			Feedback = (float)effectParams.Feedback;
-			Delay = (float)effectParams.Delay;
-			Depth = (float)effectParams.Depth;
-			WetDryMix = (float)effectParams.WetDryMix;
-			Frequency = (float)effectParams.Frequency;
-			Phase = (int)effectParams.Phase;
-			Waveform = (int)effectParams.Waveform;
+			Feedback = effectParams.Feedback;
+			Delay = effectParams.Delay;
+			Depth = effectParams.Depth;
+			WetDryMix = effectParams.WetDryMix;
+			Frequency = effectParams.Frequency;
+			Phase = effectParams.Phase;
+			Waveform = effectParams.Waveform;
 			// This assigns back the values just read, so the live effect stays as it was.
 			effectDX.AllParameters = effectParams;
 		}

@@ -76,12 +76,12 @@ namespace Sollemex.DXSound
 		{
 			CompressorEffect effectDX = (CompressorEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsCompressor effectParams = (EffectsCompressor)effectDX.AllParameters;
-			Gain = (float)effectParams.Gain;
-			Attack = (float)effectParams.Attack;
-			Release = (float)effectParams.Release;
-			Threshold = (float)effectParams.Threshold;
-			Ratio = (float)effectParams.Ratio;
-			Predelay = (float)effectParams.Predelay;
+			Gain = effectParams.Gain;
+			Attack = effectParams.Attack;
+			Release = effectParams.Release;
+			Threshold = effectParams.Threshold;
+			Ratio = effectParams.Ratio;
+			Predelay = effectParams.Predelay;
 			// Re-assigns the parameters just read, so the buffer keeps its current settings.
 			effectDX.AllParameters = effectParams;
 		}

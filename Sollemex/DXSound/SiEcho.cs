@@ -35,11 +35,11 @@ namespace Sollemex.DXSound
 			// The effect at effectIdx must be an echo, or the cast throws.
 			EchoEffect effectDX = (EchoEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsEcho effectParams = (EffectsEcho)effectDX.AllParameters;
-			effectParams.Feedback = (float)Feedback;
-			effectParams.LeftDelay = (float)LeftDelay;
-			effectParams.RightDelay = (float)RightDelay;
-			effectParams.WetDryMix = (float)WetDryMix;
-			effectParams.PanDelay = (int)PanDelay;
+			effectParams.Feedback = Feedback;
+			effectParams.LeftDelay = LeftDelay;
+			effectParams.RightDelay = RightDelay;
+			effectParams.WetDryMix = WetDryMix;
+			effectParams.PanDelay = PanDelay;
 			// The struct is edited as a copy and only reaches DirectSound when it is assigned back
 			// here.
 			effectDX.AllParameters = effectParams;
@@ -48,11 +48,11 @@ namespace Sollemex.DXSound
 		{
 			EchoEffect effectDX = (EchoEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsEcho effectParams = (EffectsEcho)effectDX.AllParameters;
-			Feedback = (float)effectParams.Feedback;
-			LeftDelay = (float)effectParams.LeftDelay;
-			RightDelay = (float)effectParams.RightDelay;
-			WetDryMix = (float)effectParams.WetDryMix;
-			PanDelay = (int)effectParams.PanDelay;
+			Feedback = effectParams.Feedback;
+			LeftDelay = effectParams.LeftDelay;
+			RightDelay = effectParams.RightDelay;
+			WetDryMix = effectParams.WetDryMix;
+			PanDelay = effectParams.PanDelay;
 			// Writes unchanged values back to the live effect; reading changes nothing on the
 			// buffer.
 			effectDX.AllParameters = effectParams;

@@ -38,13 +38,13 @@ namespace Sollemex.DXSound
 			// The effect at effectIdx must be a flanger, or the cast throws.
 			FlangerEffect effectDX = (FlangerEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsFlanger effectParams = (EffectsFlanger)effectDX.AllParameters;
-			effectParams.Feedback = (float)Feedback;
-			effectParams.Depth = (float)Depth;
-			effectParams.Delay = (float)Delay;
-			effectParams.WetDryMix = (float)WetDryMix;
-			effectParams.Frequency = (float)Frequency;
-			effectParams.Phase = (int)Phase;
-			effectParams.Waveform = (int)Waveform;
+			effectParams.Feedback = Feedback;
+			effectParams.Depth = Depth;
+			effectParams.Delay = Delay;
+			effectParams.WetDryMix = WetDryMix;
+			effectParams.Frequency = Frequency;
+			effectParams.Phase = Phase;
+			effectParams.Waveform = Waveform;
 			// Changes reach the live effect only when the struct copy is assigned back.
 			effectDX.AllParameters = effectParams;
 		}
@@ -52,13 +52,13 @@ namespace Sollemex.DXSound
 		{
 			FlangerEffect effectDX = (FlangerEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsFlanger effectParams = (EffectsFlanger)effectDX.AllParameters;
-			Feedback = (float)effectParams.Feedback;
-			Delay = (float)effectParams.Delay;
-			Depth = (float)effectParams.Depth;
-			WetDryMix = (float)effectParams.WetDryMix;
-			Frequency = (float)effectParams.Frequency;
-			Phase = (int)effectParams.Phase;
-			Waveform = (int)effectParams.Waveform;
+			Feedback = effectParams.Feedback;
+			Delay = effectParams.Delay;
+			Depth = effectParams.Depth;
+			WetDryMix = effectParams.WetDryMix;
+			Frequency = effectParams.Frequency;
+			Phase = effectParams.Phase;
+			Waveform = effectParams.Waveform;
 			// Writes the values just read straight back, leaving the effect unchanged.
 			effectDX.AllParameters = effectParams;
 		}

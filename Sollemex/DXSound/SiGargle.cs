@@ -32,8 +32,8 @@ namespace Sollemex.DXSound
 			// The effect at effectIdx must be a gargle, or the cast throws.
 			GargleEffect effectDX = (GargleEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsGargle effectParams = (EffectsGargle)effectDX.AllParameters;
-			effectParams.RateHz = (int)RateHz;
-			effectParams.WaveShape = (int)WaveShape;
+			effectParams.RateHz = RateHz;
+			effectParams.WaveShape = WaveShape;
 			// The struct copy must be assigned back to update the live effect.
 			effectDX.AllParameters = effectParams;
 		}
@@ -41,8 +41,8 @@ namespace Sollemex.DXSound
 		{
 			GargleEffect effectDX = (GargleEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsGargle effectParams = (EffectsGargle)effectDX.AllParameters;
-			RateHz = (int)effectParams.RateHz;
-			WaveShape = (int)effectParams.WaveShape;
+			RateHz = effectParams.RateHz;
+			WaveShape = effectParams.WaveShape;
 			// Assigns the read values back unchanged.
 			effectDX.AllParameters = effectParams;
 		}

@@ -33,10 +33,10 @@ namespace Sollemex.DXSound
 			// The effect at effectIdx must be a waves reverb, or the cast throws.
 			WavesReverbEffect effectDX = (WavesReverbEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsWavesReverb effectParams = (EffectsWavesReverb)effectDX.AllParameters;
-			effectParams.InGain = (float)InGain;
-			effectParams.ReverbMix = (float)ReverbMix;
-			effectParams.ReverbTime = (float)ReverbTime;
-			effectParams.HighFrequencyRtRatio = (float)HighFrequencyRtRatio;
+			effectParams.InGain = InGain;
+			effectParams.ReverbMix = ReverbMix;
+			effectParams.ReverbTime = ReverbTime;
+			effectParams.HighFrequencyRtRatio = HighFrequencyRtRatio;
 			// The new values take effect only when the struct copy is assigned back.
 			effectDX.AllParameters = effectParams;
 		}
@@ -44,10 +44,10 @@ namespace Sollemex.DXSound
 		{
 			WavesReverbEffect effectDX = (WavesReverbEffect)dxSndBuff.GetEffects(effectIdx);
 			EffectsWavesReverb effectParams = (EffectsWavesReverb)effectDX.AllParameters;
-			InGain = (float)effectParams.InGain;
-			ReverbMix = (float)effectParams.ReverbMix;
-			ReverbTime = (float)effectParams.ReverbTime;
-			HighFrequencyRtRatio = (float)effectParams.HighFrequencyRtRatio;
+			InGain = effectParams.InGain;
+			ReverbMix = effectParams.ReverbMix;
+			ReverbTime = effectParams.ReverbTime;
+			HighFrequencyRtRatio = effectParams.HighFrequencyRtRatio;
 			// Writes back exactly what was read, so the buffer is not changed.
 			effectDX.AllParameters = effectParams;
 		}

@@ -117,7 +117,6 @@ namespace Sollemex.DXSound
             // This sets BufferFlags back to Default even when loopSeamless is true;
             // SetLoopingFlags puts the Looping flag back.
             bufferFlags = BufferPlayFlags.Default;
-            bufferFlags = BufferPlayFlags.Default;
         }
 
         public void ResetToDefaults()

@@ -1503,9 +1503,6 @@ public class EffectsEditor : System.Windows.Forms.Form
             if (radiobuttonSquare.Checked) par.WaveShape = 1;
             else par.WaveShape = 0;
 
-            if (radiobuttonSquare.Checked) par.WaveShape = 1;
-            else par.WaveShape = 0;
-
             effInfoCurr.EffectSettings = par;
             ((GargleEffect)effInfoCurr.Effect).AllParameters = par;
 
