@@ -146,7 +146,6 @@ namespace Sollemex.DXSound
         /// </summary>
         public static List<SiEffect> CloneSIEffectsList(List<SiEffect> aList)
         {
-            int i = 0;
             SiEffect effect;
             List<SiEffect> effectList = new List<SiEffect>();
 
@@ -154,12 +153,10 @@ namespace Sollemex.DXSound
             if (aList == null)
                 return effectList;
 
-            i = 0;
             foreach (SiEffect item in aList)
             {
                 effect = (SiEffect)item.Clone();
                 effectList.Add(effect);
-                i++;
             }
             return effectList;
         }
@@ -214,8 +211,6 @@ namespace Sollemex.DXSound
         /// </summary>
         public static void SetEffectsOnSecondaryBuffer(SecondaryBuffer dxSndBuff, List<SiEffect> siEffects)
         {
-            int siEffectsCount = siEffects.Count;
-            EffectDescription[] effects = new EffectDescription[siEffectsCount];
             int i = 0;
             int effectType = 0;
             SiChorus siChorus;

@@ -133,9 +133,7 @@ namespace Sollemex.DXSound
         /// </summary>
         public object Clone()
         {
-            SiEffect3D cloned = (SiEffect3D)MemberwiseClone();
-            cloned.MinimumDistance = minimumDistance;
-            return cloned;
+            return MemberwiseClone();
         }
 
         /// <summary>
