@@ -240,8 +240,7 @@ namespace Sollemex.UILib
 
         private void comboBoxImgFormat_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int refindex = comboBoxImgFormat.SelectedIndex;
-            imageFormatIndex = refindex;
+            imageFormatIndex = comboBoxImgFormat.SelectedIndex;
             imageformatOut = SSUtils.ImageFormatTypes[imageFormatIndex];
 
             //If set before Save to File and user changes combo selection, keep matching file name extension in sync

@@ -49,8 +49,7 @@ namespace Sollemex.UILib
 		/// <returns>Index of the found client or the value -1 if client not found.</returns>
 		private int ClientIndexFind(int clientId)
 		{
-			int rtn = IPCClient.FindIndexInListById(remoteClients, clientId);
-			return rtn;
+			return IPCClient.FindIndexInListById(remoteClients, clientId);
 		}
 
 		private void KeywordsVisibleSetup()

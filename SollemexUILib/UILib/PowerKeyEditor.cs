@@ -171,8 +171,7 @@ public class PowerKeyEditor : OKCancelDialog
         cmdKey.IsSelectItemType = cbIsSelItemType.Checked;
         if (cmdKey.IsSelectItemType)
         {
-            ShortcutKey sk = CommandKey.PowerKeySelectItemShortcutKeyGet();
-            cmdKey.Shortcut = sk;
+            cmdKey.Shortcut = CommandKey.PowerKeySelectItemShortcutKeyGet();
             cmdKey.PowerKeySendStringCreate();
             SetShortcutText();
             if (string.IsNullOrEmpty(cmdKey.ParmString3) || cmdKey.ParmString3 == "Unnamed")
