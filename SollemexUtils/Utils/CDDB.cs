@@ -82,8 +82,7 @@ namespace Sollemex.Utils
         {
             IntGroup newObj = (IntGroup)this.MemberwiseClone();
             newObj.Id2 = SSUtils.Id2RandomGet();
-            List<int> tempList = newObj.groupId2List.ToList(); // creates deep copy using Linq ToList
-            newObj.groupId2List = tempList;
+            newObj.groupId2List = newObj.groupId2List.ToList(); // creates deep copy using Linq ToList
             newObj.IsModified = false;
             return newObj;
         }

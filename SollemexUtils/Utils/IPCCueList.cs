@@ -129,11 +129,9 @@ namespace Sollemex.Utils
         {
             IPCCueList newobj = (IPCCueList)this.MemberwiseClone();
             List<IPCCue> ipcClones = new List<IPCCue>();
-            IPCCue thisobj;
             foreach (IPCCue ipc in this.Cues)
             {
-                thisobj = (IPCCue)ipc.Clone();
-                ipcClones.Add(thisobj);
+                ipcClones.Add((IPCCue)ipc.Clone());
             }
             newobj.Cues = ipcClones;
             return newobj;

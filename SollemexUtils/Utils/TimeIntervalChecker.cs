@@ -96,8 +96,7 @@ namespace Sollemex.Utils
 
       public void ForceExpiration()
       {
-         DateTime now = DateTime.Now;
-         expireTimeTicks = now.Ticks;
+         expireTimeTicks = DateTime.Now.Ticks;
       }
       public int ElaspedTimeInMillisecs
       {
@@ -152,8 +151,7 @@ namespace Sollemex.Utils
       {
          if (timerState == STATE_RUNNING)
          {
-            DateTime pauseTime = DateTime.Now;
-            accumulatedTicks += pauseTime.Ticks - lastStartTimeTicks;
+            accumulatedTicks += DateTime.Now.Ticks - lastStartTimeTicks;
             timerState = STATE_PAUSED;
          }
       }
@@ -161,8 +159,7 @@ namespace Sollemex.Utils
       {
          if (timerState == STATE_PAUSED)
          {
-            DateTime resumeTime = DateTime.Now;
-            lastStartTimeTicks = resumeTime.Ticks;
+            lastStartTimeTicks = DateTime.Now.Ticks;
             startTime = DateTime.Now;
             expireTimeTicks = lastStartTimeTicks + (RemainingTimeCalc() * TimeSpanMod.OneMilliSecInSystemTicks);
             timerState = STATE_RUNNING;
